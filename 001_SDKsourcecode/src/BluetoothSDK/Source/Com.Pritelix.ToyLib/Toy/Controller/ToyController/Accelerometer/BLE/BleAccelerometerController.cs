@@ -1,0 +1,48 @@
+using System;
+
+namespace Pritelix.Platform.Toy {
+	class BleAccelerometerController : AccelerometerController, IBleToyControllerDataReceiver, IToyController {
+
+		private const string RAW_EVENT = "_RawEvent";
+		private const string SHAKE_EVENT = "_ShakeEvent";
+		private const string CONTINUOUS_TILT_UPDATE_EVENT = "_ContinuousTiltEvent";
+		private const string DISCRETE_TILT_UPDATE_EVENT = "_DiscreteTiltEvent";
+
+
+
+		public BleAccelerometerController(String alias, PritelixToy toy) : base(alias, toy) {
+		}
+
+
+
+		public void DataUpdated(String[] values) {
+			String eventType = values[1];
+
+			switch (eventType) {
+				case RAW_EVENT:
+					double x = Double.Parse(values[2]);
+					double y = Double.Parse(values[3]);
+					double z = Double.Parse(values[4]);
+					int resolution = int.Parse(values[5]);
+
+					InvokeAccelerometerUpdate(x, y, z, resolution);
+					break;
+				case CONTINUOUS_TILT_UPDATE_EVENT:
+					double roll = Double.Parse(values[2]);
+					double pitch = Double.Parse(values[3]);
+					InvokeContinousTiltUpdate(roll, pitch);
+					break;
+				case DISCRETE_TILT_UPDATE_EVENT:
+					DiscreteTilt roll1 = (DiscreteTilt)int.Parse(values[2]);
+					DiscreteTilt pitch1 = (DiscreteTilt)int.Parse(values[3]);
+					InvokeDiscreteTiltUpdate(roll1, pitch1);
+					break;
+				case SHAKE_EVENT:
+					InvokeShake();
+					break;
+				default:
+					throw new ToyException(String.Format("{0} event not supported", eventType));
+			}
+		}
+	}
+}

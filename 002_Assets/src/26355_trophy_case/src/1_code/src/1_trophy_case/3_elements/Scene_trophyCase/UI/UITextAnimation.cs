@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class UITextAnimation : SpineAnimatedElement
+{
+	private TextLocalized _text;
+
+	//______________________________________________________________________________________________
+	public override void dispose()
+	{
+		base.dispose();
+
+		_text = null;
+	}
+
+	//______________________________________________________________________________________________
+	public void doIntroAnimation()
+	{
+		setAnimation(0, SPINE_ANIM.UIBlankAnimation_animation, 1f, loop : false);
+	}
+
+	//______________________________________________________________________________________________
+	public string text
+	{
+		get { return _text.text; }
+		set { _text.text = value; }
+	}
+}

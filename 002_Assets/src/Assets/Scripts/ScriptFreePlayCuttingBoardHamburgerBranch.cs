@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ScriptFreePlayCuttingBoardHamburgerBranch : ScriptFreePlayComboFoodBase
+{
+	public ScriptFreePlayCuttingBoardHamburgerBranch(WorldMode pWorld) : base(pWorld) { }
+	
+	protected override STATE_HARDWARE _stateHardware { get { return STATE_HARDWARE.CUTTINGBOARD; } }
+	protected override TOY_SENDER _senderHardware { get { return TOY_SENDER.CUTTING_BOARD; } }
+	protected override STATE_FOOD _foodItem { get { return STATE_FOOD.BURGER; } }
+	protected override TOY_ITEM _toyItem { get { return TOY_ITEM.BURGER; } }
+	protected override SCRIPT _knifeInteractScript { get { return SCRIPT.SCRIPT_FREE_PLAY_CUTTING_BOARD_HAMBURGER_KNIFE; } }
+}

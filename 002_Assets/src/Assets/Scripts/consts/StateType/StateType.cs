@@ -1,0 +1,33 @@
+public enum STATE_COOKWARE {
+	NONE,
+	PAN,
+	POT,
+}
+
+public enum STATE_FOOD {
+	NONE,
+	TOMATO,
+	APPLE,
+	PIE,
+	BURGER,
+	EGG,
+	BROCCOLI,
+	CARROT,
+	CORN,
+	CHEESE,
+	PIZZA,
+}
+
+public enum STATE_HARDWARE {
+	NONE,
+	KITCHEN,
+	CUTTINGBOARD,
+	STOVE,
+	FAUCET,
+}
+
+public enum STATE_UTENSIL {
+	NONE,
+	KNIFE,
+	SPATULA,
+}

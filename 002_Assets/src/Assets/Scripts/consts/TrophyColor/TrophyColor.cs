@@ -1,0 +1,8 @@
+public enum TrophyColor
+{
+	Gold,
+	Bronze,
+	Blue,
+	Purple,
+	Green,
+}

@@ -1,0 +1,16 @@
+public enum Tag : int
+{
+    None,
+    Tomato,
+    Cheese,
+    Corn,
+    Brocolli,
+    Carrot,
+    Pizza,
+    Burger,
+    Apple,
+    Knife,
+    Pot,
+    Pan,
+    Spatula
+}

@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class AppleClueGrow : Clue 
+{
+	private AppleTree _appleTree;
+	private GrowSequence _growSequence;
+	
+	public AppleClueGrow(WorldGamesGuess world, WMTweener tweener, string id = "AppleClueGrow", float x = 0, float y = 0, float z = 0, float rotX = 0, float rotY = 0, float rotZ = 0, float scale = 1, float scaleX = 0, float scaleY = 0, float scaleZ = 0) : base(world, tweener, id, x, y, z, rotX, rotY, rotZ, scale, scaleX, scaleY, scaleZ)
+	{
+		_growSequence = this.addElement<GrowSequence>(new GrowSequence(_tweener, 0f, 30f, 0.02f));
+		_appleTree = _growSequence.addElement<AppleTree>(new AppleTree(_tweener, "AppleTree", 0f, 170f, -0.02f, 0f, 0f, 0f, 0.4f, 0f, 0f, 0f));
+		
+		render();
+	}
+	
+	public override void dispose()
+	{
+		_tweener.stop(_appleTree);
+		
+		base.dispose();
+		
+		_appleTree = null;
+		_growSequence = null;
+	}
+	
+	public override void hide(bool isGivingAnswer) 
+	{
+		this.stopVO();
+		
+		_growSequence.leave();
+	}
+	
+	public override void stopVO() 
+	{
+		VOManager.instance.stopQueue(VO_QUEUE_ID.DEFAULT);
+	}
+	
+	public override void giveClue() 
+	{
+		this.giveClueVO();
+		
+		_growSequence.enter();
+		_growSequence.performGrow();
+		
+		_appleTree.scaleX = _appleTree.scaleY = 0.4f;
+		_appleTree.growApple();
+	}
+	
+	public override void giveClueVO() 
+	{
+		VOManager.instance.queueClip(SOUND.VO_208, VO_QUEUE_ID.DEFAULT);
+	}
+}

@@ -1,0 +1,85 @@
+using UnityEngine;
+
+public class CornClueAlphabet : Clue 
+{
+	private const string _LETTER_SKIN = "letter_C";
+	private const string _LETTER_SKIN_UK = "letter_S";
+	private const string _LETTER_SKIN_FR = "letter_M";
+	private Letter _letter;
+	
+	public CornClueAlphabet(WorldGamesGuess world, WMTweener tweener, string id = "CornClueAlphabet", float x = 0, float y = 0, float z = 0, float rotX = 0, float rotY = 0, float rotZ = 0, float scale = 1, float scaleX = 0, float scaleY = 0, float scaleZ = 0) : base(world, tweener, id, x, y, z, rotX, rotY, rotZ, scale, scaleX, scaleY, scaleZ)
+	{
+		_letter = this.addElement<Letter>(new Letter(_tweener, "Letter", 0f, 0f, 0f, 0f, 0f, 0f, 1f, 0f, 0f, 0f));
+		_letter.visible = false;
+		
+		render();
+	}
+	
+	public override void dispose()
+	{
+		base.dispose();
+		_letter = null;
+	}
+	
+	public override void hide(bool isGivingAnswer) 
+	{
+		this.stopVO();
+		
+		_letter.leave();
+	}
+	
+	public override void stopVO() 
+	{
+		VOManager.instance.stopQueue(VO_QUEUE_ID.DEFAULT);
+	}
+	
+	public override void giveClue() 
+	{
+		this.giveClueVO();
+		
+		string letter;
+		
+		switch(Application.systemLanguage)
+		{
+			case SystemLanguage.English:
+			{
+				switch(WMRegionInfo.CurrentRegionInfo())
+				{
+					case "en":
+					case "en_US":
+					{
+						letter = _LETTER_SKIN;
+						break;	
+					}
+					
+					default:
+					{
+						letter = _LETTER_SKIN_UK;
+						break;
+					}
+				}
+				
+				break;
+			}
+			
+			case SystemLanguage.French:
+			{
+				letter = _LETTER_SKIN_FR;
+				break;
+			}
+			
+			default:
+			{
+				letter = _LETTER_SKIN_UK;
+				break;
+			}
+		}
+		
+		_letter.enter(letter, 0f, 35f, _LETTER_SCALE);
+	}
+	
+	public override void giveClueVO() 
+	{
+		VOManager.instance.queueClip(SOUND.VO_216, VO_QUEUE_ID.DEFAULT);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ScriptGamesMissingEmpty : Script
+{
+	public ScriptGamesMissingEmpty(WorldGamesMissing pWorld): base(pWorld)
+	{}
+}

@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+public class Shadow : SpriteElement
+{
+	private WMTweener _tweener;
+
+	private float _baseScaleX;
+
+	private float _baseScaleY;
+
+	public override void dispose()
+	{
+		this._tweener.stop(this);
+		base.dispose();
+		this._tweener = null;
+	}
+
+	public void hide()
+	{
+		this._tweener.tween(this, 0.05f, new Dictionary<string, float>
+		{
+			{
+				"scaleX",
+				0f
+			},
+			{
+				"scaleY",
+				0f
+			},
+			{
+				"alpha",
+				0f
+			}
+		}, true, EASE.LINEAR, 0f, string.Empty);
+	}
+
+	public void show(float duration, float scale)
+	{
+		this._tweener.tween(this, duration, new Dictionary<string, float>
+		{
+			{
+				"scaleX",
+				1f * this._baseScaleX * scale
+			},
+			{
+				"scaleY",
+				1f * this._baseScaleY * scale
+			},
+			{
+				"alpha",
+				0.5f
+			}
+		}, true, EASE.EASE_QUAD_OUT, 0f, string.Empty);
+	}
+}

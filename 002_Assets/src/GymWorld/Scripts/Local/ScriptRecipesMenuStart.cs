@@ -1,0 +1,10 @@
+using WMT.Tweener;
+
+public class ScriptRecipesMenuStart : Script
+{
+    // Constructor
+    public ScriptRecipesMenuStart( WorldMode pWorld ) : base( pWorld )
+    {
+		 _setScriptQueueEvents();
+    }
+}

@@ -1,0 +1,39 @@
+public class ScriptFreePlayIntroCarrot : ScriptFreePlayComboFoodIntro
+{
+	public ScriptFreePlayIntroCarrot(WorldMode pWorld) : base(pWorld)
+	{
+	}
+	protected override TOY_ITEM _toyItem
+	{
+		get
+		{
+			return TOY_ITEM.CARROT;
+		}
+	}
+	protected override STATE_FOOD _foodItem
+	{
+		get
+		{
+			return STATE_FOOD.CARROT;
+		}
+	}
+	protected override SCRIPT _resolutionScriptCuttingBoard
+	{
+		get
+		{
+			return SCRIPT.SCRIPT_FREE_PLAY_CUTTING_BOARD_CARROT_BRANCH;
+		}
+	}
+	protected override SCRIPT _resolutionScriptStove
+	{
+		get
+		{
+			return SCRIPT.NONE;
+		}
+	}
+	protected override void _tellFoodToEnter(ISubStateElement hardware)
+	{
+		base._tellFoodToEnter(hardware);
+		hardware.requestCarrot().enterBounceScale(0f, 0f, -0.1f, 1f, true);
+	}
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class ScriptGamesGuessEgg : ScriptGamesGuess
+{
+	public ScriptGamesGuessEgg(WorldGamesGuess pWorld)
+		: base(pWorld)
+	{
+	}
+
+	protected override void _handleScriptStepItem(TOY_SENDER pSender, TOY_ITEM pItem, TOY_EVENT pEvent, float pValue)
+	{
+		resetInputTimer();
+		switch (pEvent)
+		{
+			case TOY_EVENT.DETACHED:
+				return;
+		}
+		switch (_state)
+		{
+			default:
+				return;
+			case _SCRIPT_STATE.ACCEPT_GUESSES:
+				break;
+		}
+		switch (pSender)
+		{
+			default:
+				return;
+			case TOY_SENDER.CUTTING_BOARD:
+				break;
+		}
+		switch (pEvent)
+		{
+			default:
+				return;
+			case TOY_EVENT.ATTACHED:
+				break;
+		}
+		switch (_currentClue)
+		{
+			default:
+				switch (pItem)
+				{
+					default:
+						_setScriptState(_SCRIPT_STATE.INCORRECT);
+						break;
+					case TOY_ITEM.EGG:
+						_guessedToy = pItem;
+						_setScriptState(_SCRIPT_STATE.CORRECT);
+						break;
+				}
+				break;
+		}
+	}
+}
