@@ -1,5 +1,4 @@
 using UnityEngine;
-using Com.Pritelix.Platform.Creator.Protocol.Util;
 
 namespace Pritelix.Platform.Toy.Simulated
 {

@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Text;
+
+using SilentOrbit.ProtocolBuffers;
+// Fields: 1 Alias (string), 2 HorizontalAngle (double), 3 VerticalAngle (double)
+namespace Com.Pritelix.Platform.Creator.Protocol
+{
+  /// <summary>
+  /// The angles of a continuous tilt.
+  /// </summary>
+  [global::System.Serializable]
+  public class UpdateContinuousTiltMessage
+  {
+    public UpdateContinuousTiltMessage()
+    {
+    }
+    
+    public string Alias { get; set; }
+    public double HorizontalAngle { get; set; }
+    public double VerticalAngle { get; set; }
+    public static UpdateContinuousTiltMessage DeserializeLengthDelimited(Stream stream)
+    {
+      UpdateContinuousTiltMessage instance = new UpdateContinuousTiltMessage();
+      UpdateContinuousTiltMessage.DeserializeLengthDelimited(stream, instance);
+      return instance;
+    }
+    
+    public static UpdateContinuousTiltMessage DeserializeLengthDelimited(Stream stream, UpdateContinuousTiltMessage instance)
+    {
+      long limit = ProtocolParser.ReadUInt32(stream);
+      limit += stream.Position;
+      while (true)
+      {
+        if (stream.Position >= limit) {
+          if (stream.Position == limit) {
+            break;
+          } else {
+            throw new ProtocolBufferException("Read past max limit");
+          }
+        }
+        int keyByte = stream.ReadByte();
+        if (keyByte == -1)
+        {
+          throw new EndOfStreamException();
+        }
+        switch (keyByte)
+        {
+          case 10:
+            instance.Alias = ProtocolParser.ReadString(stream);
+          continue;
+          case 17:
+            instance.HorizontalAngle = new BinaryReader(stream).ReadDouble();
+          continue;
+          case 25:
+            instance.VerticalAngle = new BinaryReader(stream).ReadDouble();
+          continue;
+          default:
+          {
+            Key key = ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
+            {
+              case 0:
+              throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
+            }
+            ProtocolParser.SkipKey (stream, key);
+            continue;
+          }
+        }
+      }
+      
+      return instance;
+    }
+    
+    public static void Serialize(Stream stream, UpdateContinuousTiltMessage instance)
+    {
+      if (instance.Alias == null)
+        throw new System.ArgumentNullException("Alias", "Required by proto specification.");
+      stream.WriteByte(10);
+      ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.Alias));
+      stream.WriteByte(17);
+      new BinaryWriter(stream).Write(instance.HorizontalAngle);
+      stream.WriteByte(25);
+      new BinaryWriter(stream).Write(instance.VerticalAngle);
+    }
+  }
+}
