@@ -8,5 +8,6 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.Error.WriteLine(message); }
 		public static void LogError(object message) { Console.Error.WriteLine(message); }
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 }

@@ -2,7 +2,6 @@ using Pritelix.Platform.Toy.Simulated;
 using Com.Pritelix.Platform.Creator.Protocol;
 using System;
 using UnityEngine;
-using Com.Pritelix.Platform.Creator.Protocol.Util;
 using SilentOrbit.ProtocolBuffers;
 
 

@@ -1,1 +1,2 @@
+using Spine.Unity;
 public delegate void UpdateBonesDelegate(ISkeletonAnimation skeletonRenderer);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using WMT.Tweener;
 
 public class RecipeStep : Element
 {

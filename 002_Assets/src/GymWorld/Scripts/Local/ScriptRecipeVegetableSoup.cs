@@ -1,5 +1,4 @@
 using UnityEngine;
-using WMT.Tweener;
 using System.Collections.Generic;
 
 public class ScriptRecipeVegetableSoup : ScriptRecipeBase

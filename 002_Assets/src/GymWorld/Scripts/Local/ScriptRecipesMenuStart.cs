@@ -1,4 +1,3 @@
-using WMT.Tweener;
 
 public class ScriptRecipesMenuStart : Script
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoltaRaSystem;
 
 public class SpriteElement : Element
 {

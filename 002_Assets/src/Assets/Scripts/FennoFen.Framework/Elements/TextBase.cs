@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using SoltaRaSystem;
 using TMPro;
 
 public class TextBase : Element

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SoltaRaSystem;
-using LocalizationSystem;
 using TMPro;
 
 public class TextLocalized : TextBase

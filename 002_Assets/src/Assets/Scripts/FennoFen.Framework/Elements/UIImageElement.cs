@@ -1,5 +1,4 @@
 using UnityEngine;
-using SoltaRaSystem;
 using UnityEngine.UI;
 
 public class UIImageElement : Element

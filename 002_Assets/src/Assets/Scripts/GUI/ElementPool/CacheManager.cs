@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WordMint;
 using UnityEngine;
 
 public class CacheManager

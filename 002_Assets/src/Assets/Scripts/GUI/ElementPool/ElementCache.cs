@@ -1,7 +1,4 @@
 using System;
-using PritelixSDK;
-using PritelixSDK.Menu;
-using WordMint;
 using UnityEngine;
 
 public class ElementCache

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PritelixSDK_Unity;
 
 public class WorldGamesGuess : WorldGames
 {

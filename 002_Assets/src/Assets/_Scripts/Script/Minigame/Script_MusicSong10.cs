@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PritelixSDK;
 
 public class ScriptMusicSong10 : Script
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WMFramework;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PriteLixSDK_Unity;
 
 public class ScreenMenuMusic : ScreenBase {
 	private const float _REPEAT_TIME			= 12;

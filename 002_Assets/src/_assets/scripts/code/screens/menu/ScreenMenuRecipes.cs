@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PriteLixSDK_Unity;
 
 public class ScreenMenuRecipes:ScreenBase {
     private const float _REPEAT_TIME = 12;

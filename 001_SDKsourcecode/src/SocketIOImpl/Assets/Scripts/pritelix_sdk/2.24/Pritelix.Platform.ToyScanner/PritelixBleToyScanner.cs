@@ -1,9 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using Pritelix.Platform.Toy;
-using Pritelix.Platform.Toy.Native.iOS;
-using SimpleJSON;
-using AOT;
 using ConnectEventHandler = Pritelix.Platform.Toy.ConnectEventHandler;
 
 namespace Pritelix.Platform.ToyScanner

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using WMSDK;
 
 public class ButtonSoundToggle : ButtonBase
 {

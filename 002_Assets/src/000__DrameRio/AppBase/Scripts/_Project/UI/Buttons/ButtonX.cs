@@ -1,5 +1,4 @@
 using UnityEngine;
-using WMSDK;
 using TMPro;
 
 public class ButtonX : SpineAnimatedButton

@@ -1,4 +1,3 @@
-using PritelixSDK_Unity;
 using Spine;
 using System.Collections.Generic;
 

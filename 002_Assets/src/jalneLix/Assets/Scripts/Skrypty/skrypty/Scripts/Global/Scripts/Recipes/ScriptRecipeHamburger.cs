@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HedgehogTeam.EasyTouch;
-using WordLogicKernel.Geometry;
 
 public class ScriptRecipeHamburger : ScriptRecipeBase
 {

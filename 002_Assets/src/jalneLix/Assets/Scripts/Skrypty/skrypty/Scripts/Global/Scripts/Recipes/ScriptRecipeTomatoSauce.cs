@@ -1,6 +1,4 @@
 using UnityEngine;
-using HedgehogTeam.EasyTouch;
-using WordLogicKernel.Geometry;
 
 public class ScriptRecipeTomatoSauce : ScriptRecipeBase
 {
