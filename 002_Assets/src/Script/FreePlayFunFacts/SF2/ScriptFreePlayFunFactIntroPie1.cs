@@ -77,7 +77,7 @@ public class ScriptFreePlayFunFactIntroPie1 : ScriptFreePlayFunFactIntroFoodBase
 	{
 		this._stopVO();
 		this._pieLetter.leaveScaleDown();
-		this._tweener.timer(1.5f, 0f).onComplete(new WMTweenDef.TweenCompleteDelegate(this._onFinish));
+		this._tweener.timer(1.5f, 0f).onComplete(this._onFinish);
 	}
 
 	private void _stopVO()

@@ -77,7 +77,7 @@ public class ScriptFreePlayFunFactIntroTomato1 : ScriptFreePlayFunFactIntroFoodB
 		Dictionary<string, float> properties = new Dictionary<string, float>();
 		properties.Add("scaleX", 0f);
 		properties.Add("scaleY", 0f);
-		tweener.tween(character, duration, properties, true, EASE.EASE_QUAD, 0f, string.Empty).onComplete(new WMTweenDef.TweenCompleteDelegate(this._onFinish));
+		tweener.tween(character, duration, properties, true, EASE.EASE_QUAD, 0f, string.Empty).onComplete(this._onFinish);
 	}
 
 	private void _stopVO()

@@ -6,11 +6,11 @@ public class TextLocalized : TextBase
 	private bool _localized = true;
 
 	public TextLocalized(
-		string id, float fontSize = 360, TextContainerAnchors anchor = TextContainerAnchors.Middle, TextAlignmentOptions alignment = TextAlignmentOptions.Center,
-		int sortingOrder = 0, float lineSpacing = 0, float characterSpacing = 0, bool enableWordWrapping = false,
+		string id, float size = 360, TextContainerAnchors anchor = TextContainerAnchors.Middle, TextAlignmentOptions horizontalAlignment = TextAlignmentOptions.Center,
+		LOCALIZATION_TYPE localizationType = LOCALIZATION_TYPE.NORMAL, float lineSpacing = 0, float characterSpacing = 0, bool enableWordWrapping = false,
 		float x = 0, float y = 0, float z = 0, float rotX = 0, float rotY = 0, float rotZ = 0,
 		float scale = 1, float scaleX = 0, float scaleY = 0, float scaleZ = 0, object[] pParams = null
-	) : base(id, fontSize, anchor, alignment, sortingOrder, lineSpacing, characterSpacing, enableWordWrapping, 
+	) : base(id, size, anchor, horizontalAlignment, 0, lineSpacing, characterSpacing, enableWordWrapping, 
 		SoltaRa.instance.localization.getLocalizationFont(id), "TextLocalized",
 		x, y, z, rotX, rotY, rotZ, scale, scaleX, scaleY, scaleZ, pParams)
 	{

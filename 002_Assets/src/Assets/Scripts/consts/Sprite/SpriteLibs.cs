@@ -1,5 +1,6 @@
 public enum SPRITE {
 	NONE,
+	NULL,
 	lt_k_board,
 	ketchup_splatter,
 	lt_k_apple,
@@ -247,5 +248,6 @@ public enum SPRITE {
 	music_previous,
 	bluesoft,
 	ui_recipe_bg,
-	agerestriction_behind_text
+	agerestriction_behind_text,
+	GAMES_GUESS_PLACECOLLIDER_CIRCLE
 }

@@ -102,7 +102,7 @@ public class CornAnswerPopcorn:Answer
 		_popcorn.leave ();
 		_world.stove.switchToOff ();
 		_world.stove.requestPan ().leaveLift ();
-		_world.setStateHardware (WorldGamesGuess.STATE_HARDWARE.NONE);
+		_world.setStateHardware (STATE_HARDWARE.NONE);
 	}
 
 	public override void stopVO ()
@@ -127,7 +127,7 @@ public class CornAnswerPopcorn:Answer
 	/* Hardware */
 	private void _setStateHardwareStove ()
 	{
-		_world.setStateHardware(WorldGamesGuess.STATE_HARDWARE.STOVE);
+		_world.setStateHardware(STATE_HARDWARE.STOVE);
 
 	}
 

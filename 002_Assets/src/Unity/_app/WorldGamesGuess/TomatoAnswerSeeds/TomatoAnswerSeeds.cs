@@ -111,7 +111,7 @@ public class TomatoAnswerSeeds:Answer
 		_tomato.leaveFling ();
 		_knife.leave ();
 
-		_world.setStateHardware (WorldGamesGuess.STATE_HARDWARE.NONE);
+		_world.setStateHardware (STATE_HARDWARE.NONE);
 	}
 
 	public override void stopVO ()
@@ -136,7 +136,7 @@ public class TomatoAnswerSeeds:Answer
 	/* Hardware */
 	private void _setStateHardwareCuttingBoard ()
 	{
-		_world.setStateHardware(WorldGamesGuess.STATE_HARDWARE.CUTTINGBOARD);
+		_world.setStateHardware(STATE_HARDWARE.CUTTINGBOARD);
 		
 	}
 

@@ -202,7 +202,7 @@ public class WMTweenUtils
     /// <param name="pDuration">The total amount of time this pop animation should take</param>
     /// <param name="pDelay">(optional) Tween wait time before being called</param>
     /// <returns>The WMTween calls return a reference that may or may not ever be consumed</returns>
-    public static WMTweenDef easePopIn(Element target, WMTweener tweener, float magnitude, float scale, float duration = 0.4f, float delay = 0)
+    public static WMTweenDef easePopIn(Element target, WMTweener tweener, float magnitude = 0.2f, float scale = 1, float duration = 0.4f, float delay = 0)
     {
         tweener.tween(target, duration * 0.25f, new Dictionary<string, float>() { { "scaleX", scale + magnitude * 0.3f }, { "scaleY", scale + magnitude * 0.3f } }, true, EASE.EASE_QUAD, delay, "pop");
         tweener.tween(target, duration * 0.25f, new Dictionary<string, float>() { { "scaleX", scale - magnitude * 0.2f }, { "scaleY", scale - magnitude * 0.2f } }, false, EASE.EASE_QUAD, 0, "pop");
@@ -216,7 +216,7 @@ public class WMTweenUtils
     /// <param name="pMagnitude">Scale blip overshoot with some perpendicular resize simulating some mass to its target, set to 0 to disable blip effect</param>
     /// <param name="pDelay">(optional) Tween wait time before being called</param>
     /// <returns>The WMTween calls return a reference that may or may not ever be consumed</returns>
-    public static WMTweenDef easePopOut(Element target, WMTweener tweener, float magnitude, float delay = 0)
+    public static WMTweenDef easePopOut(Element target, WMTweener tweener, float magnitude = 0.2f, float delay = 0)
     {
         tweener.tween(target, 0.1f, new Dictionary<string, float>() { { "scaleX", target.scale + magnitude * 0.1f }, { "scaleY", target.scale + magnitude * 0.1f } }, false, EASE.EASE_QUAD, delay, "pop");
         return tweener.tween(target, 0.1f, new Dictionary<string, float>() { { "scaleX", 0f }, { "scaleY", 0f } }, false, EASE.EASE_QUAD, 0, "pop");

@@ -326,7 +326,7 @@ internal class PropertyTween
 ///<summary>Definitions sent back to the caller so we can add function and delegate handling on command (pseudo chaining)</summary>
 public class WMTweenDef
 {
-    public delegate void TweenCompleteDelegate();
+    public delegate void TweenCompleteDelegate(params object[] parameters);
 
     private PropertyTween[] _properties;
     private WMTweener.EaseDelegate _easeFunction;
@@ -485,5 +485,10 @@ public class WMTweenDef
     {
         _completionHandler = pFunction;
         return this;
+    }
+
+    public WMTweenDef onComplete(System.Action pFunction)
+    {
+        return onComplete(delegate(object[] parameters) { pFunction(); });
     }
 }

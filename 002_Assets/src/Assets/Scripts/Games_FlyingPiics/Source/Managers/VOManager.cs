@@ -73,7 +73,7 @@ public class VOManager {
 
     //_____________________________________________________ PUBLIC
 
-    public WMSoundClip queueClip(SOUND clip, VO_QUEUE_ID queue, float volume=1, WMSoundClip.SoundOverDelegate onComplete=null){
+    public WMSoundClip queueClip(SOUND clip, VO_QUEUE_ID queue = VO_QUEUE_ID.DEFAULT, float volume=1, WMSoundClip.SoundOverDelegate onComplete=null){
 
         if(queue == VO_QUEUE_ID.NONE){
             throw new UnityException("Don't use VO_QUEUE_ID.NONE. You may have to override a property.");
@@ -110,7 +110,7 @@ public class VOManager {
         }
     }
 
-    public WMSoundClip clearQueueAndPlay(SOUND clip, VO_QUEUE_ID queue, float volume=1, WMSoundClip.SoundOverDelegate onComplete=null){
+    public WMSoundClip clearQueueAndPlay(SOUND clip, VO_QUEUE_ID queue = VO_QUEUE_ID.DEFAULT, float volume=1, WMSoundClip.SoundOverDelegate onComplete=null){
         stopQueue(queue);
         return queueClip(clip, queue, volume, onComplete);
     }

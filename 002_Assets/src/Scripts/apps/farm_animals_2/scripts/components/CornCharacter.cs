@@ -327,7 +327,7 @@ public class CornCharacter : Character
 
 	private void _primeExcitedJumps()
 	{
-		this._tweener.timer(0.2f, 0f).onComplete(new WMTweenDef.TweenCompleteDelegate(this._queueExcitedJumps));
+		this._tweener.timer(0.2f, 0f).onComplete(this._queueExcitedJumps);
 	}
 
 	private void _queueExcitedJumps()

@@ -140,7 +140,7 @@ public class ScriptRecipePizza : ScriptRecipeBase
 														_kitchen.performCircleOvenClose();
 														_world.resetTimer(6.0f);
 														_world.setTimerOn();
-														ConstantsEvent.fireEvent(WordLogicKernel.EVENT.SHOW_HUD_TIMER);
+														ConstantsEvent.fireEvent(EVENT.SHOW_HUD_TIMER);
 														VOManager.instance.clearQueueAndPlay(SOUND.VO_329, VO_QUEUE_ID.DEFAULT, 1.0f);
 														_timer = 6.0f;
 														_voTimer = 3.0f;

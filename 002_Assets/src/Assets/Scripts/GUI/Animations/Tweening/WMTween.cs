@@ -1,0 +1,7 @@
+/// <summary>
+/// Names of tweenable properties.
+/// </summary>
+public static class WMTween
+{
+	public const string ALPHA = "alpha";
+}

@@ -1,0 +1,7 @@
+public enum BUTTON_STATE
+{
+	CLICK,
+	DOWN,
+	OVER,
+	UP,
+}

@@ -1,0 +1,7 @@
+public enum CHECKER_COLOR
+{
+	NONE,
+	BLUE,
+	GREEN,
+	WHITE_ORIGINAL,
+}

@@ -1,0 +1,4 @@
+public enum CHECKER_PATTERN
+{
+	APPLE_CARROT,
+}

@@ -1,0 +1,5 @@
+public enum FONT
+{
+	NONE,
+	Cocogoose,
+}

@@ -1,0 +1,10 @@
+public enum INPUT_PHASE
+{
+	BEGIN,
+	DOWN,
+	EXIT,
+	MOVE,
+	RELEASED,
+	START,
+	UP,
+}

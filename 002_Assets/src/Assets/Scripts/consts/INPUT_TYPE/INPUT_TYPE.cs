@@ -1,0 +1,10 @@
+public enum INPUT_TYPE
+{
+	CLICK,
+	ESC,
+	MOUSE,
+	MOUSER,
+	SPACE,
+	TOUCH,
+	mouse,
+}

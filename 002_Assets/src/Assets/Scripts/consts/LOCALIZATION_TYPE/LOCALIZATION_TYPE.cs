@@ -1,0 +1,4 @@
+public enum LOCALIZATION_TYPE
+{
+	NORMAL,
+}

@@ -1,0 +1,7 @@
+public enum MENU_TYPE
+{
+	FREE_PLAY,
+	GAMES,
+	MUSIC,
+	RECIPES,
+}

@@ -1,0 +1,8 @@
+public enum POINTER_SWIPE
+{
+	NONE,
+	DOWN,
+	LEFT,
+	RIGHT,
+	UP,
+}

@@ -1,0 +1,5 @@
+public enum QUEUE_EVENT_ID
+{
+	INTRO_EXCITED,
+	INTRO_LEAVE,
+}

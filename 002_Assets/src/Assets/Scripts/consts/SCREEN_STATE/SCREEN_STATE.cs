@@ -1,0 +1,4 @@
+public enum SCREEN_STATE
+{
+	OPEN,
+}

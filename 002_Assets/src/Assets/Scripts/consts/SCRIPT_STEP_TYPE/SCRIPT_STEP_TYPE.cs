@@ -1,0 +1,5 @@
+public enum SCRIPT_STEP_TYPE
+{
+	ITEM,
+	SENDER,
+}

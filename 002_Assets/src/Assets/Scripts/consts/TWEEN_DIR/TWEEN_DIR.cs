@@ -1,0 +1,11 @@
+public enum TWEEN_DIR
+{
+	BOTTOM,
+	BOTTOM_LEFT,
+	BOTTOM_RIGHT,
+	LEFT,
+	RIGHT,
+	TOP,
+	TOP_LEFT,
+	TOP_RIGHT,
+}

@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class FrameworkTests
+{
+	public FrameworkTests()
+	{
+		Host.BootFramework();
+	}
+
+	[Fact]
+	public void DispatcherCallsListenersUntilTheyAreRemoved()
+	{
+		WMEventDispatcher dispatcher = new WMEventDispatcher();
+		List<object> seen = new List<object>();
+		WMEventDispatcher.EventDelegate listener = e => seen.Add(e.data.getValue<FLOW>("id"));
+		dispatcher.addEventListener(EVENT.FLOW, listener);
+		dispatcher.addEventListener(EVENT.FLOW, e => dispatcher.removeEventListener(EVENT.FLOW, listener));
+
+		dispatcher.dispatchEvent(WMEvent.EventWithKeysAndObjects(EVENT.FLOW, "id", FLOW.OPEN_SPLASH));
+		dispatcher.dispatchEvent(WMEvent.EventWithKeysAndObjects(EVENT.CLICK));
+		dispatcher.dispatchEvent(WMEvent.EventWithKeysAndObjects(EVENT.FLOW, "id", FLOW.CLOSE_LOADING));
+
+		Assert.Equal(new object[] { FLOW.OPEN_SPLASH }, seen);
+	}
+
+	[Fact]
+	public void TweenOfAnElementReachesItsEndValuesOverFramesAndCompletes()
+	{
+		WMTweener tweener = new WMTweener();
+		Element element = new Element(ASSET.NONE, "tweened", 0, 0, 0);
+		bool completed = false;
+		tweener.tween(element, 0.5f, new Dictionary<string, float> { { "alpha", 0f }, { "x", 300f } }, true, EASE.EASE_QUAD_OUT)
+			.onComplete(() => completed = true);
+
+		Host.Frames(5, () => tweener.update(Time.deltaTime));
+		Assert.InRange(element.x, 1f, 299f);
+		Assert.False(completed);
+
+		Host.Frames(12, () => tweener.update(Time.deltaTime));
+		element.render();
+		Assert.Equal(0f, element.alpha);
+		Assert.Equal(300f, element.x);
+		Assert.Equal(300f, element.rootTransform.localPosition.x);
+		Assert.True(completed);
+	}
+
+	[Fact]
+	public void HostMousePressAndReleaseBecomeDownAndUpAtThePointer()
+	{
+		List<string> seen = new List<string>();
+		SoltaRa.instance.input.inputEvent += (type, phase, pointer) =>
+		{
+			if (phase != INPUT_PHASE.MOVE)
+				seen.Add(type + " " + phase + " " + pointer.currentPos.x + "," + pointer.currentPos.y);
+		};
+		Engine.SetMouse(100, 1536 - 200, true);
+		Engine.Frame();
+		SoltaRa.instance.update(Time.deltaTime);
+		Engine.SetMouse(100, 1536 - 200, false);
+		Engine.Frame();
+		SoltaRa.instance.update(Time.deltaTime);
+
+		// the pointer counts y from the top of the screen
+		Assert.Equal(new[] { "MOUSE DOWN 100,200", "MOUSE UP 100,200" }, seen);
+	}
+
+	[Fact]
+	public void LocalisedIdsResolveForEachRegionAndAnUnknownRegionFallsBackToEnglish()
+	{
+		WMLocalization localization = SoltaRa.instance.localization;
+		localization.setRegion("fr");
+		Assert.Equal("ok", localization.getLocalizationString("ok"));
+		Assert.Equal(FONT.Cocogoose, localization.getLocalizationFont("firmware_update"));
+		localization.setRegion("en");
+		Assert.Equal("update_available <v>", localization.getLocalizationString("update_available"));
+		localization.setRegion("xx");
+		Assert.True(localization.hasLocalizationData("connecting"));
+		Assert.Equal(string.Empty, localization.getLocalizationString("no_such_text"));
+	}
+
+	[Fact]
+	public void SavedGameWithStickersAndTrophiesLoadsBack()
+	{
+		SaveData.savedGame.logOpen();
+		// a trophy takes the stickers of the board
+		SaveData.savedGame.addTrophy(TrophyTopType.Type3, TrophyBottomType.Type9, TrophyColor.Blue);
+		SaveData.savedGame.addSticker(StickerType.Apple, 10, 20, -1);
+		SaveData.Save();
+		Assert.True(File.Exists(Path.Combine(Host.persistentPath, "saveData.sav")));
+
+		typeof(SaveData).GetField("_savedGame", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+		SaveData.Load();
+
+		Assert.Equal(1, SaveData.savedGame.timesOpened);
+		Assert.Equal(StickerType.Apple, SaveData.savedGame.stickerData[0].type);
+		Assert.Equal(20f, SaveData.savedGame.stickerData[0].y);
+		Assert.Equal(TrophyBottomType.Type9, SaveData.savedGame.trophyData[0].trophyBottomType);
+		Assert.Equal(TrophyColor.Blue, SaveData.savedGame.trophyData[0].trophyColor);
+	}
+
+	[Fact]
+	public void ActivityQueueStartsItsEntriesInOrderAsEachFinishes()
+	{
+		ActivityQueue<FLOW> queue = new ActivityQueue<FLOW>();
+		List<FLOW> started = new List<FLOW>();
+		queue.eventActivityStart += activity => started.Add(activity.id);
+		queue.queueActivity(FLOW.OPEN_SPLASH);
+		queue.queueActivity(FLOW.OPEN_AGE_GATE, "gate");
+		queue.queueActivity(FLOW.OPEN_UPDATE);
+
+		queue.finishActivity(FLOW.OPEN_UPDATE);
+		Assert.Equal(new[] { FLOW.OPEN_SPLASH }, started);
+		queue.finishActivity(FLOW.OPEN_SPLASH);
+		Assert.Equal("gate", ((ActivityQueue<FLOW>.ActivityString)queue.currentActivity).stringValue);
+		queue.finishAnyActivity();
+		Assert.Equal(new[] { FLOW.OPEN_SPLASH, FLOW.OPEN_AGE_GATE, FLOW.OPEN_UPDATE }, started);
+	}
+}
