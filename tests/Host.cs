@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Pritelix.Platform.ToyScanner;
 using UnityEngine;
 
 /// <summary>
@@ -10,14 +11,17 @@ using UnityEngine;
 public static class Host
 {
 	public static string persistentPath;
+	public static BleToy.BleToyDevice toy;
 
 	public static void Reset()
 	{
 		Engine.Reset();
-		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData) })
+		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData), typeof(ToyManager), typeof(PritelixBleToyScannerFactory) })
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly)
 					field.SetValue(null, null);
+		toy = new BleToy.BleToyDevice();
+		PritelixBleToyScannerFactory.NativeBridgeFactory = toy;
 		persistentPath = Path.Combine(Path.GetTempPath(), "kitchen-tests-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", persistentPath);
 	}

@@ -491,7 +491,7 @@ public class ToyManager
         }
 
         if (eventItemStoveTop != null)
-            eventItemStoveTop(TOY_SENDER.STOVE_TOP, item, attached ? TOY_EVENT.ITEM_ATTACHED : TOY_EVENT.ITEM_DETACHED, 0.0f);
+            eventItemStoveTop(TOY_SENDER.STOVE_TOP, item, attached ? TOY_EVENT.ATTACHED : TOY_EVENT.DETACHED, 0.0f);
     }
 
     /// <summary>
@@ -540,7 +540,7 @@ public class ToyManager
         else { _removeRFIDTag(item, TOY_SENDER.CUTTING_BOARD); }
 
         if (eventItemCuttingBoard != null)
-            eventItemCuttingBoard(TOY_SENDER.CUTTING_BOARD, item, attached ? TOY_EVENT.ITEM_ATTACHED : TOY_EVENT.ITEM_DETACHED, 0.0f);
+            eventItemCuttingBoard(TOY_SENDER.CUTTING_BOARD, item, attached ? TOY_EVENT.ATTACHED : TOY_EVENT.DETACHED, 0.0f);
     }
 
     /// <summary>
@@ -561,7 +561,7 @@ public class ToyManager
         }
 
         if (eventFaucet != null)
-            eventFaucet(TOY_SENDER.FAUCET, TOY_ITEM.NONE, pEnabled ? TOY_EVENT.FAUCET_TURNED_ON : TOY_EVENT.FAUCET_TURNED_OFF,0.0f);
+            eventFaucet(TOY_SENDER.FAUCET, TOY_ITEM.NONE, pEnabled ? TOY_EVENT.ON : TOY_EVENT.OFF,0.0f);
     }
 
     /// <summary>
@@ -599,7 +599,7 @@ public class ToyManager
         }
 
         if (eventOvenDoor != null)
-            eventOvenDoor(TOY_SENDER.OVEN_DOOR, TOY_ITEM.NONE, pOpen ? TOY_EVENT.OVEN_OPEN : TOY_EVENT.OVEN_CLOSED,0.0f);
+            eventOvenDoor(TOY_SENDER.OVEN_DOOR, TOY_ITEM.NONE, pOpen ? TOY_EVENT.OPEN : TOY_EVENT.CLOSED,0.0f);
     }
 
     private TOY_ITEM _getItemForTag(string pTag)
@@ -698,6 +698,7 @@ public class ToyManager
         if (e.Data.Length != 2 + lenA + lenB)
         {
             Debug.LogError("[ToyManager](_handleRawIODataUpdated) Byte data misconstructed.");
+            return;
         }
 
         byte[] tagLineA = new byte[lenA];

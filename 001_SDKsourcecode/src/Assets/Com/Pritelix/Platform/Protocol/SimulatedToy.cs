@@ -6,6 +6,7 @@ namespace Pritelix.Platform.Toy
 	public enum Drives
 	{
 		Storage = 3,
+		Apps = 4,
 		SUOTA = 5
 	}
 }

@@ -18,9 +18,9 @@ namespace Pritelix.Platform.Toy
 			String tagId = values[2];
 			String reader = values[3];
 			if (tagAttached == 0) {
-				InvokeTagAttached(tagId, reader);
+				InvokeTagAttached(reader, tagId);
 			} else {
-				InvokeTagDetached(tagId, reader);
+				InvokeTagDetached(reader, tagId);
 			}
 		}
 	}

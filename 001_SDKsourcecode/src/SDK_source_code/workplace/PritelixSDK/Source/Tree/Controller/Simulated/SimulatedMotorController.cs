@@ -18,7 +18,7 @@ namespace Pritelix.Platform.Toy.Simulated
 			var message = new GenericMessage();
 			message.ControllerAlias = Alias;
 			message.ControllerType = TYPE_MOTOR;
-			message.Data = state == State.on ? "on" : "off";
+			message.Data = state == State.On ? "on" : "off";
 
 			var appMessage = new AppToSimMessage();
 			appMessage.GenericMessage = message;
