@@ -1,4 +1,7 @@
 public enum SCREEN_STATE
 {
+	CLOSED,
+	OPENING,
 	OPEN,
+	CLOSING,
 }

@@ -1,0 +1,171 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A sprite button, the sprite twin of SpineAnimatedButton: pressed and released over its hit box
+/// (the custom hit size, or the collider its asset brings) while enabled, it plays its click sound
+/// and dispatches DOWN, CLICK and UP on its own dispatcher.
+/// </summary>
+public class ButtonBase : SpriteElement
+{
+	protected WMTweener _tweener;
+	public SOUND clickSoundOverride;
+
+	private WMEventDispatcher _dispatcher;
+	private WMDictionary<string, object> _dispatchData;
+	private WMRect _hitRect;
+	private bool _flagEnabled;
+	private bool _flagPressed;
+
+	public ButtonBase(WMTweener tween, ASSET asset = ASSET.NONE, SPRITE sprite = SPRITE.NONE, string id = "ButtonBase",
+		float x = 0, float y = 0, float z = 0, float rotX = 0, float rotY = 0, float rotZ = 0,
+		float scale = 1, float scaleX = 0, float scaleY = 0, float scaleZ = 0)
+		: base(asset, sprite, id, x, y, z, rotX, rotY, rotZ, scale, scaleX, scaleY, scaleZ)
+	{
+		_tweener = tween;
+		_dispatcher = new WMEventDispatcher();
+		_dispatchData = new WMDictionary<string, object>();
+		_dispatchData.Add("button", this);
+		_hitRect = new WMRect(0, 0, _customHitWidth, _customHitHeight);
+
+		if (_colliders.Length == 0 && _customHitWidth != 0 && _customHitHeight != 0)
+		{
+			BoxCollider collider = _root.AddComponent<BoxCollider>();
+			collider.size = new Vector3(_customHitWidth, _customHitHeight, 0.1f);
+			collider.isTrigger = true;
+			_colliders = _root.GetComponentsInChildren<Collider>();
+		}
+		if (_colliders.Length > 0 && _customHitWidth == 0)
+		{
+			_hitRect.width = _colliders[0].bounds.size.x;
+			_hitRect.height = _colliders[0].bounds.size.y;
+		}
+
+		enable();
+		SoltaRa.instance.input.inputEvent += _onEventInput;
+	}
+
+	public override void dispose()
+	{
+		_tweener.stop(this);
+		disable();
+		SoltaRa.instance.input.inputEvent -= _onEventInput;
+		_dispatcher.dispose();
+		base.dispose();
+		_dispatcher = null;
+		_dispatchData = null;
+	}
+
+	public WMEventDispatcher dispatcher
+	{
+		get { return _dispatcher; }
+	}
+
+	public bool isEnabled
+	{
+		get { return _flagEnabled; }
+	}
+
+	public void enable()
+	{
+		_flagEnabled = true;
+		foreach (Collider collider in _colliders)
+			collider.enabled = true;
+	}
+
+	public void disable()
+	{
+		_flagEnabled = false;
+		_flagPressed = false;
+		foreach (Collider collider in _colliders)
+			collider.enabled = false;
+	}
+
+	protected virtual float _customHitWidth
+	{
+		get { return 0; }
+	}
+
+	protected virtual float _customHitHeight
+	{
+		get { return 0; }
+	}
+
+	/// <summary>Whether the pointer is over this button and nothing nearer takes it.</summary>
+	private bool _isUnder(WMPointer pPointer)
+	{
+		if (!_flagEnabled || pPointer == null || pPointer.consumed || _colliders.Length == 0)
+			return false;
+		WMPoint point = pPointer.viewportAtZ(0);
+		Vector3 scale = _rootTransform.lossyScale;
+		_hitRect.x = _rootTransform.position.x - _hitRect.width * Mathf.Abs(scale.x) * 0.5f;
+		_hitRect.y = -_rootTransform.position.y - _hitRect.height * Mathf.Abs(scale.y) * 0.5f;
+		WMRect scaled = new WMRect(_hitRect.x, _hitRect.y, _hitRect.width * Mathf.Abs(scale.x), _hitRect.height * Mathf.Abs(scale.y));
+		if (!scaled.containsWMPoint(point))
+			return false;
+
+		RaycastHit hit;
+		if (!Physics.Raycast(new Vector3(point.x, -point.y, -100), Vector3.forward, out hit, Mathf.Infinity, 1 << _root.layer))
+			return false;
+		return System.Array.IndexOf(_colliders, hit.collider) >= 0;
+	}
+
+	protected virtual void _onEventInput(INPUT_TYPE pInput, INPUT_PHASE pPhase, WMPointer pPointer)
+	{
+		if (pInput != INPUT_TYPE.MOUSE)
+			return;
+		switch (pPhase)
+		{
+			case INPUT_PHASE.DOWN:
+				if (_isUnder(pPointer))
+				{
+					_flagPressed = true;
+					_renderDown();
+					_dispatch(EVENT.DOWN);
+				}
+				break;
+			case INPUT_PHASE.UP:
+				if (!_flagPressed)
+					break;
+				_flagPressed = false;
+				_renderReturnUp();
+				if (_isUnder(pPointer))
+				{
+					_click();
+					_dispatch(EVENT.UP);
+				}
+				break;
+		}
+	}
+
+	protected virtual void _click()
+	{
+		if (clickSoundOverride != SOUND.NONE)
+			ConstantsLocalization.playSound(clickSoundOverride);
+		_dispatch(EVENT.CLICK);
+	}
+
+	private void _dispatch(EVENT pId)
+	{
+		_dispatcher.dispatchEvent(WMEvent.EventWithKeysAndObjects(pId, _dispatchData));
+	}
+
+	protected virtual void _renderUp()
+	{
+	}
+
+	protected virtual void _renderDown()
+	{
+		_tweener.tween(this, 0.15f, new Dictionary<string, float>() { { "scale", 0.9f } }, true, EASE.EASE_QUAD_OUT);
+	}
+
+	protected virtual void _renderReturnUp()
+	{
+		_tweener.tween(this, 0.15f, new Dictionary<string, float>() { { "scale", 1f } }, true, EASE.EASE_QUAD_OUT);
+		_renderUp();
+	}
+
+	protected virtual void _renderDisabled()
+	{
+	}
+}
