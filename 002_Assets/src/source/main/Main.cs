@@ -28,9 +28,16 @@ public class Main : MonoBehaviour
 	}
 
 	private static Main _instance;
+	private WORLD_TRANSITION_STATE _previousWorldTransitionState;
 
 	public static Main instance
 	{
 		get { return _instance; }
+	}
+
+	/// <summary>Where the app was before the trophy case opened: its back button returns there.</summary>
+	public WORLD_TRANSITION_STATE previousWorldTransitionState
+	{
+		get { return _previousWorldTransitionState; }
 	}
 }
