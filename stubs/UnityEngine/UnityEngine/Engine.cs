@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop. This is the one API that is not Unity's: the host calls
 // Engine.Frame() to advance one frame of 1/30 s of game time, and sets the mouse, touches and
-// keys that the next frame reads with SetMouse, SetTouches and SetKey. Reset() empties the scene.
+// keys that the next frame reads with SetMouse, SetTouches and SetKey. Reset() empties the scene;
+// Objects() lists it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -64,6 +65,12 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours())
 				if (isLive(mb))
 					call(mb, "OnApplicationFocus", focus);
+		}
+
+		/// <summary>The objects in the scene, for the host to look at.</summary>
+		public static GameObject[] Objects()
+		{
+			return objects.ToArray();
 		}
 
 		/// <summary>Empties the scene and restarts time and input (a new run of the player).</summary>

@@ -1,10 +1,10 @@
 public enum INPUT_PHASE
 {
-	BEGIN,
 	DOWN,
-	EXIT,
 	MOVE,
-	RELEASED,
-	START,
 	UP,
+	BEGIN = DOWN,
+	START = DOWN,
+	EXIT = UP,
+	RELEASED = UP,
 }

@@ -1,10 +1,10 @@
 public enum INPUT_TYPE
 {
-	CLICK,
-	ESC,
 	MOUSE,
 	MOUSER,
+	ESC,
 	SPACE,
-	TOUCH,
-	mouse,
+	mouse = MOUSE,
+	CLICK = MOUSE,
+	TOUCH = MOUSE,
 }
