@@ -135,11 +135,11 @@ public class BroccoliCharacter : Character
 				scaleX = scaleY = 0;
 				_tweener.tween(this, 0.2f, new Dictionary<string, float> { { "scaleX", 1f }, { "scaleY", 1f } }, true, EASE.EASE_QUAD_OUT, 0, "");
 				
-				setAnimation(0, SPINE_ANIM.BroccoliCharacter_stem, rate:0f);
+				setAnimation(0, SPINE_ANIM.BroccoliCharacter_stem, 0f);
 				break;
 			
 			case STATE_BROCCOLI.STEM_FINISH:
-				setAnimation(0, SPINE_ANIM.BroccoliCharacter_stem, rate:1f);
+				setAnimation(0, SPINE_ANIM.BroccoliCharacter_stem, 1f);
 				break;
 			
 			case STATE_BROCCOLI.STEM_TWIRL:
