@@ -33,6 +33,80 @@ public class CheckerPattern : SpriteElement
     private int _originY;
 
     // CONSTRUCTOR/DISPOSE
+    public CheckerPattern(
+        CHECKER_PATTERN pCheckerPattern,
+        PULSE_PATTERN pPulsePattern,
+        float pX,
+        float pY,
+        float pAngle,
+        WMTweener pTween,
+        int pNumX,
+        int pNumY,
+        CHECKER_COLOR pColor
+        ) :
+        base(ASSET.NONE, SPRITE.NONE, "CheckerPattern", pX, pY, 0, 0, 0, 0, 1, 0, 0, 0)
+    {
+        _tween = pTween;
+        _pulse = pPulsePattern;
+        _numX = pNumX;
+        _numY = pNumY;
+
+        _checker = addElement(new SpriteElement(ASSET.NONE, SPRITE.test_triangles, "Checker", 0, 0, 0, 0, 0, 0, 1, 0, 0, 0));
+        _boundsX = _checker.width;
+        _boundsY = _checker.height;
+
+        // icons: white on a coloured background, grey on the white one
+        bool whiteIcons = pColor != CHECKER_COLOR.WHITE_ORIGINAL;
+        SPRITE[] iconSprites;
+
+        switch (pCheckerPattern)
+        {
+            case CHECKER_PATTERN.APPLE_CARROT:
+                iconSprites = whiteIcons
+                    ? new SPRITE[] { SPRITE.veg_white_apple_big, SPRITE.veg_white_carrot_big }
+                    : new SPRITE[] { SPRITE.ui_bg_apple_big_grey, SPRITE.ui_bg_carrot_big_grey };
+                break;
+            default:
+                throw new System.Exception("[CheckerPattern] (new) Unhandled Pattern " + pCheckerPattern);
+        }
+
+        // one type on the even squares, the other on the odd ones
+        _icons = new Element[_ICON_W * _ICON_H];
+        float cellW = _boundsX / _ICON_W;
+        float cellH = _boundsY / _ICON_H;
+        for (int i = 0; i < _ICON_H; i++)
+        {
+            for (int j = 0; j < _ICON_W; j++)
+            {
+                _icons[i * _ICON_W + j] = addElement(new SpriteElement(ASSET.NONE, iconSprites[(i + j) % 2], "Icon",
+                    (j + 0.5f) * cellW - _boundsX * 0.5f, (i + 0.5f) * cellH - _boundsY * 0.5f, -0.1f, 0, 0, -pAngle, 1, 0, 0, 0));
+            }
+        }
+
+        _pulseDict1 = new Dictionary<string, float>() { { "scaleX", _PULSE_WIDE }, { "scaleY", _PULSE_THIN } };
+        _pulseDict2 = new Dictionary<string, float>() { { "scaleX", _PULSE_THIN }, { "scaleY", _PULSE_WIDE } };
+        _pulseDict3 = new Dictionary<string, float>() { { "scaleX", 1f }, { "scaleY", 1f } };
+
+        _cascadeValue = 0;
+        switch (_pulse)
+        {
+            case PULSE_PATTERN.CASCADE_TOP_LEFT:
+            case PULSE_PATTERN.CASCADE_BOTTOM_LEFT:
+                _cascadeDir = 1;
+                _pulseTimer = _PULSE_CASCADE;
+                break;
+            case PULSE_PATTERN.CASCADE_TOP_RIGHT:
+            case PULSE_PATTERN.CASCADE_BOTTOM_RIGHT:
+                _cascadeDir = -1;
+                _pulseTimer = _PULSE_CASCADE;
+                break;
+            default:
+                _cascadeDir = 1;
+                _pulseTimer = _PULSE_ALTERNATE;
+                break;
+        }
+    }
+
     public override void dispose()
     {
         base.dispose();

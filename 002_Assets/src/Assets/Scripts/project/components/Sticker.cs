@@ -10,6 +10,20 @@ public class Sticker : SpriteElement
     private StickerType _type;
     public StickerType type { get { return _type; } }
 
+    public Sticker(WMTweener tweener, StickerData stickerData) : base(ASSET.BasicSprite, getSpriteFromStickerType(stickerData.type), "Sticker", stickerData.x, stickerData.y, stickerData.z)
+    {
+        _tweener = tweener;
+        _type = stickerData.type;
+        _flagIsLocked = true;
+    }
+
+    public Sticker(WMTweener tweener, float x, float y, float z) : base(ASSET.BasicSprite, SPRITE.NONE, "Sticker", x, y, z)
+    {
+        _tweener = tweener;
+        _type = StickerType.None;
+        _flagIsLocked = false;
+    }
+
     public override void dispose()
     {
         _tweener.stop(this);

@@ -7,6 +7,10 @@ public class StickerBoard : SpriteElement
     private const float _TITLE_X_FR = 10;
     private TextLocalized _text;
 
+    public StickerBoard(float x, float y) : base(ASSET.NONE, SPRITE.stickers_bg, "StickerBoard", x, y, 0)
+    {
+    }
+
     public override void dispose()
     {
         base.dispose();

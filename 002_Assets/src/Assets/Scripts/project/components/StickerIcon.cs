@@ -11,6 +11,13 @@ public class StickerIcon : UIImageElement
     private StickerType _type;
     public StickerType type { get { return _type; } }
 
+    public StickerIcon(WMTweener tweener, StickerType type, float x, float y, float z) : base(ASSET.NONE, Sticker.getSpriteFromStickerType(type), "StickerIcon", x, y, z)
+    {
+        _tweener = tweener;
+        _type = type;
+        _lastPosition = _currentPosition = _pos.vector3;
+    }
+
     public override void dispose()
     {
         _tweener.stop(this);

@@ -12,6 +12,30 @@ public class StickerTray : UIImageElement
     private StickerIcon[] _stickers;
     private WMTweener _tweener;
 
+    public StickerTray(WMTweener tween, float x, float y) : base(ASSET.NONE, SPRITE.NONE, "StickerTray", x, y, 0)
+    {
+        _tweener = tween;
+        _workPoint1 = new WMPoint(0, 0, 0);
+
+        _background = addElement(new SpriteElement(ASSET.NONE, SPRITE.stickers_scrolldown_bg, "StickerTrayBackground", 0, 0, 0.1f));
+        width = _background.width;
+        height = _STICKER_SPACING * _STICKER_COUNT;
+
+        // a column of different stickers to pick from
+        StickerType[] types = WMUtils.getEnumArray<StickerType>();
+        _stickers = new StickerIcon[_STICKER_COUNT];
+        for (int i = 0; i < _STICKER_COUNT; i++)
+        {
+            StickerType stickerType;
+            do
+            {
+                stickerType = types[SoltaRa.instance.random.getRandomInt(1, types.Length - 1)];
+            } while (System.Array.Exists(_stickers, icon => icon != null && icon.type == stickerType));
+
+            _stickers[i] = addElement(new StickerIcon(_tweener, stickerType, 0, (i - (_STICKER_COUNT - 1) * 0.5f) * _STICKER_SPACING, -0.1f));
+        }
+    }
+
     public override void dispose()
     {
         base.dispose();

@@ -5,6 +5,11 @@ public class TransitionPlaceSetting : SpineAnimatedElement
 {
 	private ScreenTransition _screen;
 	
+	public TransitionPlaceSetting(ScreenTransition screen, float x = 0, float y = 0, float z = 0) : base(ASSET.TransitionPlaceSetting, "TransitionPlaceSetting", x, y, z)
+	{
+		_screen = screen;
+	}
+	
 	public override void dispose()
 	{
 		base.dispose();

@@ -5,6 +5,11 @@ public class TransitionSandwich : SpineAnimatedElement
 {
 	private ScreenTransition _screen;
 	
+	public TransitionSandwich(ScreenTransition screen, float x = 0, float y = 0, float z = 0) : base(ASSET.TransitionSandwich, "TransitionSandwich", x, y, z)
+	{
+		_screen = screen;
+	}
+	
 	public override void dispose()
 	{
 		base.dispose();

@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonMusicSong : SpineAnimatedButton
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonMusicSong(WMTweener tween, ScreenMenuMusic.MUSIC_TYPE type, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.MusicSongButton, "ButtonMusicSong", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+
+        _type = type;
+    }
+
+    // ========================================================================= //
     // Exposed methods.
     // ========================================================================= //
     

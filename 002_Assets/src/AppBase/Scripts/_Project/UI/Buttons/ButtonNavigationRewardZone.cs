@@ -5,6 +5,20 @@ using TMPro;
 public class ButtonNavigationRewardZone : ButtonBase
 {
     // ========================================================================= //
+    // Constructor.
+    // ========================================================================= //
+
+    public ButtonNavigationRewardZone(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_rewardzone_icon, "ButtonNavigationRewardZone", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+
+        _glow = addElement(new SpriteElement(ASSET.NONE, SPRITE.ui_button_glow, "Glow", 0, 0, 0.1f));
+        _glow.alpha = 0;
+        _checkForNewTrophies(null);
+    }
+
+    // ========================================================================= //
     // Destructor.
     // ========================================================================= //
 

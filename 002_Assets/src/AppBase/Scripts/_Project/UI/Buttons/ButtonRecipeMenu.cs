@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonRecipeMenu : SpineAnimatedButton
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonRecipeMenu(WMTweener tween, ScreenMenuRecipes.RECIPE_TYPE type, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.RecipeMenuButton, "ButtonRecipeMenu", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+
+        _type = type;
+    }
+
+    // ========================================================================= //
     // Exposed methods.
     // ========================================================================= //
     

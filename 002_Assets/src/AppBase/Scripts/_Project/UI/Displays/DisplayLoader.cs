@@ -6,6 +6,26 @@ using UnityEngine;
 public class DisplayLoader : DisplayBase
 {
     // ========================================================================= //
+    // Constructor.
+    // ========================================================================= //
+
+    public DisplayLoader(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.NONE, "DisplayLoader", x, y, z) {
+        _trayTop = addElement(new Element(ASSET.NONE, "TrayTop"));
+        _trayBottom = addElement(new Element(ASSET.NONE, "TrayBottom"));
+
+        _loadingPot = _trayTop.addElement(new LoadingPot(_tween, "LoadingPot", 0, -50f, 0));
+        _loadingPot.enter();
+
+        _trayBottom.addElement(new SpriteElement(ASSET.NONE, SPRITE.ui_loadingbar_bg, "LoadingBarBackground", 0, _BAR_ORIGIN_Y, 0));
+        _bar = _trayBottom.addElement(new SpriteElement(ASSET.NONE, SPRITE.ui_loadingbar_loader, "LoadingBar", 0, _BAR_ORIGIN_Y, -0.1f));
+        _trayBottom.addElement(new SpriteElement(ASSET.NONE, SPRITE.ui_loadingbar_top, "LoadingBarTop", 0, _BAR_ORIGIN_Y, -0.2f));
+
+        _barScaleMax = _bar.scaleX;
+
+        _refresh();
+    }
+
+    // ========================================================================= //
     // Overrides.
     // ========================================================================= //
 

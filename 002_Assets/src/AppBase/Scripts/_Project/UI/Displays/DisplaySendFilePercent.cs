@@ -4,6 +4,19 @@ using UnityEngine;
 public class DisplaySendFilePercent : DisplayBase
 {
     // ========================================================================= //
+    // Constructor.
+    // ========================================================================= //
+
+    public DisplaySendFilePercent(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.NONE, "DisplaySendFilePercent", x, y, z) {
+        _localizationData = SoltaRa.instance.localization.getLocalizationData(_LOCALIZED_TEXT_ID);
+        _scale = _localizationData.scale;
+
+        _text = addElement(new TextBase(string.Empty, 200f * _scale, font: _localizationData.font));
+
+        _refresh();
+    }
+
+    // ========================================================================= //
     // Overrides.
     // ========================================================================= //
 

@@ -4,6 +4,12 @@ public class ButtonDifficultyPreschool : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonDifficultyPreschool(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonDifficultyPreschool", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose(){
@@ -50,6 +56,12 @@ public class ButtonDifficultyPreschool : SpineAnimatedButton {
 public class ButtonDifficultyToddler : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
+
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonDifficultyToddler(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonDifficultyToddler", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
 
     //_______________________________________ PUBLIC
 
@@ -98,6 +110,12 @@ public class ButtonFirstUseConnect : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonFirstUseConnect(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonFirstUseConnect", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose(){
@@ -144,6 +162,12 @@ public class ButtonFirstUseConnect : SpineAnimatedButton {
 public class ButtonFirstUseLearnMore : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
+
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonFirstUseLearnMore(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonFirstUseLearnMore", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
 
     //_______________________________________ PUBLIC
 

@@ -5,6 +5,12 @@ public class ButtonMenuGames : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonMenuGames(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonMenuGames", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose() {

@@ -4,6 +4,12 @@ public class ButtonGamesGuess : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonGamesGuess(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonGamesAnimation, "ButtonGamesGuess", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose(){
@@ -58,6 +64,12 @@ public class ButtonGamesMissing : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonGamesMissing(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonGamesAnimation, "ButtonGamesMissing", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose(){
@@ -111,6 +123,12 @@ public class ButtonGamesMissing : SpineAnimatedButton {
 public class ButtonGamesPlant : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
+
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonGamesPlant(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonGamesAnimation, "ButtonGamesPlant", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
 
     //_______________________________________ PUBLIC
 

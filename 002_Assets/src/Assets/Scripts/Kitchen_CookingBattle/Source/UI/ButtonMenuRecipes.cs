@@ -5,6 +5,12 @@ public class ButtonMenuRecipes : SpineAnimatedButton {
     // Private properties
     private TextLocalized _text;
 
+    //_______________________________________ CONSTRUCTOR
+
+    public ButtonMenuRecipes(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.ButtonMenuAnimation, "ButtonMenuRecipes", x, y, z) {
+        clickSoundOverride = SOUND.A_select;
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose() {

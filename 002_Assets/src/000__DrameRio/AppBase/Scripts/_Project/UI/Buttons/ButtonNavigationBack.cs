@@ -4,6 +4,18 @@ using TMPro;
 public class ButtonNavigationBack : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationBack(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_back, "ButtonNavigationBack", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+
+        _previousWorldTransitionState = Main.instance.previousWorldTransitionState;
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonNavigationGamesList : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationGamesList(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.gameslist_btn, "ButtonNavigationGamesList", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonNavigationMainMenu : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationMainMenu(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_mainmenu_icon, "ButtonNavigationMainMenu", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

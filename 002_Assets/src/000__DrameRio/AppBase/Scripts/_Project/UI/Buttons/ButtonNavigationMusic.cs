@@ -32,6 +32,10 @@ public class ButtonNavigationMusic : ButtonBase
         clickSoundOverride = SOUND.A_select;
     }
     
+    public ButtonNavigationMusic(WMTweener tween, float x, float y, float z)
+        : this(tween, x, y, z, ASSET.NONE, SPRITE.ui_appnav_music_on_icon, SPRITE.ui_appnav_music_off_icon) {
+    }
+    
     // ========================================================================= //
     // Internal methods.
     // ========================================================================= //

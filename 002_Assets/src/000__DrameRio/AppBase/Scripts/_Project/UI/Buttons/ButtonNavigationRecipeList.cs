@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonNavigationRecipeList : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationRecipeList(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.recipelist_btn, "ButtonNavigationRecipeList", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

@@ -4,6 +4,15 @@ using TMPro;
 public class ButtonNavigationSettings : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationSettings(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.settings_btn, "ButtonNavigationSettings", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

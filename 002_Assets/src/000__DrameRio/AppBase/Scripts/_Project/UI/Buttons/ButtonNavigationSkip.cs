@@ -4,6 +4,16 @@ using TMPro;
 public class ButtonNavigationSkip : ButtonBase
 {
     // ========================================================================= //
+    // Constructor & destructor.
+    // ========================================================================= //
+
+    public ButtonNavigationSkip(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_skip, "ButtonNavigationSkip", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
+    // ========================================================================= //
     // Internal methods.
     // ========================================================================= //
     

@@ -4,6 +4,16 @@ using System;
 public class DisplayTimer : DisplayBase
 {
     // ========================================================================= //
+    // Constructor.
+    // ========================================================================= //
+
+    public DisplayTimer(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_timer_icon, "DisplayTimer", x, y, z) {
+        _text = addElement(new TextBase(string.Empty, 200f, z: -0.1f));
+
+        _refresh();
+    }
+
+    // ========================================================================= //
     // Overrides.
     // ========================================================================= //
 

@@ -44,6 +44,40 @@ public class Trophy : SpriteElement
 	private bool _isSparkling;
 
 	//______________________________________________________________________________________________
+	public Trophy(float x, float y, float z, float scale) : this(x, y, z, scale, null)
+	{
+	}
+
+	//______________________________________________________________________________________________
+	public Trophy(float x, float y, float z, float scale, TrophyData trophyData) : base(ASSET.NONE, SPRITE.NONE, "Trophy", x, y, z, 0, 0, 0, scale, 0, 0, 0)
+	{
+		if(trophyData != null)
+		{
+			_topType = trophyData.trophyTopType;
+			_bottomType = trophyData.trophyBottomType;
+			_trophyColor = trophyData.trophyColor;
+		}
+		else
+		{
+			_topType = SoltaRa.instance.random.getRandomObject<TrophyTopType>(WMUtils.getEnumArray<TrophyTopType>());
+			_bottomType = _getBottomBasedOnTop(_topType);
+			_trophyColor = _getColorBasedOnTop(_topType);
+		}
+
+		// origin at the foot of the base, the top standing on the base
+		_bottom = addElement(new TrophyBottom(_bottomType, 0, 0, 0));
+		float bottomHeight = _bottom.spriteRenderer.sprite.bounds.size.y;
+		_bottom.y = -bottomHeight * 0.5f;
+
+		_top = addElement(new TrophyTop(_topType, _trophyColor, 0, 0, -0.01f));
+		float topHeight = _top.spriteRenderer.sprite.bounds.size.y;
+		_top.y = -(bottomHeight + topHeight * 0.5f);
+
+		_trophyHeight = bottomHeight + topHeight;
+		_isSparkling = false;
+	}
+
+	//______________________________________________________________________________________________
 	public override void dispose()
 	{
 		if(_trophyRewardSparkleSpawner != null)

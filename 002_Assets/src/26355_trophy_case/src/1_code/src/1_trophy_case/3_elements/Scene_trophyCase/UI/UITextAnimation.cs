@@ -5,6 +5,12 @@ public class UITextAnimation : SpineAnimatedElement
 	private TextLocalized _text;
 
 	//______________________________________________________________________________________________
+	public UITextAnimation(string textId, float size, float x = 0, float y = 0, float z = 0) : base(ASSET.UIBlankAnimation, "UITextAnimation", x, y, z)
+	{
+		_text = addElement(new TextLocalized(textId, size));
+	}
+
+	//______________________________________________________________________________________________
 	public override void dispose()
 	{
 		base.dispose();
