@@ -45,7 +45,7 @@ public class WMPoint
 		get { return new Vector3(_x, _y, _z); }
 	}
 
-	public WMPoint to(float pX, float pY, float pZ)
+	public WMPoint to(float pX, float pY, float pZ = 0)
 	{
 		x = pX;
 		y = pY;

@@ -41,6 +41,11 @@ public static class ConstantsEvent
 		_dispatch(EVENT.REQUEST_QUEUE, WMEvent.CHARACTER, pCharacter, WMEvent.QUEUE_EVENT_ID, pQueueEventId);
 	}
 
+	public static void changeMenuBackgroundColor(ScreenMenuBackground.MENU_BACKGROUND_COLOR pColor)
+	{
+		_dispatch(EVENT.MENU_BACKGROUND_COLOR, "color", pColor);
+	}
+
 	public static void itemActionComplete(TOY_ITEM pItem)
 	{
 		_dispatch(EVENT.ITEM_ACTION_COMPLETE, "toyItem", pItem);

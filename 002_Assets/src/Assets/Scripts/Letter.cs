@@ -65,7 +65,7 @@ public class Letter : SpineAnimatedElement
 		}
 	}
 
-	public void enter(string pSkinName, float pX, float pY, float pScale) 
+	public void enter(string pSkinName, float pX, float pY, float pScale = 1) 
 	{
 		_tweener.stop (this);
 		visible = true;

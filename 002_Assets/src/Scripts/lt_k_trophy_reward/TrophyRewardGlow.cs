@@ -68,8 +68,8 @@ public class TrophyRewardGlow : SpriteElement
 	private void _doGrowFadeAndShrinkTween( params object[] pParams )
 	{
 		_tweener
-			.tween( this, 0.5f, new Dictionary<string, float>(){ {"scale",0.75f}, {"alpha",0.5f} }, true, EASE.EASE_QUAD)
-			.tween( this, 0.5f, new Dictionary<string, float>(){ {"scale",1.0f}, {"alpha",1.0f} }, false, EASE.EASE_QUAD)
+			.tween( this, 0.5f, new Dictionary<string, float>(){ {"scale",0.75f}, {"alpha",0.5f} }, true, EASE.EASE_QUAD);
+		_tweener.tween( this, 0.5f, new Dictionary<string, float>(){ {"scale",1.0f}, {"alpha",1.0f} }, false, EASE.EASE_QUAD)
 			.onComplete( _doGrowFadeAndShrinkTween );
 	}//END _doGrowFadeAndShrinkTween
 

@@ -131,6 +131,151 @@ public class Food : RFIDElement
 		this._handleEnterComplete(new object[0]);
 	}
 
+	/// <summary>Falls onto the spot, squashes and springs back, its shadow growing under it.</summary>
+	public void enterBounceScale(float x = 0f, float y = 0f, float z = -0.1f, float scale = 1f, bool showShadow = true)
+	{
+		this._beginEnter(Food.ENTER_TYPE.BOUNCE_SCALE, x, y, z);
+		this.y = y - 300f;
+		this.scaleX = (this.scaleY = scale);
+		if (showShadow && this._shadow != null)
+		{
+			this._shadow.show(0.3f, 1f);
+		}
+		this._tweener.tween(this, 0.25f, new Dictionary<string, float> { { "y", y } }, true, EASE.EASE_QUAD_IN, 0f, "y");
+		this._tweener.tween(this._food, 0.1f, new Dictionary<string, float> { { "scaleX", 1.2f }, { "scaleY", 0.8f } }, true, EASE.EASE_QUAD_OUT, 0.25f, string.Empty);
+		this._tweener.tween(this._food, 0.2f, new Dictionary<string, float> { { "scaleX", 1f }, { "scaleY", 1f } }, false, EASE.EASE_ELASTIC_OUT, 0f, string.Empty).onComplete(this._handleEnterComplete);
+	}
+
+	/// <summary>Pops the apple pie up with a bounce where it stands.</summary>
+	public void enterPieBounce()
+	{
+		this.enterBounceScale(0f, 0f, -0.1f, 1f, true);
+		this._enterType = Food.ENTER_TYPE.BOUNCE;
+	}
+
+	/// <summary>Grows from nothing on the spot.</summary>
+	public void enterScaleUp(float x, float y, float z = 0f, float scale = 1f)
+	{
+		this._beginEnter(Food.ENTER_TYPE.SCALE_UP, x, y, z);
+		this.scaleX = (this.scaleY = 0f);
+		this._tweener.tween(this, 0.3f, new Dictionary<string, float> { { "scaleX", scale }, { "scaleY", scale } }, true, EASE.EASE_QUAD_OUT, 0f, string.Empty).onComplete(this._handleEnterComplete);
+	}
+
+	public void enterScaleUpWithShadow(float x, float y, float z, float scale)
+	{
+		this.enterScaleUp(x, y, z, scale);
+		if (this._shadow != null)
+		{
+			this._shadow.show(0.3f, scale);
+		}
+	}
+
+	/// <summary>Drops into the pot below and makes it splash.</summary>
+	public void enterSplash(float x, float y)
+	{
+		this._enterDrop(x, y, 1f).onComplete(this._splashAndComplete);
+	}
+
+	/// <summary>Drops, small, into a recipe's pot.</summary>
+	public void enterSplashRecipe(float x, float y)
+	{
+		this._enterDrop(x, y, 0.5f).onComplete(this._splashAndComplete);
+	}
+
+	/// <summary>Drops into the pot of song 9.</summary>
+	public void enterSplashMusic09(float x, float y)
+	{
+		this._enterDrop(x, y, 0.5f).onComplete(this._splashAndComplete);
+	}
+
+	/// <summary>Drops into the pot of a thought bubble, which does not splash.</summary>
+	public void enterSplashThoughtBubble(float x, float y)
+	{
+		this._enterDrop(x, y, 0.25f).onComplete(this._handleEnterComplete);
+	}
+
+	private WMTweenDef _enterDrop(float x, float y, float scale)
+	{
+		this._beginEnter(Food.ENTER_TYPE.SPLASH, x, y, -0.1f);
+		this.y = y - 600f;
+		this.scaleX = (this.scaleY = scale);
+		this._hideShadow();
+		return this._tweener.tween(this, 0.4f, new Dictionary<string, float> { { "y", y } }, true, EASE.EASE_QUAD_IN, 0f, "y");
+	}
+
+	private void _splashAndComplete(params object[] parameters)
+	{
+		this._splash(parameters);
+		this._handleEnterComplete(parameters);
+	}
+
+	private void _beginEnter(Food.ENTER_TYPE enterType, float x, float y, float z)
+	{
+		this._rfidStageState = RFIDElement.RFID_STAGE_STATE.ON;
+		this._leaveType = Food.LEAVE_TYPE.NONE;
+		this._enterType = enterType;
+		this._reset();
+		this.x = x;
+		this.y = y;
+		this.z = z;
+		this.visible = true;
+		this.render();
+	}
+
+	/// <summary>Flies off the side of the screen, spinning.</summary>
+	public void leaveFling()
+	{
+		this._beginLeave(Food.LEAVE_TYPE.FLING);
+		this._hideShadow();
+		this._rotationalVelocity = 720f;
+		this._tweener.tween(this, 0.5f, new Dictionary<string, float> { { "x", this.x + ConstantsApp.STAGE_WIDTH }, { "y", this.y - 400f } }, true, EASE.EASE_QUAD_IN, 0f, string.Empty).onComplete(this._handleLeaveComplete);
+	}
+
+	/// <summary>Shrinks to nothing where it is.</summary>
+	public void leaveScaleDown()
+	{
+		this._beginLeave(Food.LEAVE_TYPE.SCALE_DOWN);
+		this._hideShadow();
+		this._tweener.tween(this, 0.25f, new Dictionary<string, float> { { "scaleX", 0f }, { "scaleY", 0f } }, true, EASE.EASE_QUAD_IN, 0f, string.Empty).onComplete(this._handleLeaveComplete);
+	}
+
+	public void leaveFadeOut()
+	{
+		this._beginLeave(Food.LEAVE_TYPE.FADE_OUT);
+		this._hideShadow();
+		this._tweener.tween(this._food, 0.3f, new Dictionary<string, float> { { "alpha", 0f } }, true, EASE.LINEAR, 0f, string.Empty).onComplete(this._handleLeaveComplete);
+	}
+
+	/// <summary>Is lifted off the top of the screen; its shadow shrinks away.</summary>
+	public void leaveLiftOut()
+	{
+		if (this._shadow != null)
+		{
+			this._shadow.show(0.2f, 0f);
+		}
+		this._leaveLift();
+	}
+
+	/// <summary>Is lifted off the top of the screen, its shadow gone at once.</summary>
+	public void leaveLiftWithoutShadow()
+	{
+		this._hideShadow();
+		this._leaveLift();
+	}
+
+	private void _leaveLift()
+	{
+		this._beginLeave(Food.LEAVE_TYPE.LIFT);
+		this._tweener.tween(this, 0.375f, new Dictionary<string, float> { { "y", -1000f } }, true, EASE.EASE_QUAD_IN, 0f, "y").onComplete(this._handleLeaveComplete);
+	}
+
+	private void _beginLeave(Food.LEAVE_TYPE leaveType)
+	{
+		this._rfidStageState = RFIDElement.RFID_STAGE_STATE.LEAVING;
+		this._enterType = Food.ENTER_TYPE.NONE;
+		this._leaveType = leaveType;
+	}
+
 	protected override void _handleEnterComplete(params object[] parameters)
 	{
 		Food.ENTER_TYPE enterType = this._enterType;

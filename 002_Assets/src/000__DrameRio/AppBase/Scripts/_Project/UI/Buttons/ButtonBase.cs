@@ -16,6 +16,7 @@ public class ButtonBase : SpriteElement
 	private WMRect _hitRect;
 	private bool _flagEnabled;
 	private bool _flagPressed;
+	private bool _flagContainsInput;
 
 	public ButtonBase(WMTweener tween, ASSET asset = ASSET.NONE, SPRITE sprite = SPRITE.NONE, string id = "ButtonBase",
 		float x = 0, float y = 0, float z = 0, float rotX = 0, float rotY = 0, float rotZ = 0,
@@ -66,6 +67,12 @@ public class ButtonBase : SpriteElement
 		get { return _flagEnabled; }
 	}
 
+	/// <summary>Whether the pointer was over this button at its last move.</summary>
+	public bool containsInput
+	{
+		get { return _flagContainsInput; }
+	}
+
 	public void enable()
 	{
 		_flagEnabled = true;
@@ -114,10 +121,11 @@ public class ButtonBase : SpriteElement
 	{
 		if (pInput != INPUT_TYPE.MOUSE)
 			return;
+		_flagContainsInput = _isUnder(pPointer);
 		switch (pPhase)
 		{
 			case INPUT_PHASE.DOWN:
-				if (_isUnder(pPointer))
+				if (_flagContainsInput)
 				{
 					_flagPressed = true;
 					_renderDown();
@@ -129,7 +137,7 @@ public class ButtonBase : SpriteElement
 					break;
 				_flagPressed = false;
 				_renderReturnUp();
-				if (_isUnder(pPointer))
+				if (_flagContainsInput)
 				{
 					_click();
 					_dispatch(EVENT.UP);

@@ -8,6 +8,13 @@ public class Shadow : SpriteElement
 
 	private float _baseScaleY;
 
+	public Shadow(WMTweener tweener, float x, float y, float z, float scaleX, float scaleY) : base(ASSET.NONE, SPRITE.lt_k_shadow_temp, "Shadow", x, y, z, 0f, 0f, 0f, 1f, scaleX, scaleY, 1f)
+	{
+		this._tweener = tweener;
+		this._baseScaleX = scaleX;
+		this._baseScaleY = scaleY;
+	}
+
 	public override void dispose()
 	{
 		this._tweener.stop(this);
