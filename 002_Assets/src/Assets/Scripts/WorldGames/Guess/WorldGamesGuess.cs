@@ -746,6 +746,36 @@ public class WorldGamesGuess : WorldGames
 		}
 	}
 	
+	// The question the active clue asks; its answer reads how long to play from it.
+	public object question
+	{
+		get
+		{
+			switch (_clueActive)
+			{
+				case FOOD_CLUE.APPLE_GROW:
+				case FOOD_CLUE.CARROT_ROOT:
+				case FOOD_CLUE.CORN_STALK:
+				return new QuestionWordGrow();
+				case FOOD_CLUE.BROCCOLI_ALPHABET:
+				case FOOD_CLUE.BROCCOLI_STEM:
+				return new QuestionLetterBroccoli();
+				case FOOD_CLUE.BROCCOLI_COLOR:
+				return new QuestionWordBroccoli();
+				case FOOD_CLUE.CARROT_COLOR:
+				return new QuestionWordCarrot();
+				case FOOD_CLUE.CHEESE_MILK:
+				return new QuestionWordCheese();
+				case FOOD_CLUE.HAMBURGER_ALPHABET:
+				return new QuestionLetterBurger();
+				case FOOD_CLUE.HAMBURGER_ROUND:
+				return new QuestionWordBurger();
+				default:
+				return null;
+			}
+		}
+	}
+	
 	private void _hideClue(bool isGivingAnswer = false)
 	{
 		if (_clue != null)

@@ -6,6 +6,7 @@ public enum ASSET
 	Aroma,
 	BasicImage,
 	BasicSprite,
+	Basket,
 	Broccoli,
 	BroccoliCharacter,
 	ButtonGamesAnimation,

@@ -42,6 +42,7 @@ public enum SOUND
 	Dialog5_alt,
 	MUSIC_01,
 	MUSIC_02,
+	MUSIC_03,
 	MUSIC_04,
 	MUSIC_05,
 	MUSIC_07_cup,

@@ -16,6 +16,7 @@ public enum SPINE_ANIM
 	Apple_Slice_Front,
 	Apple_Slice_PieAnimation_back,
 	Apple_Slice_PieAnimation_front,
+	Basket_Chop_Vegetables,
 	BroccoliCharacter_appear,
 	BroccoliCharacter_dance,
 	BroccoliCharacter_hooray,
