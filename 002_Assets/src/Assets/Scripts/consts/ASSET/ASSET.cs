@@ -7,6 +7,7 @@ public enum ASSET
 	Aroma,
 	BasicImage,
 	BasicSprite,
+	Basket,
 	Broccoli,
 	BroccoliCharacter,
 	BroccoliPlant,
