@@ -16,7 +16,7 @@ public static class Host
 	public static void Reset()
 	{
 		Engine.Reset();
-		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData), typeof(ToyManager), typeof(PritelixBleToyScannerFactory) })
+		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData), typeof(ToyManager), typeof(PritelixBleToyScannerFactory), typeof(Main), typeof(ConstantsApp) })
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly)
 					field.SetValue(null, null);
@@ -36,6 +36,68 @@ public static class Host
 		SoltaRa.instance.input.bakeInputs();
 		SoltaRa.instance.sound.setGameObject(camera);
 		SoltaRa.instance.localization.parseLocalization();
+	}
+
+	/// <summary>Starts the app as the player does: a GameObject holding Main, then its first frame.</summary>
+	public static void Boot(bool keepSavedGame = false)
+	{
+		string saved = persistentPath;
+		Reset();
+		ConstantsApp.isPaused = ConstantsApp.isPausedWorld = false;
+		if (keepSavedGame)
+		{
+			persistentPath = saved;
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", saved);
+		}
+		new GameObject("Main").AddComponent<Main>();
+		Engine.Frame();
+	}
+
+	public static void Seconds(float seconds)
+	{
+		Frames((int)Math.Round(seconds / Engine.FRAME_TIME));
+	}
+
+	/// <summary>The open screen of that type, or null.</summary>
+	public static T Screen<T>() where T : ScreenBase
+	{
+		foreach (ScreenBase screen in Main.instance.screens)
+			if (screen is T && screen.state != SCREEN_STATE.CLOSED && screen.state != SCREEN_STATE.CLOSING)
+				return (T)screen;
+		return null;
+	}
+
+	public static GameObject Find(string name)
+	{
+		GameObject found = GameObject.Find(name);
+		if (found == null)
+			throw new InvalidOperationException("nothing active named " + name);
+		return found;
+	}
+
+	/// <summary>Presses and releases the mouse over a point of the scene, one frame each.</summary>
+	public static void Tap(Vector3 at)
+	{
+		Vector3 screen = GameObject.Find("UICamera").GetComponent<Camera>().WorldToScreenPoint(at);
+		Engine.SetMouse(screen.x, screen.y, true);
+		Engine.Frame();
+		Engine.SetMouse(screen.x, screen.y, false);
+		Engine.Frame();
+	}
+
+	public static void Tap(string name)
+	{
+		Tap(Find(name).transform.position);
+	}
+
+	/// <summary>The active texts of the scene, with their objects.</summary>
+	public static System.Collections.Generic.List<TMPro.TextMeshPro> Texts()
+	{
+		System.Collections.Generic.List<TMPro.TextMeshPro> texts = new System.Collections.Generic.List<TMPro.TextMeshPro>();
+		foreach (GameObject go in Engine.Objects())
+			if (go.activeInHierarchy)
+				texts.AddRange(go.GetComponents<TMPro.TextMeshPro>());
+		return texts;
 	}
 
 	public static void Frames(int count, Action eachFrame = null)

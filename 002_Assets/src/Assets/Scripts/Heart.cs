@@ -115,7 +115,7 @@ public class Heart : SpineAnimatedElement
 		string animationName = state.GetCurrent(trackIndex).animation.Name;
 
 		switch(animationName) {
-			case SPINE_ANIM.Heart_animation: _setStateHeart (STATE_HEART.OUT); break;
+			case "animation": _setStateHeart (STATE_HEART.OUT); break;
 		}
 	}
 

@@ -7,7 +7,7 @@ public class ScriptGamesPlantStart : ScriptGamesPlant{
     protected override void _setScriptState(SCRIPT_STATE pState){
 		_state = pState;
         switch(_state){
-        case SCRIPT_STATE.INIT:
+        case SCRIPT_STATE.NONE:
             _world.setStateHardware(STATE_HARDWARE.NONE);
         break;
         }

@@ -27,7 +27,7 @@ public class Main : MonoBehaviour
 		TO_TROPHIES
 	}
 
-	private const float _SCREEN_DEPTH = 50f;
+	private const float _SCREEN_DEPTH = 8f;
 	private const string _LEARN_MORE_URL = "http://www.toyco.example/en-us/section/parents";
 
 	private static Main _instance;
@@ -264,6 +264,28 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	private void _startWorld(World pWorld)
+	{
+		_world = pWorld;
+		_world.start();
+	}
+
+	/// <summary>The game the games menu selected, at the difficulty chosen before it.</summary>
+	private World _createGamesWorld()
+	{
+		switch ((ScreenMenuGames.GAME_TYPE)SoltaRa.instance.getInt(CLOUD.INT_SELECTED_GAME))
+		{
+			case ScreenMenuGames.GAME_TYPE.GUESS:
+				return new WorldGamesGuess();
+			case ScreenMenuGames.GAME_TYPE.PLANT:
+				return new WorldGamesPlant();
+			default:
+				if ((ScreenMenuGameDifficulty.GAME_DIFFICULTY)SoltaRa.instance.getInt(CLOUD.INT_SELECTED_DIFFICULTY) == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER)
+					return new WorldGamesMissingPreschool();
+				return new WorldGamesMissingToddler();
+		}
+	}
+
 	private void _disposeWorld()
 	{
 		if (_world == null)
@@ -352,6 +374,7 @@ public class Main : MonoBehaviour
 				if (splash != null)
 					_removeScreen(splash);
 				_goTo(WORLD_TRANSITION_STATE.TO_APP_INTRO, SCREEN.TRANSITION, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
+				_startWorld(new WorldAppIntro());
 				_closeScreen(SCREEN.TRANSITION);
 				break;
 			case FLOW.SKIP_HIT:
@@ -367,6 +390,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_FREE_PLAY:
 				_goTo(WORLD_TRANSITION_STATE.TO_FREE_PLAY, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
+				_startWorld(new WorldFreePlay());
 				break;
 			case FLOW.OPEN_GAME_DIFFICULTY_MENU:
 				SoltaRa.instance.setInt(CLOUD.INT_SELECTED_DIFFICULTY, 0);
@@ -385,6 +409,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_GAMES:
 				_goTo(WORLD_TRANSITION_STATE.TO_GAMES, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
+				_startWorld(_createGamesWorld());
 				break;
 			case FLOW.OPEN_MUSIC_MENU:
 			case FLOW.RETURN_TO_MENU_MUSIC:
@@ -396,6 +421,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_MUSIC:
 				_goTo(WORLD_TRANSITION_STATE.TO_MUSIC, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD, SCREEN.MUSIC_HUD);
+				_startWorld(new WorldMusic());
 				break;
 			case FLOW.OPEN_RECIPES_MENU:
 			case FLOW.RETURN_TO_MENU_RECIPES:
@@ -407,6 +433,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_RECIPES:
 				_goTo(WORLD_TRANSITION_STATE.TO_RECIPES, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD, SCREEN.RECIPES_HUD);
+				_startWorld(new WorldRecipes());
 				break;
 			case FLOW.OPEN_TROPHIES:
 				_previousWorldTransitionState = worldTransitionState;

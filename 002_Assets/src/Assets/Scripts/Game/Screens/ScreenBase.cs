@@ -27,7 +27,7 @@ public class ScreenBase
 
 		_clickWall = _elementManager.root.AddComponent<BoxCollider>();
 		_clickWall.size = new Vector3(ConstantsApp.STAGE_WIDTH, ConstantsApp.STAGE_HEIGHT, 0.1f);
-		_clickWall.center = new Vector3(0, 0, 15);
+		_clickWall.center = new Vector3(0, 0, 4);
 
 		_addEventListeners();
 		_buildScreen();

@@ -47,7 +47,7 @@ public class Cookware : RFIDElement
 		_tweener = null;
 	}
 
-	public void enterDrop(float x, float y, float z = -0.1f, float pScale = 1, bool pIdle = true)
+	public void enterDrop(float x = 0, float y = 0, float z = -0.1f, float pScale = 1, bool pIdle = true)
 	{
 		_enterType = ENTER_TYPE.DROP;
 		_reset();

@@ -80,6 +80,11 @@ public class KnifeUtensil : Utensil
 		_tweener.tween(this, 0.2f, new Dictionary<string, float>{{"scaleX", pScale}, {"scaleY", pScale}}, true, EASE.EASE_QUAD);
 	}
 
+	public void leaveScale()
+	{
+		_tweener.tween(this, 0.2f, new Dictionary<string, float>{{"scaleX", 0}, {"scaleY", 0}}, true, EASE.EASE_QUAD).onComplete(_handleLeaveComplete);
+	}
+
 	public void enter(float pX, float pY, float pZ, float pRotation)
 	{
 		enter(pX, pY, pRotation);

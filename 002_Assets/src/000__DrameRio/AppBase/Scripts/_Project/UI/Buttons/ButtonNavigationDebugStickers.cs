@@ -3,6 +3,12 @@ using TMPro;
 
 public class ButtonNavigationDebugStickers : ButtonBase
 {
+    public ButtonNavigationDebugStickers(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_rewardzone_icon, "ButtonNavigationDebugStickers", x, y, z)
+    {
+        clickSoundOverride = SOUND.A_select;
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
     // ========================================================================= //
     // Internal methods.
     // ========================================================================= //

@@ -3,6 +3,14 @@ using TMPro;
 
 public class ButtonSoundToggle : ButtonBase
 {
+    public ButtonSoundToggle(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.ui_appnav_music_on_icon, "ButtonSoundToggle", x, y, z)
+    {
+        _spriteUpOn = SPRITE.ui_appnav_music_on_icon;
+        _spriteUpOff = SPRITE.ui_appnav_music_off_icon;
+        _refreshMuteState();
+        clickSoundOverride = SOUND.A_select;
+    }
+
     // ========================================================================= //
     // Internal methods.
     // ========================================================================= //

@@ -6,6 +6,11 @@ public class ButtonLEDCutting : ButtonBase {
     private bool _flagLEDOn;
     private TextLocalized _text;
 
+    public ButtonLEDCutting(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.empty_btn, "ButtonLEDCutting", x, y, z) {
+        _text = addElement<TextLocalized>(new TextLocalized("led_stove2_turn_on", 150));
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
+
     //_______________________________________ PUBLIC
 
     public override void dispose(){
@@ -63,6 +68,11 @@ public class ButtonLEDStove : ButtonBase {
     // Private properties
     private bool _flagLEDOn;
     private TextLocalized _text;
+
+    public ButtonLEDStove(WMTweener tween, float x = 0, float y = 0, float z = 0) : base(tween, ASSET.NONE, SPRITE.empty_btn, "ButtonLEDStove", x, y, z) {
+        _text = addElement<TextLocalized>(new TextLocalized("led_stove1_turn_on", 150));
+        dispatcher.addEventListener(EVENT.CLICK, _handleButtonClick);
+    }
 
     //_______________________________________ PUBLIC
 

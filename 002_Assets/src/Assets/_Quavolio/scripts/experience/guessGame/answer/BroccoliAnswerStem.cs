@@ -49,7 +49,7 @@ public class BroccoliAnswerStem : Answer
 
         VOManager.instance.queueClip(SOUND.VO_116, VO_QUEUE_ID.DEFAULT);
 
-        _broccoliCharacter.enter();
+        _broccoliCharacter.enter(Character.DEFAULT_ON_POSITION);
         _broccoliCharacter.performStemFinish();
 
         float duration = (question as QuestionLetterBroccoli).performQuestionCompleteTime;

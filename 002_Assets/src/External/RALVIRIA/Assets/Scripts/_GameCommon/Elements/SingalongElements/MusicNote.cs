@@ -40,7 +40,7 @@ public class MusicNote : SpineAnimatedElement
 		base.visible = false;
 	}
 
-	public void enterScaleIn(float scale)
+	public void enterScaleIn(float scale = 1f)
 	{
 		this.scaleX = (this.scaleY = 0f);
 		base.visible = true;
