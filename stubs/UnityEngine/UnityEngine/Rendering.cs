@@ -23,10 +23,10 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		/// <summary>Blank sprites are 100 units square.</summary>
+		/// <summary>Blank sprites are 200 units square.</summary>
 		public Bounds bounds
 		{
-			get { return new Bounds(Vector3.zero, new Vector3(100, 100, 0)); }
+			get { return new Bounds(Vector3.zero, new Vector3(200, 200, 0)); }
 		}
 	}
 

@@ -1,6 +1,6 @@
 public enum MENU_TYPE
 {
-	FREE_PLAY,
+	FREE_PLAY = 1,
 	GAMES,
 	MUSIC,
 	RECIPES,

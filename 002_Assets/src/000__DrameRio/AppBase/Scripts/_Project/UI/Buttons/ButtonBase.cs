@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A sprite button, the sprite twin of SpineAnimatedButton: pressed and released over its hit box
-/// (the custom hit size, or the collider its asset brings) while enabled, it plays its click sound
+/// while enabled, it plays its click sound
 /// and dispatches DOWN, CLICK and UP on its own dispatcher.
 /// </summary>
 public class ButtonBase : SpriteElement
@@ -27,16 +27,16 @@ public class ButtonBase : SpriteElement
 		_dispatcher = new WMEventDispatcher();
 		_dispatchData = new WMDictionary<string, object>();
 		_dispatchData.Add("button", this);
-		_hitRect = new WMRect(0, 0, _customHitWidth, _customHitHeight);
-
-		if (_colliders.Length == 0 && _customHitWidth != 0 && _customHitHeight != 0)
+		// the hit box: the custom size, else the sprite's; a collider the asset brings sizes it instead
+		_hitRect = new WMRect(0, 0, _customHitWidth != 0 ? _customHitWidth : width, _customHitHeight != 0 ? _customHitHeight : height);
+		if (_colliders.Length == 0 && _hitRect.width != 0 && _hitRect.height != 0)
 		{
 			BoxCollider collider = _root.AddComponent<BoxCollider>();
-			collider.size = new Vector3(_customHitWidth, _customHitHeight, 0.1f);
+			collider.size = new Vector3(_hitRect.width, _hitRect.height, 0.1f);
 			collider.isTrigger = true;
 			_colliders = _root.GetComponentsInChildren<Collider>();
 		}
-		if (_colliders.Length > 0 && _customHitWidth == 0)
+		else if (_colliders.Length > 0)
 		{
 			_hitRect.width = _colliders[0].bounds.size.x;
 			_hitRect.height = _colliders[0].bounds.size.y;
