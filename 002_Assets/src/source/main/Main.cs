@@ -36,6 +36,7 @@ public class Main : MonoBehaviour
 	private Transform _screenContainer;
 	private List<ScreenBase> _screens;
 	private World _world;
+	private World _endedWorld;
 	private bool _flagSplashAnimationTriggered;
 
 	public static Main instance
@@ -125,6 +126,11 @@ public class Main : MonoBehaviour
 		}
 		if (_world != null)
 			_world.update(dt);
+		if (_endedWorld != null)
+		{
+			_endedWorld.dispose();
+			_endedWorld = null;
+		}
 
 		_removeClosedScreens();
 
@@ -286,11 +292,14 @@ public class Main : MonoBehaviour
 		}
 	}
 
+	/// <summary>The world stops now and goes at the end of the frame, since what ends it may be one of its own callbacks.</summary>
 	private void _disposeWorld()
 	{
 		if (_world == null)
 			return;
-		_world.dispose();
+		if (_endedWorld != null)
+			_endedWorld.dispose();
+		_endedWorld = _world;
 		_world = null;
 	}
 
