@@ -100,6 +100,39 @@ public static class Host
 		return texts;
 	}
 
+	/// <summary>Every random pick gives its lowest (or highest) choice, so the scripts the game picks are known.</summary>
+	public static void FixedRandom(bool highest = false)
+	{
+		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, new Fixed(highest));
+	}
+
+	private class Fixed : Random
+	{
+		private readonly bool _highest;
+		public Fixed(bool highest) { _highest = highest; }
+		protected override double Sample() { return _highest ? 0.999999 : 0; }
+		public override int Next(int minValue, int maxValue) { return _highest ? maxValue - 1 : minValue; }
+	}
+
+	/// <summary>The script the kitchen world runs now.</summary>
+	public static Script CurrentScript()
+	{
+		return (Script)typeof(WorldMode).GetField("_script", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main.instance.world);
+	}
+
+	/// <summary>Runs the seconds and gives the scripts the kitchen world ran in them, in order.</summary>
+	public static System.Collections.Generic.List<string> ScriptsIn(float seconds)
+	{
+		System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+		Frames((int)Math.Round(seconds / Engine.FRAME_TIME), () =>
+		{
+			string name = CurrentScript().GetType().Name;
+			if (seen.Count == 0 || seen[seen.Count - 1] != name)
+				seen.Add(name);
+		});
+		return seen;
+	}
+
 	public static void Frames(int count, Action eachFrame = null)
 	{
 		for (int i = 0; i < count; i++)

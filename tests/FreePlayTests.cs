@@ -1,0 +1,76 @@
+using Spine.Unity;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Free play, driven through Main and the BLE toy stand-in.</summary>
+public class FreePlayTests
+{
+	public FreePlayTests()
+	{
+		AppTests.BootToMenu();
+		Host.Tap("ButtonMenuFreePlay");
+		Host.Seconds(3);
+		Host.FixedRandom();
+	}
+
+	private static WorldFreePlay _world
+	{
+		get { return (WorldFreePlay)Main.instance.world; }
+	}
+
+	[Fact]
+	public void FoodOnTheBoardRunsItsIntroAndTheKnifeItsChop()
+	{
+		// the highest picks lead the apple's intro to a fun fact, then to the apple's branch on the board
+		Host.FixedRandom(true);
+		Host.toy.Command("put board apple");
+		System.Collections.Generic.List<string> scripts = Host.ScriptsIn(40);
+		Assert.Equal(new[] { "ScriptFreePlayIntroApple", "ScriptFreePlayFunFactIntro", "ScriptFreePlayCuttingBoardAppleBranch" }, scripts.GetRange(1, 3));
+		Assert.True(_world.cuttingBoard.requestApple().isOn);
+
+		Host.toy.Command("put board knife");
+		Assert.Contains("ScriptFreePlayCuttingBoardAppleKnife", Host.ScriptsIn(40));
+	}
+
+	[Fact]
+	public void PotOnTheStoveBoilsWithTheKnobHigh()
+	{
+		Host.toy.Command("put stove pot");
+		Host.Seconds(3);
+		Host.toy.Command("knob 500");
+		Host.Seconds(1);
+		Assert.Equal(PotCookware.STATE_POT.SIMMER, _world.stove.requestPot().statePot);
+		Host.toy.Command("knob 1000");
+		Host.Seconds(1);
+		Assert.Equal(PotCookware.STATE_POT.BOIL, _world.stove.requestPot().statePot);
+	}
+
+	[Fact]
+	public void OvenDoorBranchesToTheOvenScriptOnlyInFreePlay()
+	{
+		Host.toy.Command("oven open");
+		Assert.Contains("ScriptFreePlayOvenOpen", Host.ScriptsIn(4));
+		Host.toy.Command("oven closed");
+		Assert.Contains("ScriptFreePlayOvenClose", Host.ScriptsIn(4));
+
+		ConstantsEvent.dispatchFlowEvent(FLOW.RETURN_TO_MENU);
+		Host.Seconds(1);
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)ScreenMenuGames.GAME_TYPE.GUESS);
+		ConstantsEvent.dispatchFlowEvent(FLOW.ENTER_GAMES);
+		Host.Seconds(2);
+		Host.toy.Command("oven open");
+		Assert.DoesNotContain("ScriptFreePlayOvenOpen", Host.ScriptsIn(4));
+	}
+
+	[Fact]
+	public void FaucetTurnsTheFaucetOnAndOff()
+	{
+		SkeletonAnimation faucet = System.Array.Find(Engine.Objects(), o => o.name == "FaucetAnimation").GetComponent<SkeletonAnimation>();
+		Host.toy.Command("faucet on");
+		Host.Seconds(2);
+		Assert.Equal("Faucet_Off_to_On", faucet.AnimationName);
+		Host.toy.Command("faucet off");
+		Host.Seconds(2);
+		Assert.Equal("Faucet_On_to_Off", faucet.AnimationName);
+	}
+}
