@@ -37,6 +37,7 @@ public class Main : MonoBehaviour
 	private List<ScreenBase> _screens;
 	private World _world;
 	private World _endedWorld;
+	private System.Func<World> _nextWorld;
 	private bool _flagSplashAnimationTriggered;
 
 	public static Main instance
@@ -133,6 +134,14 @@ public class Main : MonoBehaviour
 		}
 
 		_removeClosedScreens();
+
+		// a new world starts once the screens that led to it are gone, since they may stop its first words
+		if (_nextWorld != null)
+		{
+			_world = _nextWorld();
+			_nextWorld = null;
+			_world.start();
+		}
 
 		ScreenBase splash = _findScreen(SCREEN.SPLASH);
 		if (splash != null && splash.state == SCREEN_STATE.OPEN && !_flagSplashAnimationTriggered)
@@ -270,10 +279,9 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	private void _startWorld(World pWorld)
+	private void _startWorld(System.Func<World> pWorld)
 	{
-		_world = pWorld;
-		_world.start();
+		_nextWorld = pWorld;
 	}
 
 	/// <summary>The game the games menu selected, at the difficulty chosen before it.</summary>
@@ -295,6 +303,7 @@ public class Main : MonoBehaviour
 	/// <summary>The world stops now and goes at the end of the frame, since what ends it may be one of its own callbacks.</summary>
 	private void _disposeWorld()
 	{
+		_nextWorld = null;
 		if (_world == null)
 			return;
 		if (_endedWorld != null)
@@ -383,7 +392,7 @@ public class Main : MonoBehaviour
 				if (splash != null)
 					_removeScreen(splash);
 				_goTo(WORLD_TRANSITION_STATE.TO_APP_INTRO, SCREEN.TRANSITION, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
-				_startWorld(new WorldAppIntro());
+				_startWorld(() => new WorldAppIntro());
 				_closeScreen(SCREEN.TRANSITION);
 				break;
 			case FLOW.SKIP_HIT:
@@ -399,7 +408,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_FREE_PLAY:
 				_goTo(WORLD_TRANSITION_STATE.TO_FREE_PLAY, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
-				_startWorld(new WorldFreePlay());
+				_startWorld(() => new WorldFreePlay());
 				break;
 			case FLOW.OPEN_GAME_DIFFICULTY_MENU:
 				SoltaRa.instance.setInt(CLOUD.INT_SELECTED_DIFFICULTY, 0);
@@ -418,7 +427,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_GAMES:
 				_goTo(WORLD_TRANSITION_STATE.TO_GAMES, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD);
-				_startWorld(_createGamesWorld());
+				_startWorld(_createGamesWorld);
 				break;
 			case FLOW.OPEN_MUSIC_MENU:
 			case FLOW.RETURN_TO_MENU_MUSIC:
@@ -430,7 +439,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_MUSIC:
 				_goTo(WORLD_TRANSITION_STATE.TO_MUSIC, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD, SCREEN.MUSIC_HUD);
-				_startWorld(new WorldMusic());
+				_startWorld(() => new WorldMusic());
 				break;
 			case FLOW.OPEN_RECIPES_MENU:
 			case FLOW.RETURN_TO_MENU_RECIPES:
@@ -442,7 +451,7 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.ENTER_RECIPES:
 				_goTo(WORLD_TRANSITION_STATE.TO_RECIPES, SCREEN.WORLD_BACKGROUND, SCREEN.GAMEPLAY_HUD, SCREEN.RECIPES_HUD);
-				_startWorld(new WorldRecipes());
+				_startWorld(() => new WorldRecipes());
 				break;
 			case FLOW.OPEN_TROPHIES:
 				_previousWorldTransitionState = worldTransitionState;
