@@ -334,6 +334,8 @@ public class Main : MonoBehaviour
 					_openSplash();
 				break;
 			case FLOW.RETURN_TO_MENU_DISCONNECT:
+				if (_findScreen(SCREEN.UPDATE) != null)
+					break; // the toy restarts after a firmware install: the update screen waits for it
 				_goTo(WORLD_TRANSITION_STATE.TO_MENUS_ON_DISCONNECT, SCREEN.MENU, SCREEN.GAMEPLAY_HUD);
 				if (_findScreen(SCREEN.CONNECTION) == null)
 					_openScreen(SCREEN.CONNECTION);
