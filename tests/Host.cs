@@ -16,7 +16,7 @@ public static class Host
 	public static void Reset()
 	{
 		Engine.Reset();
-		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData), typeof(ToyManager), typeof(PritelixBleToyScannerFactory), typeof(Main), typeof(ConstantsApp) })
+		foreach (Type type in new[] { typeof(SoltaRa), typeof(WMPointer), typeof(VOManager), typeof(SaveData), typeof(ToyManager), typeof(PritelixBleToyScannerFactory), typeof(PritelixSimulatedToyScanner), typeof(Main), typeof(ConstantsApp) })
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
 				if (!field.IsLiteral && !field.IsInitOnly)
 					field.SetValue(null, null);

@@ -25,6 +25,8 @@ namespace BleToy
 
 		private readonly List<byte> _board = new List<byte>();
 		private readonly List<byte> _stove = new List<byte>();
+		// the tag on each hotspot, by "CONTROLLER,HOTSPOT", as the hotspot data last sent says (ALIAS,0|1,HOTSPOT,TAG)
+		private readonly Dictionary<string, string> _onHotspot = new Dictionary<string, string>();
 		private ScannerBridge _scanner;
 		private ToyBridge _toy;
 		private string _spec;
@@ -121,6 +123,13 @@ namespace BleToy
 			return _spec;
 		}
 
+		internal string tagOn(string controllerAlias, string hotspot)
+		{
+			string tag;
+			_onHotspot.TryGetValue(controllerAlias + "," + hotspot, out tag);
+			return tag ?? string.Empty;
+		}
+
 		/// <summary>The file is installed: the toy restarts with the version the file carries.</summary>
 		internal void install(byte[] file)
 		{
@@ -168,6 +177,9 @@ namespace BleToy
 		{
 			if (!connected)
 				return "toy not connected";
+			string[] values = message.Split(',');
+			if (values.Length == 4)
+				_onHotspot[values[0] + "," + values[2]] = values[1] == "0" ? values[3] : null;
 			_toy.gameObject.SendMessage("_PritelixBLEToyOnNativeControllerUpdated", message);
 			return "toy sent " + message;
 		}
@@ -267,7 +279,7 @@ namespace BleToy
 
 		public override string PritelixBLEToyGetElementOnHotspot(string toyAlias, string hotspotControllerAlias, string hotspot)
 		{
-			return string.Empty;
+			return device.tagOn(hotspotControllerAlias, hotspot);
 		}
 
 		public override string PritelixBLEToyGetSecureSerialNumber(string toyAlias)

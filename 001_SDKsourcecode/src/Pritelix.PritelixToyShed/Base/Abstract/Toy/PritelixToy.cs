@@ -28,6 +28,14 @@ namespace Pritelix.Platform.Toy
 		{
 			get { return _alias; }
 		}
+
+		/// <summary>
+		/// The toy's controllers, those its configuration names.
+		/// </summary>
+		public IEnumerable<IToyController> Controllers
+		{
+			get { return _controllers.Values; }
+		}
 		#endregion
 
 		#region Events
