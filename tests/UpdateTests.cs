@@ -16,10 +16,9 @@ public class UpdateTests : IDisposable
 {
 	private static readonly string[] _WORDS = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
 
-	// HttpClient reads http_proxy once a process: every test serves on the same free port
 	private static readonly int _PORT = _freePort();
 
-	private readonly string _proxy = Environment.GetEnvironmentVariable("http_proxy");
+	private readonly IWebProxy _proxy = System.Net.Http.HttpClient.DefaultProxy;
 	private readonly string _folder = Path.Combine(Path.GetTempPath(), "kitchen-firmware-" + Guid.NewGuid().ToString("N"));
 	private readonly FirmwareServer.Server _server;
 
@@ -28,13 +27,14 @@ public class UpdateTests : IDisposable
 		Directory.CreateDirectory(_folder);
 		_server = new FirmwareServer.Server(_folder, _PORT);
 		_server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + _PORT);
+		// as http_proxy points the player at it; HttpClient reads that variable once a process, so it is set here directly
+		System.Net.Http.HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + _PORT, true);
 	}
 
 	public void Dispose()
 	{
 		_server.Stop();
-		Environment.SetEnvironmentVariable("http_proxy", _proxy);
+		System.Net.Http.HttpClient.DefaultProxy = _proxy;
 		Directory.Delete(_folder, true);
 	}
 
