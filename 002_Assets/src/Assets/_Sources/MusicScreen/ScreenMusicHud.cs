@@ -16,6 +16,8 @@ private const float _TRAY_TOP_ON_Y = 0f;
 	private SpriteElement _trayTop;
     private SpriteElement _trayBottom;
     private ButtonMusicHudMode _buttonMusicMode;
+    private ButtonMusicHudPrevious _buttonMusicPrevious;
+    private ButtonMusicHudNext _buttonMusicNext;
 
     //-----------------------------------------------------
     // CONSTRUCTOR
@@ -32,6 +34,8 @@ private const float _TRAY_TOP_ON_Y = 0f;
 		_trayTop = null;
 		_trayBottom = null;
 		_buttonMusicMode = null;
+		_buttonMusicPrevious = null;
+		_buttonMusicNext = null;
     }
 
     // Override to generate display objects
@@ -63,16 +67,9 @@ private const float _TRAY_TOP_ON_Y = 0f;
 			)
 		) as SpriteElement;
 
-        _buttonMusicMode = new ButtonMusicHudMode(_tween,
-			ConstantsApp.STAGE_CENTER_X - 100,
-			200,
-			0
-		);
-        _buttonMusicMode.dispatcher.addEventListener(EVENT.CLICK, _onEventClickButtonMode);
-
-        _trayBottom.addElement(_buttonMusicMode);
-        _buttonMusicMode.scaleX = _buttonMusicMode.scaleY = 0;
-        _buttonMusicMode.disable();
+        _buttonMusicMode = _addTrayButton(new ButtonMusicHudMode(_tween, ConstantsApp.STAGE_CENTER_X - 100, 200, 0), _onEventClickButtonMode);
+        _buttonMusicPrevious = _addTrayButton(new ButtonMusicHudPrevious(_tween, ConstantsApp.STAGE_CENTER_X - 340, 200, 0), _onEventClickButtonPrevious);
+        _buttonMusicNext = _addTrayButton(new ButtonMusicHudNext(_tween, ConstantsApp.STAGE_CENTER_X - 220, 200, 0), _onEventClickButtonNext);
 
         _trayBottom.layer = LayerMask.NameToLayer("UI");
         _trayTop.layer = LayerMask.NameToLayer("UI");
@@ -118,6 +115,8 @@ private const float _TRAY_TOP_ON_Y = 0f;
         _tween.tween(_trayBottom, .2f, new Dictionary<string, float> { { "y", _TRAY_TOP_ON_Y } }, true, EASE.EASE_QUAD_OUT);
 
 		WMTweenUtils.easePopIn( _buttonMusicMode, _tween, 1, 1, 0.4f, 0.6f );
+		WMTweenUtils.easePopIn( _buttonMusicPrevious, _tween, 1, 1, 0.4f, 0.6f );
+		WMTweenUtils.easePopIn( _buttonMusicNext, _tween, 1, 1, 0.4f, 0.6f );
 
         _tween.timer(0.6f).onComplete(_onOpenComplete);
     }
@@ -125,6 +124,8 @@ private const float _TRAY_TOP_ON_Y = 0f;
     protected override void _onScreenOpen()
     {
 		_buttonMusicMode.enable();
+		_buttonMusicPrevious.enable();
+		_buttonMusicNext.enable();
 
         base._onScreenOpen();
     }
@@ -140,6 +141,19 @@ private const float _TRAY_TOP_ON_Y = 0f;
     private void _disableButtons()
     {
 		_buttonMusicMode.disable();
+		_buttonMusicPrevious.disable();
+		_buttonMusicNext.disable();
+    }
+
+    // a bottom tray button, hidden and disabled until the screen opens
+    private T _addTrayButton<T>(T button, WMEventDispatcher.EventDelegate onClick) where T : ButtonBase
+    {
+        button.dispatcher.addEventListener(EVENT.CLICK, onClick);
+
+        _trayBottom.addElement(button);
+        button.scaleX = button.scaleY = 0;
+        button.disable();
+        return button;
     }
 
     private void _onEventClickButtonMode(WMEvent wmEvent)

@@ -110,6 +110,10 @@ public class WorldMusic : WorldMode
     protected override void _removeEventListeners()
     {
         base._removeEventListeners();
+        SoltaRa.instance.dispatcher.removeEventListener (EVENT.MUSIC_NEXT, _onEventMusicNext);
+        SoltaRa.instance.dispatcher.removeEventListener (EVENT.MUSIC_PAUSE, _onEventMusicPause);
+        SoltaRa.instance.dispatcher.removeEventListener (EVENT.MUSIC_PLAY, _onEventMusicPlay);
+        SoltaRa.instance.dispatcher.removeEventListener (EVENT.MUSIC_PREVIOUS, _onEventMusicPrevious);
     }
 
     //
