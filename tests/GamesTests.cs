@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Xunit;
+
+/// <summary>The three games, entered as the games menus leave them, answered through the BLE toy stand-in.</summary>
+public class GamesTests
+{
+	private static World _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY difficulty, ScreenMenuGames.GAME_TYPE game)
+	{
+		AppTests.BootToMenu();
+		Host.FixedRandom();
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_DIFFICULTY, (int)difficulty);
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)game);
+		ConstantsEvent.dispatchFlowEvent(FLOW.ENTER_GAMES);
+		Host.Frames(2);
+		return Main.instance.world;
+	}
+
+	/// <summary>Puts the item on the board or stove, lets the game answer, then takes it off.</summary>
+	private static void _answer(string where, object item, float seconds)
+	{
+		Host.toy.Command("put " + where + " " + item);
+		Host.Seconds(seconds);
+		Host.toy.Command("take " + where + " " + item);
+	}
+
+	/// <summary>The last answer of a round: the sticker tray draws distinct random stickers, which a fixed random never gives.</summary>
+	private static void _lastAnswer(string where, object item, float seconds)
+	{
+		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, new Random(1));
+		_answer(where, item, seconds);
+	}
+
+	private static T _field<T>(object owner, string name)
+	{
+		for (Type type = owner.GetType(); type != null; type = type.BaseType)
+		{
+			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+			if (field != null)
+				return (T)field.GetValue(owner);
+		}
+		throw new MissingFieldException(owner.GetType().Name, name);
+	}
+
+	private static TOY_ITEM _missingItem(HidingSpotBase spot)
+	{
+		return spot.cachedState == HidingSpotBase.STATE_HIDING_SPOT.HAMBURGER ? TOY_ITEM.BURGER : (TOY_ITEM)Enum.Parse(typeof(TOY_ITEM), spot.cachedState.ToString());
+	}
+
+	[Fact]
+	public void GuessThreeRightFoodsFinishARoundAndAskForASticker()
+	{
+		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.GUESS);
+		Host.Seconds(5);
+		for (int question = 0; question < 3; question++)
+		{
+			TOY_ITEM food = _field<List<TOY_ITEM>>(world, "_foods")[_field<int>(world, "_currentQuestion")];
+			if (question < 2)
+				_answer("board", food, 15);
+			else
+				_lastAnswer("board", food, 15);
+			Host.Seconds(3);
+		}
+		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
+	}
+
+	[Fact]
+	public void GuessWrongFoodCountsAsWrong()
+	{
+		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.GUESS);
+		Host.Seconds(5);
+		TOY_ITEM food = _field<List<TOY_ITEM>>(world, "_foods")[_field<int>(world, "_currentQuestion")];
+		_answer("board", food == TOY_ITEM.PIE ? TOY_ITEM.EGG : TOY_ITEM.PIE, 5);
+		Assert.Equal(1, _field<int>(world, "_incorrectTracker"));
+		Assert.Equal(0, _field<int>(world, "_correctTracker"));
+	}
+
+	[Fact]
+	public void MissingToddlerThreeFoundFoodsAskForASticker_AWrongOneCountsAsWrong()
+	{
+		WorldGamesMissingToddler world = (WorldGamesMissingToddler)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		Host.Seconds(25);
+		MissingCuttingboard board = world.getMissingCuttingboard();
+		TOY_ITEM missing = board.getToyItem(board.stateFoods[2]);
+		_answer("board", missing == TOY_ITEM.PIE ? TOY_ITEM.EGG : TOY_ITEM.PIE, 12);
+		Assert.Equal(1, world.getIncorrectNumber());
+
+		for (int round = 0; round < 3; round++)
+		{
+			Host.Seconds(8);
+			missing = board.getToyItem(board.stateFoods[2]);
+			if (round < 2)
+				_answer("board", missing, 8);
+			else
+				_lastAnswer("board", missing, 8);
+			Assert.Equal(round < 2, Host.Screen<ScreenRewardStickers>() == null);
+		}
+	}
+
+	[Fact]
+	public void MissingPreschoolThreeFoundItemsAskForASticker_AWrongOneCountsAsWrong()
+	{
+		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		Host.Seconds(25);
+		HidingSpotBase[] spots = world.getMissingKitchen().missingSpots;
+		_answer("board", TOY_ITEM.KNIFE, 8);
+		Assert.Equal(1, world.getIncorrectNumber());
+
+		for (int found = 0; found < 3; found++)
+		{
+			if (found < 2)
+				_answer("board", _missingItem(spots[found]), 8);
+			else
+				_lastAnswer("board", _missingItem(spots[found]), 8);
+		}
+		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
+	}
+
+	[Fact]
+	public void MissingPreschoolTimerEndResetsTheRound()
+	{
+		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		Host.Seconds(25);
+		_answer("board", _missingItem(world.getMissingKitchen().missingSpots[0]), 8);
+		Assert.Equal(1, _field<int>(world, "_correctTracker"));
+		Script round = Host.CurrentScript();
+
+		Host.Seconds(90);
+		Assert.Equal(0, _field<int>(world, "_correctTracker"));
+		Assert.NotSame(round, Host.CurrentScript());
+		Assert.IsType<ScriptGamesMissingPreschool>(Host.CurrentScript());
+		Assert.Null(Host.Screen<ScreenRewardStickers>());
+	}
+
+	[Fact]
+	public void PlantThreeStepsOfItsFoodAskForASticker_AWrongFoodCountsAsWrong()
+	{
+		_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.PLANT);
+		// the lowest picks give the apple in the pot: on the board, on the stove, on the board
+		Assert.Contains("ScriptGamesPlantPotApple", Host.ScriptsIn(40));
+		_answer("board", TOY_ITEM.CARROT, 3);
+		Assert.Equal(1, _field<int>(Host.CurrentScript(), "_incorrectCounter"));
+
+		Host.Seconds(3);
+		_answer("board", TOY_ITEM.APPLE, 6);
+		_answer("stove", TOY_ITEM.APPLE, 6);
+		_lastAnswer("board", TOY_ITEM.APPLE, 6);
+		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
+	}
+}
