@@ -130,6 +130,21 @@ public class ScreenMenu : ScreenBase
 		base._removeEventListeners();
 	}
 
+	// the buttons rise from below the screen, where _buildScreen put them
+	protected override void _openScreen()
+	{
+		_tween.timer(0.05f).onComplete(_startButtonFreePlayAnimation);
+		_tween.timer(0.1f).onComplete(_startButtonGamesAnimation);
+		_tween.timer(0.15f).onComplete(_startButtonMusicAnimation);
+		_tween.timer(0.2f).onComplete(_startButtonRecipeAnimation);
+		_tween.tween(_buttonFreePlay, 0.2f, new Dictionary<string, float>() {{"y", _START_FREE_PLAY_Y}}, true, EASE.EASE_LINEAR, 0.15f, "intro_1");
+		_tween.tween(_buttonGames, 0.2f, new Dictionary<string, float>() {{"y", _START_GAMES_Y}}, true, EASE.EASE_LINEAR, 0.2f, "intro_2");
+		_tween.tween(_buttonMusic, 0.2f, new Dictionary<string, float>() {{"y", _START_MUSIC_Y}}, true, EASE.EASE_LINEAR, 0.25f, "intro_3");
+		_tween.tween(_buttonRecipes, 0.2f, new Dictionary<string, float>() {{"y", _START_RECIPES_Y}}, true, EASE.EASE_LINEAR, 0.3f, "intro_4");
+		_tween.timer(0.35f).onComplete(_enterNavMusicButton);
+		_tween.timer(1f).onComplete(_onOpenComplete);
+	}
+
 	protected override void _onOpenComplete(params object[] parameters)
 	{
 		base._onOpenComplete(parameters);

@@ -99,6 +99,17 @@ public class ScreenMenuGameDifficulty : ScreenBase
 
 	}
 
+	// the title and buttons rise from below the screen, where _buildScreen put them
+	protected override void _openScreen()
+	{
+		_tween.timer(0.05f).onComplete(_startButtonToddlerAnimation);
+		_tween.timer(0.1f).onComplete(_startButtonPreschoolAnimation);
+		_tween.tween(_textPickLevel, 0.2f, new Dictionary<string, float>() {{"y", _START_TITLE_Y}}, true, EASE.EASE_LINEAR, 0.1f, "intro_title");
+		_tween.tween(_buttonToddler, 0.2f, new Dictionary<string, float>() {{"y", _START_TODDLER_Y}}, true, EASE.EASE_LINEAR, 0.15f, "intro_1");
+		_tween.tween(_buttonPreschooler, 0.2f, new Dictionary<string, float>() {{"y", _START_PRESCHOOLER_Y}}, true, EASE.EASE_LINEAR, 0.2f, "intro_2");
+		_tween.timer(1f).onComplete(_onOpenComplete);
+	}
+
 	protected override void _onOpenComplete(params object[] parameters)
 	{
 		base._onOpenComplete(parameters);

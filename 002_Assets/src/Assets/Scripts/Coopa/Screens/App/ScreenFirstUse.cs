@@ -88,6 +88,11 @@ public class ScreenFirstUse : ScreenBase
 		base._removeEventListeners();
 	}
 	
+	protected override void _openScreen()
+	{
+		_tween.timer(_tweenInObjects() + 0.5f).onComplete(_onOpenComplete);
+	}
+	
 	protected override void _onOpenComplete(params object[] parameters)
 	{
 		base._onOpenComplete(parameters);

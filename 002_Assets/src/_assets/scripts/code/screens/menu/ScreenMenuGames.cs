@@ -130,6 +130,21 @@ public class ScreenMenuGames : ScreenBase {
 	// --------------------------------------------------
 	// TRANSITIONS: OPEN
 	// --------------------------------------------------
+	// the buttons rise from below the screen, where _buildScreen put them
+	protected override void _openScreen() {
+		float delay = 0.15f;
+		if (_buttonPlant != null) {
+			_tween.timer(0.05f).onComplete(_startButtonPlantAnimation);
+			_tween.tween(_buttonPlant, 0.2f, new Dictionary<string, float>() {{"y", _buttonPlant.y + 1000f}}, true, EASE.EASE_LINEAR, delay, "intro_plant");
+			delay += 0.05f;
+		}
+		_tween.timer(0.1f).onComplete(_startButtonGuessAnimation);
+		_tween.timer(0.15f).onComplete(_startButtonMissingAnimation);
+		_tween.tween(_buttonGuess, 0.2f, new Dictionary<string, float>() {{"y", _buttonGuess.y + 1000f}}, true, EASE.EASE_LINEAR, delay, "intro_guess");
+		_tween.tween(_buttonMissing, 0.2f, new Dictionary<string, float>() {{"y", _buttonMissing.y + 1000f}}, true, EASE.EASE_LINEAR, delay + 0.05f, "intro_missing");
+		_tween.timer(1f).onComplete(_onOpenComplete);
+	}
+	
 	// screen has animated in
 	protected override void _onOpenComplete(params System.Object[] parameters) {
 		base._onOpenComplete(parameters);
