@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 
 /// <summary>The three games, entered as the games menus leave them, answered through the BLE toy stand-in.</summary>
@@ -28,19 +27,8 @@ public class GamesTests
 	/// <summary>The last answer of a round: the sticker tray draws distinct random stickers, which a fixed random never gives.</summary>
 	private static void _lastAnswer(string where, object item, float seconds)
 	{
-		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, new Random(1));
+		Host.SetRandom(new Random(1));
 		_answer(where, item, seconds);
-	}
-
-	private static T _field<T>(object owner, string name)
-	{
-		for (Type type = owner.GetType(); type != null; type = type.BaseType)
-		{
-			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-			if (field != null)
-				return (T)field.GetValue(owner);
-		}
-		throw new MissingFieldException(owner.GetType().Name, name);
 	}
 
 	private static TOY_ITEM _missingItem(HidingSpotBase spot)
@@ -55,7 +43,7 @@ public class GamesTests
 		Host.Seconds(5);
 		for (int question = 0; question < 3; question++)
 		{
-			TOY_ITEM food = _field<List<TOY_ITEM>>(world, "_foods")[_field<int>(world, "_currentQuestion")];
+			TOY_ITEM food = Host.Field<List<TOY_ITEM>>(world, "_foods")[Host.Field<int>(world, "_currentQuestion")];
 			if (question < 2)
 				_answer("board", food, 15);
 			else
@@ -70,10 +58,10 @@ public class GamesTests
 	{
 		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.GUESS);
 		Host.Seconds(5);
-		TOY_ITEM food = _field<List<TOY_ITEM>>(world, "_foods")[_field<int>(world, "_currentQuestion")];
+		TOY_ITEM food = Host.Field<List<TOY_ITEM>>(world, "_foods")[Host.Field<int>(world, "_currentQuestion")];
 		_answer("board", food == TOY_ITEM.PIE ? TOY_ITEM.EGG : TOY_ITEM.PIE, 5);
-		Assert.Equal(1, _field<int>(world, "_incorrectTracker"));
-		Assert.Equal(0, _field<int>(world, "_correctTracker"));
+		Assert.Equal(1, Host.Field<int>(world, "_incorrectTracker"));
+		Assert.Equal(0, Host.Field<int>(world, "_correctTracker"));
 	}
 
 	[Fact]
@@ -123,11 +111,11 @@ public class GamesTests
 		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.MISSING);
 		Host.Seconds(25);
 		_answer("board", _missingItem(world.getMissingKitchen().missingSpots[0]), 8);
-		Assert.Equal(1, _field<int>(world, "_correctTracker"));
+		Assert.Equal(1, Host.Field<int>(world, "_correctTracker"));
 		Script round = Host.CurrentScript();
 
 		Host.Seconds(90);
-		Assert.Equal(0, _field<int>(world, "_correctTracker"));
+		Assert.Equal(0, Host.Field<int>(world, "_correctTracker"));
 		Assert.NotSame(round, Host.CurrentScript());
 		Assert.IsType<ScriptGamesMissingPreschool>(Host.CurrentScript());
 		Assert.Null(Host.Screen<ScreenRewardStickers>());
@@ -140,7 +128,7 @@ public class GamesTests
 		// the lowest picks give the apple in the pot: on the board, on the stove, on the board
 		Assert.Contains("ScriptGamesPlantPotApple", Host.ScriptsIn(40));
 		_answer("board", TOY_ITEM.CARROT, 3);
-		Assert.Equal(1, _field<int>(Host.CurrentScript(), "_incorrectCounter"));
+		Assert.Equal(1, Host.Field<int>(Host.CurrentScript(), "_incorrectCounter"));
 
 		Host.Seconds(3);
 		_answer("board", TOY_ITEM.APPLE, 6);

@@ -103,7 +103,25 @@ public static class Host
 	/// <summary>Every random pick gives its lowest (or highest) choice, so the scripts the game picks are known.</summary>
 	public static void FixedRandom(bool highest = false)
 	{
-		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, new Fixed(highest));
+		SetRandom(new Fixed(highest));
+	}
+
+	/// <summary>The game's random picks come from this one from now on.</summary>
+	public static void SetRandom(Random random)
+	{
+		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, random);
+	}
+
+	/// <summary>A non-public field of the object, declared by its class or one it extends.</summary>
+	public static T Field<T>(object owner, string name)
+	{
+		for (Type type = owner.GetType(); type != null; type = type.BaseType)
+		{
+			FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+			if (field != null)
+				return (T)field.GetValue(owner);
+		}
+		throw new MissingFieldException(owner.GetType().Name, name);
 	}
 
 	private class Fixed : Random
@@ -117,7 +135,7 @@ public static class Host
 	/// <summary>The script the kitchen world runs now.</summary>
 	public static Script CurrentScript()
 	{
-		return (Script)typeof(WorldMode).GetField("_script", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Main.instance.world);
+		return Field<Script>(Main.instance.world, "_script");
 	}
 
 	/// <summary>Runs the seconds and gives the scripts the kitchen world ran in them, in order.</summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Xunit;
 
 /// <summary>The music world and the recipes, driven from the menu through Main and the BLE toy stand-in.</summary>
@@ -33,7 +32,7 @@ public class MusicRecipesTests
 
 	private static T _recipe<T>(string field)
 	{
-		return (T)typeof(ScriptRecipeBase).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Host.CurrentScript());
+		return Host.Field<T>(Host.CurrentScript(), field);
 	}
 
 	/// <summary>Runs the seconds and gives the scripts the music world started in them, a replay counting anew.</summary>
