@@ -104,8 +104,8 @@ public static class Program
 			if (!go.activeInHierarchy)
 				continue;
 			StringBuilder row = new StringBuilder();
-			BoxCollider box = go.GetComponents<BoxCollider>().Length > 0 ? go.GetComponents<BoxCollider>()[0] : null;
-			if (box != null && box.enabled && !go.name.StartsWith("ElementManager"))
+			BoxCollider[] boxes = go.GetComponents<BoxCollider>();
+			if (boxes.Length > 0 && boxes[0].enabled && !go.name.StartsWith("ElementManager"))
 				row.Append(" [tap]");
 			TextMeshPro[] texts = go.GetComponents<TextMeshPro>();
 			if (texts.Length > 0 && !string.IsNullOrEmpty(texts[0].text))

@@ -105,9 +105,9 @@ public class ButtonBase : SpriteElement
 			return false;
 		WMPoint point = pPointer.viewportAtZ(0);
 		Vector3 scale = _rootTransform.lossyScale;
-		_hitRect.x = _rootTransform.position.x - _hitRect.width * Mathf.Abs(scale.x) * 0.5f;
-		_hitRect.y = -_rootTransform.position.y - _hitRect.height * Mathf.Abs(scale.y) * 0.5f;
-		WMRect scaled = new WMRect(_hitRect.x, _hitRect.y, _hitRect.width * Mathf.Abs(scale.x), _hitRect.height * Mathf.Abs(scale.y));
+		float width = _hitRect.width * Mathf.Abs(scale.x);
+		float height = _hitRect.height * Mathf.Abs(scale.y);
+		WMRect scaled = new WMRect(_rootTransform.position.x - width * 0.5f, -_rootTransform.position.y - height * 0.5f, width, height);
 		if (!scaled.containsWMPoint(point))
 			return false;
 
