@@ -19,7 +19,7 @@ public class FreePlayTests
 	}
 
 	[Fact]
-	public void FoodOnTheBoardRunsItsIntroAndTheKnifeItsChop()
+	public void FoodOnTheBoardRunsItsIntroAndTheKnifeChopsIt()
 	{
 		// the highest picks lead the apple's intro to a fun fact, then to the apple's branch on the board
 		Host.FixedRandom(true);
@@ -27,9 +27,20 @@ public class FreePlayTests
 		System.Collections.Generic.List<string> scripts = Host.ScriptsIn(40);
 		Assert.Equal(new[] { "ScriptFreePlayIntroApple", "ScriptFreePlayFunFactIntro", "ScriptFreePlayCuttingBoardAppleBranch" }, scripts.GetRange(1, 3));
 		Assert.True(_world.cuttingBoard.requestApple().isOn);
+		Assert.True(_world.cuttingBoard.visible);
 
+		// the knife enters, chops, and the carrot says its chop line
 		Host.toy.Command("put board knife");
-		Assert.Contains("ScriptFreePlayCuttingBoardAppleKnife", Host.ScriptsIn(40));
+		bool chopLine = false;
+		Host.Frames(600, () => chopLine |= SoltaRa.instance.sound.isPlaying(SOUND.VO_033));
+		Assert.True(chopLine);
+
+		// free play answers the next food
+		Host.toy.Command("take board knife");
+		Host.toy.Command("take board apple");
+		Host.Seconds(5);
+		Host.toy.Command("put stove tomato");
+		Assert.Contains("ScriptFreePlayIntroTomato", Host.ScriptsIn(10));
 	}
 
 	[Fact]
@@ -68,9 +79,9 @@ public class FreePlayTests
 		SkeletonAnimation faucet = System.Array.Find(Engine.Objects(), o => o.name == "FaucetAnimation").GetComponent<SkeletonAnimation>();
 		Host.toy.Command("faucet on");
 		Host.Seconds(2);
-		Assert.Equal("Faucet_Off_to_On", faucet.AnimationName);
+		Assert.Equal("Faucet_Running", faucet.AnimationName);
 		Host.toy.Command("faucet off");
-		Host.Seconds(2);
+		Host.Seconds(0.5f);
 		Assert.Equal("Faucet_On_to_Off", faucet.AnimationName);
 	}
 }

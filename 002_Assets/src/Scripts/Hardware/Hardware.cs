@@ -66,6 +66,7 @@ public class Hardware:SpriteElement
 	}
 	protected virtual void _doEnterTween()
 	{
+		visible=true;
 		_handleEnterComplete();
 	}
 	protected virtual void _doLeaveTween()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 
 public class Utensil : RFIDElement 
@@ -89,12 +90,19 @@ public class Utensil : RFIDElement
 	{
 		_enterType = ENTER_TYPE.DEFAULT;
 		_reset();
+		_resetPos(x, y);
+		rotationZ = rotation;
+		scaleX = scaleY = 0;
+		visible = true;
+		render();
+		_tweener.tween(this, 0.2f, new Dictionary<string, float>{{"scaleX", 1}, {"scaleY", 1}}, true, EASE.EASE_QUAD).onComplete(_handleEnterComplete);
 	}
 	
 	
 	public virtual void leave()
 	{
 		_leaveType = LEAVE_TYPE.DEFAULT;
+		_tweener.tween(this, 0.2f, new Dictionary<string, float>{{"scaleX", 0}, {"scaleY", 0}}, true, EASE.EASE_QUAD).onComplete(_handleLeaveComplete);
 	}
 	
 

@@ -21,6 +21,7 @@ public partial class WMManifest
 		_spineanim = new Dictionary<SPINE_ANIM, string>();
 		foreach (SPINE_ANIM anim in Enum.GetValues(typeof(SPINE_ANIM)))
 			_spineanim[anim] = _afterPrefix(anim.ToString());
+		_spineanim[SPINE_ANIM.Knife_Standard_Cut] = "Standard Cut";
 
 		_fonts = new Dictionary<FONT, ASSET>();
 		_fonts[FONT.NONE] = ASSET.Cocogoose;
