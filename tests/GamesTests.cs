@@ -54,7 +54,7 @@ public class GamesTests
 	}
 
 	[Fact]
-	public void GuessWrongFoodCountsAsWrong()
+	public void GuessWrongFoodCountsAsWrong_AfterTheTimerRunsOutTheNextRoundTakesTheRightFood()
 	{
 		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.GUESS);
 		Host.Seconds(5);
@@ -62,6 +62,11 @@ public class GamesTests
 		_answer("board", food == TOY_ITEM.PIE ? TOY_ITEM.EGG : TOY_ITEM.PIE, 5);
 		Assert.Equal(1, Host.Field<int>(world, "_incorrectTracker"));
 		Assert.Equal(0, Host.Field<int>(world, "_correctTracker"));
+
+		Host.Seconds(95);
+		food = Host.Field<List<TOY_ITEM>>(world, "_foods")[Host.Field<int>(world, "_currentQuestion")];
+		_answer("board", food, 8);
+		Assert.Equal(1, Host.Field<int>(world, "_correctTracker"));
 	}
 
 	[Fact]
@@ -135,5 +140,19 @@ public class GamesTests
 		_answer("stove", TOY_ITEM.APPLE, 6);
 		_lastAnswer("board", TOY_ITEM.APPLE, 6);
 		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
+	}
+
+	[Fact]
+	public void PlantSkipAtTheIntrosEndLeavesNoTransitionOverTheGame()
+	{
+		_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.PLANT);
+		// the skip lands as the garden intro ends: both ask for the transition
+		Host.Seconds(1.5f);
+		Host.Tap("ButtonNavigationSkip");
+		Host.Seconds(5);
+		Assert.Null(Host.Screen<ScreenTransition>());
+		Host.Tap("ButtonNavigationGamesList");
+		Host.Seconds(3);
+		Assert.NotNull(Host.Screen<ScreenMenuGames>());
 	}
 }

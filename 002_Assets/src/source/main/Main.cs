@@ -468,7 +468,8 @@ public class Main : MonoBehaviour
 				break;
 			case FLOW.TRANSITION_OPEN:
 				worldTransitionState = WORLD_TRANSITION_STATE.INITIAL;
-				_openScreen(SCREEN.TRANSITION);
+				if (_findScreen(SCREEN.TRANSITION) == null)
+					_openScreen(SCREEN.TRANSITION);
 				break;
 			case FLOW.TRANSITION_CLOSE:
 				_closeScreen(SCREEN.TRANSITION);

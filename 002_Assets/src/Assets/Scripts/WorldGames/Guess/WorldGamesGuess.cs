@@ -1037,6 +1037,7 @@ public class WorldGamesGuess : WorldGames
 	
 	private void _endRound(params object[] parameters)
 	{
+		_script.setScriptComplete();
 		queueScript(SCRIPT.SCRIPT_GAMES_GUESS_START);
 		_goToNewRound();
 	}
