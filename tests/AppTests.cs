@@ -27,7 +27,7 @@ public class AppTests
 	}
 
 	[Fact]
-	public void FirstLaunchOpensFirstUseAndALaterLaunchTheSplash()
+	public void FirstLaunchOpensFirstUse_ALaterLaunchTheSplashWithTheMusicMuteKept()
 	{
 		Host.Boot();
 		Assert.NotNull(Host.Screen<ScreenLoading>());
@@ -36,10 +36,19 @@ public class AppTests
 		Assert.Null(Host.Screen<ScreenLoading>());
 		Assert.Equal(Main.WORLD_TRANSITION_STATE.TO_FIRST_USE, Main.instance.worldTransitionState);
 
-		BootToSplash();
+		// the toy is already connected: Connect goes straight to the splash
+		Host.Seconds(2);
+		Host.Tap("ButtonNavigationMusic");
+		Host.Tap("ButtonFirstUseConnect");
+		Host.Seconds(3);
+		Assert.NotNull(Host.Screen<ScreenSplash>());
+
+		Host.Boot(true);
+		Host.Seconds(5);
 		Assert.NotNull(Host.Screen<ScreenSplash>());
 		Assert.Null(Host.Screen<ScreenFirstUse>());
 		Assert.Equal(2, SaveData.savedGame.timesOpened);
+		Assert.True(SoltaRa.instance.sound.mutedMusic);
 	}
 
 	[Fact]

@@ -39,18 +39,17 @@ public class UpdateTests : IDisposable
 	}
 
 	[Theory]
-	[InlineData("0.9.0", "no_new_updates")]
-	[InlineData("1.0.0", "no_new_updates")]
-	[InlineData("1.1.0", "download_firmware")]
-	public void CheckOffersOnlyANewerHostedVersion(string hosted, string offer)
+	[InlineData("1.0.0", "1.0.0", "no_new_updates")]
+	[InlineData("1.0.0", "1.1.0", "download_firmware")]
+	[InlineData("1.9.0", "1.10.0", "download_firmware")]
+	public void CheckOffersOnlyANewerHostedVersion(string toy, string hosted, string offer)
 	{
 		_host(hosted);
-		_openUpdate();
-		Assert.Equal("1.0.0", Host.toy.firmwareVersion);
-		Assert.Contains(Host.Texts(), t => t.text == "1.0.0");
+		_openUpdate(toy);
+		Assert.Contains(Host.Texts(), t => t.text == toy);
 
 		_tapUpdateUntil(offer);
-		Assert.Equal(hosted == "1.1.0", Host.Texts().Any(t => t.text == "update_available 1.1.0"));
+		Assert.Equal(offer == "download_firmware", Host.Texts().Any(t => t.text == "update_available " + hosted));
 	}
 
 	[Fact]
@@ -105,9 +104,10 @@ public class UpdateTests : IDisposable
 		File.WriteAllText(Path.Combine(_folder, "kitchen.bin"), "VERSION " + version + "\n" + new string('#', 4096));
 	}
 
-	private static void _openUpdate()
+	private static void _openUpdate(string toyVersion = "1.0.0")
 	{
 		AppTests.BootToSplash();
+		Host.toy.firmwareVersion = toyVersion;
 		Host.Tap("ButtonNavigationSettings");
 		Host.Seconds(2);
 		foreach (int digit in Host.Texts().Where(t => Array.IndexOf(_WORDS, t.text) > 0).OrderBy(t => t.transform.position.x).Select(t => Array.IndexOf(_WORDS, t.text)).ToList())

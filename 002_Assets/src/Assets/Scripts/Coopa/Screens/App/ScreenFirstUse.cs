@@ -154,6 +154,8 @@ public class ScreenFirstUse : ScreenBase
 		}
 		else
 		{
+			SaveData.savedGame.firstTimePlay = false;  // they are connected
+			SaveData.Save();
 			ConstantsEvent.dispatchFlowEvent(FLOW.OPEN_SPLASH);
 		}
 		_buttonConnect.disable();

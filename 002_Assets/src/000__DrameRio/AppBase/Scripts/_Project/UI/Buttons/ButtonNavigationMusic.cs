@@ -49,6 +49,7 @@ public class ButtonNavigationMusic : ButtonBase
         base._click();
         
         SoltaRa.instance.sound.setMuteMusic(!SoltaRa.instance.sound.mutedMusic);
+        ConstantsApp.savePreferences();
         
         _refreshMuteState();
         

@@ -674,7 +674,7 @@ public class ScreenUpdate : ScreenBase
 		_hostedVersion			= firmwareVersion;
 		_hostedDate				= firmwareDate;
 
-		if (string.Compare(_currentVersion, _hostedVersion) < 0)
+		if (new Version(_currentVersion).CompareTo(new Version(_hostedVersion)) < 0)
 		{
 			_setUpdateState(ScreenUpdate.UPDATE_STATE.UPDATE_AVAILABLE);
 		}
