@@ -33,6 +33,9 @@ public static class Program
 				case "tap":
 					_tap(words);
 					break;
+				case "drag":
+					_drag(words);
+					break;
 				case "key":
 					KeyCode key;
 					if (words.Length < 2 || !Enum.TryParse(words[1], out key))
@@ -49,7 +52,7 @@ public static class Program
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: wait SECONDS, tap X Y, tap NAME, key NAME, toy ..., scene, quit");
+					Console.WriteLine("commands: wait SECONDS, tap X Y, tap NAME, drag FROM TO, key NAME, toy ..., scene, quit");
 					break;
 			}
 		}
@@ -79,21 +82,48 @@ public static class Program
 	/// <summary>tap X Y (the scene's coordinates) or tap NAME (the middle of that object).</summary>
 	private static void _tap(string[] words)
 	{
+		Vector3? at = _screenPoint(words, 1, words.Length - 1);
+		if (at != null)
+			_press(() => Engine.SetMouse(at.Value.x, at.Value.y, true), () => Engine.SetMouse(at.Value.x, at.Value.y, false));
+	}
+
+	/// <summary>drag FROM TO, each end X Y or NAME: presses at FROM, moves to TO over a few frames, releases there.</summary>
+	private static void _drag(string[] words)
+	{
+		float number;
+		int split = words.Length == 5 || (words.Length == 4 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number)) ? 3 : 2;
+		Vector3? from = _screenPoint(words, 1, split - 1), to = _screenPoint(words, split, words.Length - split);
+		if (from == null || to == null)
+			return;
+		for (int i = 0; i <= _DRAG_FRAMES; i++)
+		{
+			Vector3 at = from.Value + (to.Value - from.Value) * ((float)i / _DRAG_FRAMES);
+			Engine.SetMouse(at.x, at.y, true);
+			Engine.Frame();
+		}
+		Engine.SetMouse(to.Value.x, to.Value.y, false);
+		Engine.Frame();
+	}
+
+	private const int _DRAG_FRAMES = 5;
+
+	/// <summary>The screen point of X Y (the scene's coordinates) or of NAME (the middle of that object), from count words.</summary>
+	private static Vector3? _screenPoint(string[] words, int first, int count)
+	{
 		Vector3 at;
-		if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out at.x))
-			at = new Vector3(at.x, Parse(words[2]), 0);
+		if (count == 2 && float.TryParse(words[first], NumberStyles.Float, CultureInfo.InvariantCulture, out at.x))
+			at = new Vector3(at.x, Parse(words[first + 1]), 0);
 		else
 		{
-			GameObject target = words.Length > 1 ? GameObject.Find(string.Join(" ", words, 1, words.Length - 1)) : null;
+			GameObject target = count > 0 ? GameObject.Find(string.Join(" ", words, first, count)) : null;
 			if (target == null)
 			{
-				Console.WriteLine("nothing active named " + (words.Length > 1 ? words[1] : "?"));
-				return;
+				Console.WriteLine("nothing active named " + (count > 0 ? words[first] : "?"));
+				return null;
 			}
 			at = target.transform.position;
 		}
-		Vector3 screen = GameObject.Find("UICamera").GetComponent<Camera>().WorldToScreenPoint(at);
-		_press(() => Engine.SetMouse(screen.x, screen.y, true), () => Engine.SetMouse(screen.x, screen.y, false));
+		return GameObject.Find("UICamera").GetComponent<Camera>().WorldToScreenPoint(at);
 	}
 
 	/// <summary>Prints the active objects that can be tapped, show text or play an animation.</summary>

@@ -126,11 +126,12 @@ public class AppTests
 			ConstantsEvent.rewardSticker();
 			Host.Seconds(2);
 			Assert.NotNull(Host.Screen<ScreenRewardStickers>());
-			_dragStickerToBoard();
+			StickerType picked = _dragStickerToBoard();
+			Assert.NotEqual(StickerType.None, picked);
 			Host.Seconds(12);
 			Assert.Null(Host.Screen<ScreenRewardStickers>());
 			if (round < 5)
-				Assert.Equal(round, SaveData.savedGame.stickerData.Count);
+				Assert.Equal(picked, SaveData.savedGame.stickerData[round - 1].type);
 		}
 		Assert.Single(SaveData.savedGame.trophyData);
 		Assert.Empty(SaveData.savedGame.stickerData);
@@ -139,17 +140,20 @@ public class AppTests
 		Assert.Single(SaveData.savedGame.trophyData);
 	}
 
-	private static void _dragStickerToBoard()
+	/// <summary>Presses over a tray icon, moves to the board and releases there; gives the type the press picked.</summary>
+	private static StickerType _dragStickerToBoard()
 	{
 		Camera camera = GameObject.Find("UICamera").GetComponent<Camera>();
 		Vector3 from = camera.WorldToScreenPoint(Host.Find("StickerTray").transform.Find("BasicImage(Clone)").position);
 		Vector3 to = camera.WorldToScreenPoint(Host.Find("StickerBoard").transform.position);
 		Engine.SetMouse(from.x, from.y, true);
 		Engine.Frame();
+		StickerType picked = Host.Field<StickerType>(Host.Screen<ScreenRewardStickers>(), "_dragStickerType");
 		Engine.SetMouse(to.x, to.y, true);
 		Engine.Frame();
 		Engine.SetMouse(to.x, to.y, false);
 		Engine.Frame();
+		return picked;
 	}
 
 	[Fact]
