@@ -7,8 +7,6 @@ using Xunit;
 /// <summary>The app's flows, from Main's start, driven as a user does: frames, taps and the toy.</summary>
 public class AppTests
 {
-	private static readonly string[] _WORDS = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
-
 	/// <summary>Boots past the loading screen; a later launch, with the first use done, reaches the splash.</summary>
 	public static void BootToSplash()
 	{
@@ -59,31 +57,18 @@ public class AppTests
 		Host.Seconds(2);
 		Assert.NotNull(Host.Screen<ScreenAgeGate>());
 
-		List<int> code = _targetDigits();
-		_tapDigit(code[0] % 9 + 1);
+		List<int> code = Host.AgeGateDigits();
+		Host.TapAgeGateDigit(code[0] % 9 + 1);
 		Host.Seconds(1);
 		Assert.NotNull(Host.Screen<ScreenAgeGateError>());
 		Host.Tap(Host.Texts().First(t => t.text == "ok").transform.parent.position);
 		Host.Seconds(1);
 		Assert.Null(Host.Screen<ScreenAgeGateError>());
 
-		foreach (int digit in _targetDigits())
-			_tapDigit(digit);
+		foreach (int digit in Host.AgeGateDigits())
+			Host.TapAgeGateDigit(digit);
 		Host.Seconds(2);
 		Assert.NotNull(Host.Screen<ScreenUpdate>());
-	}
-
-	/// <summary>The four digits the age gate asks for, read from its displays' words.</summary>
-	private static List<int> _targetDigits()
-	{
-		return Host.Texts().Where(t => Array.IndexOf(_WORDS, t.text) > 0)
-			.OrderBy(t => t.transform.position.x).Select(t => Array.IndexOf(_WORDS, t.text)).ToList();
-	}
-
-	private static void _tapDigit(int digit)
-	{
-		TMPro.TextMeshPro label = Host.Texts().First(t => t.text == digit.ToString() && t.transform.parent.name == "ButtonAgeGateNumber");
-		Host.Tap(label.transform.parent.position);
 	}
 
 	[Fact]
@@ -106,7 +91,7 @@ public class AppTests
 			Host.Seconds(2);
 			Host.Tap(menu.Key == FLOW.OPEN_MUSIC_MENU ? "ButtonMenuMusic" : "ButtonMenuRecipes");
 			Host.Seconds(3);
-			Assert.Contains(Main.instance.screens, s => s.GetType() == menu.Value && s.state == SCREEN_STATE.OPEN);
+			Assert.Contains(Host.Field<System.Collections.Generic.List<ScreenBase>>(Main.instance, "_screens"), s => s.GetType() == menu.Value && s.state == SCREEN_STATE.OPEN);
 		}
 
 		ConstantsEvent.dispatchFlowEvent(FLOW.RETURN_TO_MENU);
@@ -114,7 +99,7 @@ public class AppTests
 		Host.Tap("ButtonMenuFreePlay");
 		Host.Seconds(3);
 		Assert.Equal(Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY, Main.instance.worldTransitionState);
-		Assert.IsType<WorldFreePlay>(Main.instance.world);
+		Assert.IsType<WorldFreePlay>(Host.Field<World>(Main.instance, "_world"));
 	}
 
 	[Fact]

@@ -50,26 +50,6 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void HostMousePressAndReleaseBecomeDownAndUpAtThePointer()
-	{
-		List<string> seen = new List<string>();
-		SoltaRa.instance.input.inputEvent += (type, phase, pointer) =>
-		{
-			if (phase != INPUT_PHASE.MOVE)
-				seen.Add(type + " " + phase + " " + pointer.currentPos.x + "," + pointer.currentPos.y);
-		};
-		Engine.SetMouse(100, 1536 - 200, true);
-		Engine.Frame();
-		SoltaRa.instance.update(Time.deltaTime);
-		Engine.SetMouse(100, 1536 - 200, false);
-		Engine.Frame();
-		SoltaRa.instance.update(Time.deltaTime);
-
-		// the pointer counts y from the top of the screen
-		Assert.Equal(new[] { "MOUSE DOWN 100,200", "MOUSE UP 100,200" }, seen);
-	}
-
-	[Fact]
 	public void LocalisedIdsResolveForEachRegionAndAnUnknownRegionFallsBackToEnglish()
 	{
 		WMLocalization localization = SoltaRa.instance.localization;

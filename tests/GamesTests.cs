@@ -2,18 +2,20 @@ using System;
 using System.Collections.Generic;
 using Xunit;
 
-/// <summary>The three games, entered as the games menus leave them, answered through the BLE toy stand-in.</summary>
+/// <summary>The three games, entered through the games menus, answered through the BLE toy stand-in.</summary>
 public class GamesTests
 {
-	private static World _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY difficulty, ScreenMenuGames.GAME_TYPE game)
+	/// <summary>From the main menu through the games, difficulty and game buttons, as a user enters a game.</summary>
+	private static World _enter(string difficultyButton, string gameButton)
 	{
 		AppTests.BootToMenu();
+		Host.Tap("ButtonMenuGames");
+		Host.Seconds(3);
+		Host.Tap(difficultyButton);
+		Host.Seconds(4);
 		Host.FixedRandom();
-		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_DIFFICULTY, (int)difficulty);
-		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)game);
-		ConstantsEvent.dispatchFlowEvent(FLOW.ENTER_GAMES);
-		Host.Frames(2);
-		return Main.instance.world;
+		Host.Tap(gameButton);
+		return Host.Field<World>(Main.instance, "_world");
 	}
 
 	/// <summary>Puts the item on the board or stove, lets the game answer, then takes it off.</summary>
@@ -24,13 +26,6 @@ public class GamesTests
 		Host.toy.Command("take " + where + " " + item);
 	}
 
-	/// <summary>The last answer of a round: the sticker tray draws distinct random stickers, which a fixed random never gives.</summary>
-	private static void _lastAnswer(string where, object item, float seconds)
-	{
-		Host.SetRandom(new Random(1));
-		_answer(where, item, seconds);
-	}
-
 	private static TOY_ITEM _missingItem(HidingSpotBase spot)
 	{
 		return spot.cachedState == HidingSpotBase.STATE_HIDING_SPOT.HAMBURGER ? TOY_ITEM.BURGER : (TOY_ITEM)Enum.Parse(typeof(TOY_ITEM), spot.cachedState.ToString());
@@ -39,15 +34,12 @@ public class GamesTests
 	[Fact]
 	public void GuessThreeRightFoodsFinishARoundAndAskForASticker()
 	{
-		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.GUESS);
+		World world = _enter("ButtonDifficultyToddler", "ButtonGamesGuess");
 		Host.Seconds(5);
 		for (int question = 0; question < 3; question++)
 		{
 			TOY_ITEM food = Host.Field<List<TOY_ITEM>>(world, "_foods")[Host.Field<int>(world, "_currentQuestion")];
-			if (question < 2)
-				_answer("board", food, 15);
-			else
-				_lastAnswer("board", food, 15);
+			_answer("board", food, 15);
 			Host.Seconds(3);
 		}
 		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
@@ -56,7 +48,7 @@ public class GamesTests
 	[Fact]
 	public void GuessWrongFoodCountsAsWrong_AfterTheTimerRunsOutTheNextRoundTakesTheRightFood()
 	{
-		World world = _enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.GUESS);
+		World world = _enter("ButtonDifficultyPreschool", "ButtonGamesGuess");
 		Host.Seconds(5);
 		TOY_ITEM food = Host.Field<List<TOY_ITEM>>(world, "_foods")[Host.Field<int>(world, "_currentQuestion")];
 		_answer("board", food == TOY_ITEM.PIE ? TOY_ITEM.EGG : TOY_ITEM.PIE, 5);
@@ -72,7 +64,7 @@ public class GamesTests
 	[Fact]
 	public void MissingToddlerThreeFoundFoodsAskForASticker_AWrongOneCountsAsWrong()
 	{
-		WorldGamesMissingToddler world = (WorldGamesMissingToddler)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		WorldGamesMissingToddler world = (WorldGamesMissingToddler)_enter("ButtonDifficultyToddler", "ButtonGamesMissing");
 		Host.Seconds(25);
 		MissingCuttingboard board = world.getMissingCuttingboard();
 		TOY_ITEM missing = board.getToyItem(board.stateFoods[2]);
@@ -83,10 +75,7 @@ public class GamesTests
 		{
 			Host.Seconds(8);
 			missing = board.getToyItem(board.stateFoods[2]);
-			if (round < 2)
-				_answer("board", missing, 8);
-			else
-				_lastAnswer("board", missing, 8);
+			_answer("board", missing, 8);
 			Assert.Equal(round < 2, Host.Screen<ScreenRewardStickers>() == null);
 		}
 	}
@@ -94,7 +83,7 @@ public class GamesTests
 	[Fact]
 	public void MissingPreschoolThreeFoundItemsAskForASticker_AWrongOneCountsAsWrong()
 	{
-		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter("ButtonDifficultyPreschool", "ButtonGamesMissing");
 		Host.Seconds(25);
 		HidingSpotBase[] spots = world.getMissingKitchen().missingSpots;
 		_answer("board", TOY_ITEM.KNIFE, 8);
@@ -102,10 +91,7 @@ public class GamesTests
 
 		for (int found = 0; found < 3; found++)
 		{
-			if (found < 2)
-				_answer("board", _missingItem(spots[found]), 8);
-			else
-				_lastAnswer("board", _missingItem(spots[found]), 8);
+			_answer("board", _missingItem(spots[found]), 8);
 		}
 		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
 	}
@@ -113,7 +99,7 @@ public class GamesTests
 	[Fact]
 	public void MissingPreschoolTimerEndResetsTheRound()
 	{
-		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.MISSING);
+		WorldGamesMissingPreschool world = (WorldGamesMissingPreschool)_enter("ButtonDifficultyPreschool", "ButtonGamesMissing");
 		Host.Seconds(25);
 		_answer("board", _missingItem(world.getMissingKitchen().missingSpots[0]), 8);
 		Assert.Equal(1, Host.Field<int>(world, "_correctTracker"));
@@ -129,23 +115,23 @@ public class GamesTests
 	[Fact]
 	public void PlantThreeStepsOfItsFoodAskForASticker_AWrongFoodCountsAsWrong()
 	{
-		_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER, ScreenMenuGames.GAME_TYPE.PLANT);
+		_enter("ButtonDifficultyPreschool", "ButtonGamesPlant");
 		// the lowest picks give the apple in the pot: on the board, on the stove, on the board
-		Assert.Contains("ScriptGamesPlantPotApple", Host.ScriptsIn(40));
+		Assert.Contains("ScriptGamesPlantPotApple", Host.ScriptsIn(10));
 		_answer("board", TOY_ITEM.CARROT, 3);
 		Assert.Equal(1, Host.Field<int>(Host.CurrentScript(), "_incorrectCounter"));
 
 		Host.Seconds(3);
 		_answer("board", TOY_ITEM.APPLE, 6);
 		_answer("stove", TOY_ITEM.APPLE, 6);
-		_lastAnswer("board", TOY_ITEM.APPLE, 6);
+		_answer("board", TOY_ITEM.APPLE, 6);
 		Assert.NotNull(Host.Screen<ScreenRewardStickers>());
 	}
 
 	[Fact]
 	public void PlantSkipAtTheIntrosEndLeavesNoTransitionOverTheGame()
 	{
-		_enter(ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER, ScreenMenuGames.GAME_TYPE.PLANT);
+		_enter("ButtonDifficultyPreschool", "ButtonGamesPlant");
 		// the skip lands as the garden intro ends: both ask for the transition
 		Host.Seconds(1.5f);
 		Host.Tap("ButtonNavigationSkip");

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Pritelix.Platform.ToyScanner;
 using UnityEngine;
@@ -61,7 +62,7 @@ public static class Host
 	/// <summary>The open screen of that type, or null.</summary>
 	public static T Screen<T>() where T : ScreenBase
 	{
-		foreach (ScreenBase screen in Main.instance.screens)
+		foreach (ScreenBase screen in Field<System.Collections.Generic.List<ScreenBase>>(Main.instance, "_screens"))
 			if (screen is T && screen.state != SCREEN_STATE.CLOSED && screen.state != SCREEN_STATE.CLOSING)
 				return (T)screen;
 		return null;
@@ -90,6 +91,20 @@ public static class Host
 		Tap(Find(name).transform.position);
 	}
 
+	private static readonly string[] _WORDS = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
+
+	/// <summary>The four digits the age gate asks for, read from its displays' words.</summary>
+	public static System.Collections.Generic.List<int> AgeGateDigits()
+	{
+		return Texts().Where(t => Array.IndexOf(_WORDS, t.text) > 0)
+			.OrderBy(t => t.transform.position.x).Select(t => Array.IndexOf(_WORDS, t.text)).ToList();
+	}
+
+	public static void TapAgeGateDigit(int digit)
+	{
+		Tap(Texts().First(t => t.text == digit.ToString() && t.transform.parent.name == "ButtonAgeGateNumber").transform.parent.position);
+	}
+
 	/// <summary>The active texts of the scene, with their objects.</summary>
 	public static System.Collections.Generic.List<TMPro.TextMeshPro> Texts()
 	{
@@ -103,13 +118,7 @@ public static class Host
 	/// <summary>Every random pick gives its lowest (or highest) choice, so the scripts the game picks are known.</summary>
 	public static void FixedRandom(bool highest = false)
 	{
-		SetRandom(new Fixed(highest));
-	}
-
-	/// <summary>The game's random picks come from this one from now on.</summary>
-	public static void SetRandom(Random random)
-	{
-		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, random);
+		typeof(WMRandom).GetField("_random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(SoltaRa.instance.random, new Fixed(highest));
 	}
 
 	/// <summary>A non-public field of the object, declared by its class or one it extends.</summary>
@@ -135,7 +144,7 @@ public static class Host
 	/// <summary>The script the kitchen world runs now.</summary>
 	public static Script CurrentScript()
 	{
-		return Field<Script>(Main.instance.world, "_script");
+		return Field<Script>(Field<World>(Main.instance, "_world"), "_script");
 	}
 
 	/// <summary>Runs the seconds and gives the scripts the kitchen world ran in them, in order.</summary>

@@ -119,6 +119,6 @@ public class MusicRecipesTests
 		Host.Seconds(3);
 		Assert.Null(Host.Screen<ScreenRewardStickers>());
 		Assert.NotNull(Host.Screen<ScreenMenuRecipes>());
-		Assert.Null(Main.instance.world);
+		Assert.Null(Host.Field<World>(Main.instance, "_world"));
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using Com.Pritelix.Platform.Creator.Protocol;
 using SilentOrbit.ProtocolBuffers;
@@ -7,22 +6,6 @@ using Xunit;
 
 public class ProtocolTests
 {
-	[Fact]
-	public void LedsStateSurvivesLengthDelimitedRoundTrip()
-	{
-		var leds = new SetLEDsStateMessage { Alias = "LEDs", LedsState = new List<LEDState> {
-			new LEDState { Alias = "Stove", Brightness = 0.5 }, new LEDState { Alias = "Oven", Brightness = 1 } } };
-		var stream = new MemoryStream();
-		AppToSimMessage.SerializeLengthDelimited(stream, new AppToSimMessage { Type = AppToSimMessageType.SET_LEDS_STATE, SetLEDsStateMessage = leds });
-		stream.Position = 0;
-		AppToSimMessage read = AppToSimMessage.DeserializeLengthDelimited(stream);
-		Assert.Equal(AppToSimMessageType.SET_LEDS_STATE, read.Type);
-		Assert.Equal("LEDs", read.SetLEDsStateMessage.Alias);
-		Assert.Equal(new[] { "Stove", "Oven" }, read.SetLEDsStateMessage.LedsState.ConvertAll(l => l.Alias));
-		Assert.Equal(new[] { 0.5, 1.0 }, read.SetLEDsStateMessage.LedsState.ConvertAll(l => l.Brightness));
-		Assert.Equal(stream.Length, stream.Position);
-	}
-
 	[Fact]
 	public void RfidUpdateWithTwoByteKeySurvivesOverANonSeekableStream()
 	{

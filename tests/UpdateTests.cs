@@ -14,8 +14,6 @@ using Xunit;
 /// </summary>
 public class UpdateTests : IDisposable
 {
-	private static readonly string[] _WORDS = { "zero", "one", "two", "three", "four", "five", "six", "seven", "eight", "nine" };
-
 	private static readonly int _PORT = _freePort();
 
 	private readonly IWebProxy _proxy = System.Net.Http.HttpClient.DefaultProxy;
@@ -110,8 +108,8 @@ public class UpdateTests : IDisposable
 		Host.toy.firmwareVersion = toyVersion;
 		Host.Tap("ButtonNavigationSettings");
 		Host.Seconds(2);
-		foreach (int digit in Host.Texts().Where(t => Array.IndexOf(_WORDS, t.text) > 0).OrderBy(t => t.transform.position.x).Select(t => Array.IndexOf(_WORDS, t.text)).ToList())
-			Host.Tap(Host.Texts().First(t => t.text == digit.ToString() && t.transform.parent.name == "ButtonAgeGateNumber").transform.parent.position);
+		foreach (int digit in Host.AgeGateDigits())
+			Host.TapAgeGateDigit(digit);
 		Host.Seconds(2);
 		Assert.NotNull(Host.Screen<ScreenUpdate>());
 	}

@@ -15,11 +15,6 @@ public class CarrotPlant : SpineAnimatedElement
 		_stateCarrotPlant = STATE_CARROT_PLANT.NONE;
 	}
 
-	public override void dispose()
-	{
-		base.dispose();
-	}
-
 	// State: STATE_CARROT_PLANT
 	private void _setStateCarrotPlant(STATE_CARROT_PLANT state)
 	{

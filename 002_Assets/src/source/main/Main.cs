@@ -57,17 +57,6 @@ public class Main : MonoBehaviour
 		private set { SoltaRa.instance.setInt(CLOUD.INT_WORLD_TRANSITION_STATE, (int)value); }
 	}
 
-	/// <summary>The open screens, from the bottom of the stack to the top.</summary>
-	public List<ScreenBase> screens
-	{
-		get { return _screens; }
-	}
-
-	public World world
-	{
-		get { return _world; }
-	}
-
 	// --------------------------------------------------
 	// START
 	// --------------------------------------------------

@@ -67,9 +67,28 @@ private const float _TRAY_TOP_ON_Y = 0f;
 			)
 		) as SpriteElement;
 
-        _buttonMusicMode = _addTrayButton(new ButtonMusicHudMode(_tween, ConstantsApp.STAGE_CENTER_X - 100, 200, 0), _onEventClickButtonMode);
-        _buttonMusicPrevious = _addTrayButton(new ButtonMusicHudPrevious(_tween, ConstantsApp.STAGE_CENTER_X - 340, 200, 0), _onEventClickButtonPrevious);
-        _buttonMusicNext = _addTrayButton(new ButtonMusicHudNext(_tween, ConstantsApp.STAGE_CENTER_X - 220, 200, 0), _onEventClickButtonNext);
+        _buttonMusicMode = new ButtonMusicHudMode(_tween,
+			ConstantsApp.STAGE_CENTER_X - 100,
+			200,
+			0
+		);
+        _buttonMusicMode.dispatcher.addEventListener(EVENT.CLICK, _onEventClickButtonMode);
+
+        _trayBottom.addElement(_buttonMusicMode);
+        _buttonMusicMode.scaleX = _buttonMusicMode.scaleY = 0;
+        _buttonMusicMode.disable();
+
+        _buttonMusicPrevious = new ButtonMusicHudPrevious(_tween, ConstantsApp.STAGE_CENTER_X - 340, 200, 0);
+        _buttonMusicNext = new ButtonMusicHudNext(_tween, ConstantsApp.STAGE_CENTER_X - 220, 200, 0);
+        _buttonMusicPrevious.dispatcher.addEventListener(EVENT.CLICK, _onEventClickButtonPrevious);
+        _buttonMusicNext.dispatcher.addEventListener(EVENT.CLICK, _onEventClickButtonNext);
+
+        _trayBottom.addElement(_buttonMusicPrevious);
+        _trayBottom.addElement(_buttonMusicNext);
+        _buttonMusicPrevious.scaleX = _buttonMusicPrevious.scaleY = 0;
+        _buttonMusicNext.scaleX = _buttonMusicNext.scaleY = 0;
+        _buttonMusicPrevious.disable();
+        _buttonMusicNext.disable();
 
         _trayBottom.layer = LayerMask.NameToLayer("UI");
         _trayTop.layer = LayerMask.NameToLayer("UI");
@@ -143,17 +162,6 @@ private const float _TRAY_TOP_ON_Y = 0f;
 		_buttonMusicMode.disable();
 		_buttonMusicPrevious.disable();
 		_buttonMusicNext.disable();
-    }
-
-    // a bottom tray button, hidden and disabled until the screen opens
-    private T _addTrayButton<T>(T button, WMEventDispatcher.EventDelegate onClick) where T : ButtonBase
-    {
-        button.dispatcher.addEventListener(EVENT.CLICK, onClick);
-
-        _trayBottom.addElement(button);
-        button.scaleX = button.scaleY = 0;
-        button.disable();
-        return button;
     }
 
     private void _onEventClickButtonMode(WMEvent wmEvent)

@@ -56,19 +56,11 @@ public class CheckerPattern : SpriteElement
         _boundsY = _checker.height;
 
         // icons: white on a coloured background, grey on the white one
+        // the one pattern, CHECKER_PATTERN.APPLE_CARROT
         bool whiteIcons = pColor != CHECKER_COLOR.WHITE_ORIGINAL;
-        SPRITE[] iconSprites;
-
-        switch (pCheckerPattern)
-        {
-            case CHECKER_PATTERN.APPLE_CARROT:
-                iconSprites = whiteIcons
-                    ? new SPRITE[] { SPRITE.veg_white_apple_big, SPRITE.veg_white_carrot_big }
-                    : new SPRITE[] { SPRITE.ui_bg_apple_big_grey, SPRITE.ui_bg_carrot_big_grey };
-                break;
-            default:
-                throw new System.Exception("[CheckerPattern] (new) Unhandled Pattern " + pCheckerPattern);
-        }
+        SPRITE[] iconSprites = whiteIcons
+            ? new SPRITE[] { SPRITE.veg_white_apple_big, SPRITE.veg_white_carrot_big }
+            : new SPRITE[] { SPRITE.ui_bg_apple_big_grey, SPRITE.ui_bg_carrot_big_grey };
 
         // one type on the even squares, the other on the odd ones
         _icons = new Element[_ICON_W * _ICON_H];

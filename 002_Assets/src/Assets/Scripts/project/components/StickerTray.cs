@@ -21,17 +21,12 @@ public class StickerTray : UIImageElement
         width = _background.width;
         height = _STICKER_SPACING * _STICKER_COUNT;
 
-        // a column of different stickers to pick from
+        // a column of random stickers to pick from
         StickerType[] types = WMUtils.getEnumArray<StickerType>();
         _stickers = new StickerIcon[_STICKER_COUNT];
         for (int i = 0; i < _STICKER_COUNT; i++)
         {
-            StickerType stickerType;
-            do
-            {
-                stickerType = types[SoltaRa.instance.random.getRandomInt(1, types.Length - 1)];
-            } while (System.Array.Exists(_stickers, icon => icon != null && icon.type == stickerType));
-
+            StickerType stickerType = types[SoltaRa.instance.random.getRandomInt(1, types.Length - 1)];
             _stickers[i] = addElement(new StickerIcon(_tweener, stickerType, 0, (i - (_STICKER_COUNT - 1) * 0.5f) * _STICKER_SPACING, -0.1f));
         }
     }

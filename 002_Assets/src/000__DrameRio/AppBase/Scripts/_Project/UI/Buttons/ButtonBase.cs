@@ -62,11 +62,6 @@ public class ButtonBase : SpriteElement
 		get { return _dispatcher; }
 	}
 
-	public bool isEnabled
-	{
-		get { return _flagEnabled; }
-	}
-
 	/// <summary>Whether the pointer was over this button at its last move.</summary>
 	public bool containsInput
 	{

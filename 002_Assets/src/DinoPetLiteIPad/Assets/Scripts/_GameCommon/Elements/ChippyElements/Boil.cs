@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The bubbles of a pot's water: off, a slow simmer or a rapid boil, in the colour of what is cooking.
 /// </summary>
-internal class Boil : Element
+public class Boil : Element
 {
 	private const float _WIDTH = 120f;
 	private const float _RISE = 40f;
@@ -98,25 +98,13 @@ internal class Boil : Element
 
 	public void tweenToSkin(PotCookware.POT_SKIN pSkin, float pDuration)
 	{
-		Color color = _skinColor(pSkin);
+		Color color = Splash.skinColor(pSkin);
 		_tweener.tween(this, pDuration, new Dictionary<string, float>() { { "red", color.r }, { "green", color.g }, { "blue", color.b } }, true, EASE.LINEAR);
 	}
 
 	private void _setSkin(PotCookware.POT_SKIN pSkin)
 	{
-		Color color = _skinColor(pSkin);
+		Color color = Splash.skinColor(pSkin);
 		setColor(color.r, color.g, color.b, 1f);
-	}
-
-	/// <summary>The colours of PotSplash's splash.</summary>
-	private static Color _skinColor(PotCookware.POT_SKIN pSkin)
-	{
-		switch (pSkin)
-		{
-			case PotCookware.POT_SKIN.TOMATO: return new Color(0.83f, 0.27f, 0.24f);
-			case PotCookware.POT_SKIN.APPLE: return new Color(1f, 0.86f, 0.48f);
-			case PotCookware.POT_SKIN.VEGETABLE: return new Color(0.95f, 0.8f, 0.6f);
-			default: return new Color(0.59f, 0.91f, 0.99f);
-		}
 	}
 }

@@ -8,20 +8,23 @@ internal class Splash : AnimatedElement
 	{
 		ConstantsLocalization.playSound(SOUND.A_splash, 1f, 1f, true, false);
 		base.animate(ANIM.Splash_splash);
+		UnityEngine.Color color = skinColor(pSkin);
+		base.setColor(color.r, color.g, color.b, 1f);
+	}
+
+	/// <summary>The colour of each pot skin, for the splash and the boil's bubbles.</summary>
+	public static UnityEngine.Color skinColor(PotCookware.POT_SKIN pSkin)
+	{
 		switch (pSkin)
 		{
-		case PotCookware.POT_SKIN.WATER:
-			base.setColor(0.59f, 0.91f, 0.99f, 1f);
-			break;
 		case PotCookware.POT_SKIN.TOMATO:
-			base.setColor(0.83f, 0.27f, 0.24f, 1f);
-			break;
+			return new UnityEngine.Color(0.83f, 0.27f, 0.24f);
 		case PotCookware.POT_SKIN.APPLE:
-			base.setColor(1f, 0.86f, 0.48f, 1f);
-			break;
+			return new UnityEngine.Color(1f, 0.86f, 0.48f);
 		case PotCookware.POT_SKIN.VEGETABLE:
-			base.setColor(0.95f, 0.8f, 0.6f, 1f);
-			break;
+			return new UnityEngine.Color(0.95f, 0.8f, 0.6f);
+		default:
+			return new UnityEngine.Color(0.59f, 0.91f, 0.99f);
 		}
 	}
 

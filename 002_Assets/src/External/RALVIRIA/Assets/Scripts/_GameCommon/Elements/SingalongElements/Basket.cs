@@ -28,8 +28,7 @@ public class Basket : SpineAnimatedElement
 	private void _setStateBasket(Basket.STATE state)
 	{
 		this._state = state;
-		Basket.STATE state2 = this._state;
-		if (state2 == Basket.STATE.CHOP_VEGGIES)
+		if (this._state == Basket.STATE.CHOP_VEGGIES)
 		{
 			base.setAnimation(0, SPINE_ANIM.Basket_Chop_Vegetables, 1f, false, true);
 		}
