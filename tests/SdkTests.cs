@@ -65,6 +65,24 @@ public class SdkTests : IDisposable
 		Assert.Equal(new[] { "Acc tilt 12 -3", "Acc shake" }, _events);
 	}
 
+	[Fact]
+	public void ATiltWithDecimalsReadsTheSameUnderACommaDecimalLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try
+		{
+			_connect("ble");
+			_input(null, "Acc,_ContinuousTiltEvent,12.5,-3");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
+
+		Assert.Equal(new[] { "Acc tilt 12.5 -3" }, _events);
+	}
+
 	[Theory, InlineData("simulated"), InlineData("ble")]
 	public void AHotspotAttachIsWhatGetTagOnHotspotGives(string path)
 	{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Pritelix.Platform.Toy {
 	class BleAccelerometerController : AccelerometerController, IBleToyControllerDataReceiver, IToyController {
@@ -20,16 +21,16 @@ namespace Pritelix.Platform.Toy {
 
 			switch (eventType) {
 				case RAW_EVENT:
-					double x = Double.Parse(values[2]);
-					double y = Double.Parse(values[3]);
-					double z = Double.Parse(values[4]);
+					double x = Double.Parse(values[2], CultureInfo.InvariantCulture);
+					double y = Double.Parse(values[3], CultureInfo.InvariantCulture);
+					double z = Double.Parse(values[4], CultureInfo.InvariantCulture);
 					int resolution = int.Parse(values[5]);
 
 					InvokeAccelerometerUpdate(x, y, z, resolution);
 					break;
 				case CONTINUOUS_TILT_UPDATE_EVENT:
-					double roll = Double.Parse(values[2]);
-					double pitch = Double.Parse(values[3]);
+					double roll = Double.Parse(values[2], CultureInfo.InvariantCulture);
+					double pitch = Double.Parse(values[3], CultureInfo.InvariantCulture);
 					InvokeContinousTiltUpdate(roll, pitch);
 					break;
 				case DISCRETE_TILT_UPDATE_EVENT:
