@@ -205,6 +205,8 @@ namespace Pritelix.Platform.Toy
 		{
 			bool wasPaired = _currState == SimulatedToyState.PAIRED;
 			_currState = SimulatedToyState.DISCONNECTED;
+			_simulatedToyUnityHelper.UnityUpdate -= handleUnityUpdate;
+			_serverStream.Close();
 			if (wasPaired)
 			{
 				OnDisconnected();
