@@ -105,7 +105,7 @@ public class SdkTests : IDisposable
 	}
 
 	[Fact]
-	public void TheEndpointsErrorAnswerLeavesTheToyUnconnected()
+	public void TheEndpointsErrorAnswerLeavesTheToyUnconnected_ATryAfterItConnects()
 	{
 		_simulator = new Simulator(TOY);
 		_simulator.Start(0);
@@ -128,6 +128,10 @@ public class SdkTests : IDisposable
 
 		Assert.Null(_toy);
 		Assert.False(_simulator.paired);
+
+		_simulator.Command("endpoint ok");
+		PritelixSimulatedToyScanner.SimulatedToyScanner.ConnectToy("tests", _simulator.address);
+		Assert.True(_until(() => _toy != null));
 	}
 
 	/// <summary>Connects the toy that TOY describes and records its controllers' events.</summary>

@@ -140,6 +140,7 @@ namespace Pritelix.Platform.ToyScanner
 				if (response.StatusCode != HttpStatusCode.OK)
 				{
 					Debug.LogError("Fail to get simulator endpoint: " + responseBody);
+					resetServer();
 					return;
 				}
 				Dictionary<string, object> responseJson = (Dictionary<string, object>)Json.Deserialize(responseBody);
@@ -149,9 +150,19 @@ namespace Pritelix.Platform.ToyScanner
 			catch (Exception e)
 			{
 				Debug.LogError("Exception thrown while requesting simulator endpoint. " + e);
+				resetServer();
 				return;
 			}
 			tryConnect();
+		}
+
+		private void resetServer()
+		{
+			if (_server != null)
+			{
+				_server.Close();
+				_server = null;
+			}
 		}
 
 		private void tryConnect()
@@ -197,6 +208,7 @@ namespace Pritelix.Platform.ToyScanner
 			catch (Exception e)
 			{
 				Debug.LogError("PritelixSimulatedToyScanner unhandled exception during connection " + e.Message);
+				resetServer();
 			}
 		}
 	}
