@@ -38,8 +38,8 @@ public class ButtonBase : SpriteElement
 		}
 		else if (_colliders.Length > 0)
 		{
-			_hitRect.width = _colliders[0].bounds.size.x;
-			_hitRect.height = _colliders[0].bounds.size.y;
+			_hitRect.width = _colliders[0].bounds.size.x / Mathf.Abs(_rootTransform.lossyScale.x);
+			_hitRect.height = _colliders[0].bounds.size.y / Mathf.Abs(_rootTransform.lossyScale.y);
 		}
 
 		enable();
