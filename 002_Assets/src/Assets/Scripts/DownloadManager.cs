@@ -18,7 +18,7 @@ public class DownloadManager : MonoBehaviour
 		{
 			SoltaRa.instance.setInt (CLOUD.INT_PERCENT_DOWNLOAD, Mathf.Clamp ((int) (download.progress * 100), 0, 100));
 			
-			yield return download;
+			yield return null;
 		}
 		
 		SoltaRa.instance.setInt (CLOUD.INT_PERCENT_DOWNLOAD, 100);
