@@ -4,6 +4,7 @@ using TMPro;
 public class TextLocalized : TextBase
 {
 	private bool _localized = true;
+	private float? _baseFontSize;
 
 	public TextLocalized(
 		string id, float size = 360, TextContainerAnchors anchor = TextContainerAnchors.Middle, TextAlignmentOptions horizontalAlignment = TextAlignmentOptions.Center,
@@ -35,7 +36,10 @@ public class TextLocalized : TextBase
 						string locText = localizationData.data;
 						locText = locText.Replace("<br>","\n");
 						_textMeshPro.text = locText;
-						fontSize *= localizationData.scale;
+						if(_baseFontSize == null){
+							_baseFontSize = fontSize;
+						}
+						fontSize = _baseFontSize.Value * localizationData.scale;
 						offsetX = localizationData.offsetX;
 						offsetY = localizationData.offsetY;
 					}
