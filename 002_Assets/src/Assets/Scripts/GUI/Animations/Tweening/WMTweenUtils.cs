@@ -141,10 +141,14 @@ public class WMTweenUtils
     /// <returns>The WMTween calls return a reference that may or may not ever be consumed</returns>
     public static WMTweenDef easeSlamInFromDir(Element pTarget, WMTweener pTweener, TWEEN_DIR pDir, float pDelay = 0)
     {
+        float destX = pTarget.pos.x;
+        float destY = pTarget.pos.y;
         _workPoint.toPoint(pTarget.pos);
         _modifyWorkPointByDir(pDir);
+        pTarget.pos.x = _workPoint.x;
+        pTarget.pos.y = _workPoint.y;
 
-        return easeSlamIn(pTarget, pTweener, _workPoint.x, _workPoint.y, pDelay);
+        return easeSlamIn(pTarget, pTweener, destX, destY, pDelay);
     }
 
     /// <summary>Tweens a target Element onto the stage from from specific x,y coordinates in a slide sort of way, with smaller auto perpendicular bounce at the end. Magnitude of bounce is relative to speed of slam-in.</summary>
