@@ -50,6 +50,22 @@ public class FrameworkTests
 	}
 
 	[Fact]
+	public void TweensCompleteWhenACompletionStopsAnotherTargetOrItsOwn()
+	{
+		WMTweener tweener = new WMTweener();
+		Element first = new Element(ASSET.NONE, "first", 0, 0, 0);
+		Element second = new Element(ASSET.NONE, "second", 0, 0, 0);
+		Element third = new Element(ASSET.NONE, "third", 0, 0, 0);
+		tweener.tween(first, 1f, new Dictionary<string, float> { { "x", 100f } });
+		tweener.tween(second, 0.1f, new Dictionary<string, float> { { "x", 100f } }).onComplete(() => tweener.stop(first));
+		tweener.tween(third, 0.5f, new Dictionary<string, float> { { "x", 100f } }).onComplete(() => tweener.stop(third));
+
+		Host.Frames(20, () => tweener.update(Time.deltaTime));
+		Assert.Equal(100f, third.x);
+		Assert.False(tweener.hasTween(second) || tweener.hasTween(third));
+	}
+
+	[Fact]
 	public void LocalisedIdsResolveForEachRegionAndAnUnknownRegionFallsBackToEnglish()
 	{
 		WMLocalization localization = SoltaRa.instance.localization;

@@ -30,15 +30,16 @@ public class WMTweener
     {
         int len; WMTweenTracker t;
 
-        len = _targets.Count;
+        WMTweenTracker[] snapshot = _targets.ToArray();
+        len = snapshot.Length;
         while (len-- > 0)
         {
-            t = _targets[len];
+            t = snapshot[len];
+            if (!_targets.Contains(t)) continue;
             t.update(dt);
-            if (t.isComplete)
+            if (t.isComplete && _targets.Remove(t))
             {
                 t.dispose();
-                _targets.RemoveAt(len);
             }
         }
     }
@@ -207,6 +208,7 @@ internal class WMTweenTracker
         }
 
         _tweens[pThread][0].update(dt);//each thread goes one-by-one
+        if (_tweens == null) return;
         if (_tweens[pThread][0].isComplete)
         {
             _tweens[pThread][0].dispose();
