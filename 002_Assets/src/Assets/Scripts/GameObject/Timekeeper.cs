@@ -18,6 +18,7 @@ public class TimeKeeper
         {
             if (Time.timeScale > 0)
             {
+                _prevRealTime = 0;
                 return Time.deltaTime / Time.timeScale;
             }
 
