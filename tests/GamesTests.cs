@@ -46,6 +46,19 @@ public class GamesTests
 	}
 
 	[Fact]
+	public void GuessSkipAsksAFoodTheRoundDoesNotHoldYet()
+	{
+		World world = _enter("ButtonDifficultyToddler", "ButtonGamesGuess");
+		Host.Seconds(12);
+		Host.Tap("ButtonNavigationSkip");
+		Host.Seconds(1);
+		List<TOY_ITEM> foods = Host.Field<List<TOY_ITEM>>(world, "_foods");
+		int current = Host.Field<int>(world, "_currentQuestion");
+		// the lowest picks give apple, broccoli, carrot; the skipped apple gives way to neither its pair, tomato, nor a food still to come
+		Assert.Equal(new[] { TOY_ITEM.BROCCOLI, TOY_ITEM.CARROT, TOY_ITEM.CHEESE }, foods.GetRange(current, foods.Count - current));
+	}
+
+	[Fact]
 	public void GuessWrongFoodCountsAsWrong_AfterTheTimerRunsOutTheNextRoundTakesTheRightFood()
 	{
 		World world = _enter("ButtonDifficultyPreschool", "ButtonGamesGuess");

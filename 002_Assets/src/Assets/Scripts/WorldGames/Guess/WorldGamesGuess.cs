@@ -333,8 +333,17 @@ public class WorldGamesGuess : WorldGames
 			foods.Remove(TOY_ITEM.PIE);
 		}
 		
-		// Remove current question so it does not repeat
-		foods.Remove(_foods[_currentQuestion]);
+		if (Application.systemLanguage == SystemLanguage.French)
+		{
+			foods.Remove(TOY_ITEM.PIE);
+		}
+		
+		// Remove current and pending questions so they do not repeat
+		for (int i = _currentQuestion; i < _foods.Count; ++i)
+		{
+			foods.Remove(_foods[i]);
+			_removePairedFoods(foods, _foods[i]);
+		}
 		int randomFood = SoltaRa.instance.random.getRandomInt(0, foods.Count - 1);
 		_foods.Add(foods[randomFood]);
 		
@@ -342,6 +351,41 @@ public class WorldGamesGuess : WorldGames
 		foods = null;
 		
 		_startQuestion(_currentQuestion + 1);
+	}
+	
+	private void _removePairedFoods(List<TOY_ITEM> foods, TOY_ITEM food)
+	{
+		bool isFrench = Application.systemLanguage == SystemLanguage.French;
+		bool isPreschooler = _selectedGameDifficulty == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER;
+		switch (food)
+		{
+			case TOY_ITEM.APPLE:
+			foods.Remove(TOY_ITEM.TOMATO);
+			if (isFrench && isPreschooler)
+			{
+				foods.Remove(TOY_ITEM.PIZZA);
+			}
+			break;
+			case TOY_ITEM.TOMATO:
+			foods.Remove(TOY_ITEM.APPLE);
+			if (isFrench && isPreschooler)
+			{
+				foods.Remove(TOY_ITEM.PIE);
+			}
+			break;
+			case TOY_ITEM.PIE:
+			if (!isFrench || isPreschooler)
+			{
+				foods.Remove(isFrench ? TOY_ITEM.TOMATO : TOY_ITEM.PIZZA);
+			}
+			break;
+			case TOY_ITEM.PIZZA:
+			if (!isFrench || isPreschooler)
+			{
+				foods.Remove(isFrench ? TOY_ITEM.APPLE : TOY_ITEM.PIE);
+			}
+			break;
+		}
 	}
 	
 	protected void _startQuestion(params object[] p)
