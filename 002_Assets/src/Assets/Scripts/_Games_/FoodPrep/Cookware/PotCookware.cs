@@ -474,6 +474,7 @@ public class PotCookware : Cookware
 			case STATE_POT.START_STIR_WATER_TO_APPLE:		_stirWaterTo(POT_SKIN.APPLE);	break;
 			case STATE_POT.START_STIR_WATER_TO_VEGETABLE:	_stirWaterTo(POT_SKIN.VEGETABLE);	break;
 			case STATE_POT.WATER_TO_TOMATO:
+				_setSkin(POT_SKIN.TOMATO);
 				break;
 			case STATE_POT.WATER_TO_APPLE:										
 				_setSkin(POT_SKIN.APPLE);	
