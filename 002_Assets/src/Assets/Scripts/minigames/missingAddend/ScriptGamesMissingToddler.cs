@@ -196,7 +196,10 @@ public class ScriptGamesMissingToddler : Script
         switch( pEvent )
         {
             case TOY_EVENT.DETACHED:
-                _lastInputTimer = _INPUT_TIME;
+                if( _state == _SCRIPT_STATE.ACCEPT_GUESSES )
+                {
+                    _lastInputTimer = _INPUT_TIME;
+                }
                 break;
         }
         switch( _state )
