@@ -241,6 +241,8 @@ public class ThoughtBubble : SpineAnimatedElement
 	{
 		if(_content != null)
 		{
+			_tweener.stop(_content);
+			_content.scale = 1;
 			_content.visible = true;
 		}
 	}
