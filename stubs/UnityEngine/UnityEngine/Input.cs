@@ -8,7 +8,8 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Ended
+		Ended,
+		Canceled
 	}
 
 	public struct Touch

@@ -118,7 +118,7 @@ public class WMInput
 			{
 				_onPointerMove(t.position.x, t.position.y, t.fingerId.ToString(), false);
 			}
-			if (t.phase == TouchPhase.Ended)
+			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
 			{
 				_onPointerUp(t.position.x, t.position.y, t.fingerId.ToString(), false);
 					
