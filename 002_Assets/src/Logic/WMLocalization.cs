@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class WMLocalization
 {
@@ -52,9 +53,9 @@ public class WMLocalization
 			
 			strLib.Add(id, new WMLocalizationData(id, node.InnerText, 
 				node.Attributes.GetNamedItem("fontName").InnerText,
-				float.Parse(node.Attributes.GetNamedItem("fontScale").InnerText),
-				float.Parse(node.Attributes.GetNamedItem("offsetX").InnerText),
-				float.Parse(node.Attributes.GetNamedItem("offsetY").InnerText)));
+				float.Parse(node.Attributes.GetNamedItem("fontScale").InnerText, CultureInfo.InvariantCulture),
+				float.Parse(node.Attributes.GetNamedItem("offsetX").InnerText, CultureInfo.InvariantCulture),
+				float.Parse(node.Attributes.GetNamedItem("offsetY").InnerText, CultureInfo.InvariantCulture)));
 		}
 	}
 	#endregion
