@@ -107,7 +107,7 @@ public class WMSound
 		{
 			foreach (WMSoundClip sound in _playingSounds)
 			{ 
-				if (!sound.disposed && sound.id == pId)
+				if (!sound.disposed && sound.id == workSound.id)
 					sound.stop();
 			}
 		}
