@@ -211,6 +211,7 @@ public class CarrotCharacterGameplay : Character
             case STATE_CARROT.VO_070	:   setAnimationAndVoice(SOUND.VO_070, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_070		);    break;
             case STATE_CARROT.VO_071	:   setAnimationAndVoice(SOUND.VO_071, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_071		);    break;
             case STATE_CARROT.VO_072	:   setAnimationAndVoice(SOUND.VO_072, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_072		);    break;
+            case STATE_CARROT.FINAL_VO_60	:   setAnimation(0, SPINE_ANIM.CarrotGameplayCharacter_Final_VO_60);    break;
             case STATE_CARROT.VO_074	:   setAnimationAndVoice(SOUND.VO_074, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_074		);    break;
             case STATE_CARROT.VO_069	:   setAnimationAndVoice(SOUND.VO_069, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_069		);    break;
             case STATE_CARROT.VO_075	:   setAnimationAndVoice(SOUND.VO_075, 0, SPINE_ANIM.CarrotGameplayCharacter_VO_075		);    break;
