@@ -157,15 +157,15 @@ public class SpineAnimatedButton : SpineAnimatedElement {
 			_hitRectangleWidth = _customHitWidth;
 			_hitRectangleHeight = _customHitHeight;
 
-			if(_colliders.Length > 0 && _colliders[0] != null) 
-			{
-				_hitRectangleWidth = _colliders[0].bounds.size.x;
-				_hitRectangleHeight = _colliders[0].bounds.size.y;
-			}
-			else
+			if(_colliders.Length == 0 || _colliders[0] == null) 
 			{
 				_addCollider ();
 			}
+		}
+		else if(_colliders.Length > 0 && _colliders[0] != null) 
+		{
+			_hitRectangleWidth = _colliders[0].bounds.size.x;
+			_hitRectangleHeight = _colliders[0].bounds.size.y;
 		}
 
 		_workRectangle = new WMRect(0, 0, 0, 0);
