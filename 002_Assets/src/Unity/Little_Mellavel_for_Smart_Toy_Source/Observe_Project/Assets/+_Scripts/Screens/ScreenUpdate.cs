@@ -663,6 +663,14 @@ public class ScreenUpdate : ScreenBase
 			{
 				break;
 			}
+
+			buildNode		= null;
+		}
+
+		if (buildNode == null)
+		{
+			_setUpdateState(ScreenUpdate.UPDATE_STATE.NO_UPDATES);
+			return;
 		}
 
 		string firmwareUrl		= buildNode.Attributes.GetNamedItem("url").InnerText;
