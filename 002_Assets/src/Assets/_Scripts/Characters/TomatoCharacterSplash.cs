@@ -117,7 +117,7 @@ public class TomatoCharacterSplash : Character {
 	
 	protected override void _handleAnimationComplete(Spine.AnimationState state, int trackIndex, int loop) {
 		string anim = state.GetCurrent(trackIndex).animation.Name;
-		ConstantsEvent.animationComplete(CHARACTER.CARROT, anim);
+		ConstantsEvent.animationComplete(CHARACTER.TOMATO, anim);
 		
 		switch (anim) {
 		case "hop_left":

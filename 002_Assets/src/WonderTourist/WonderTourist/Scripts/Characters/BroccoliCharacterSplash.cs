@@ -102,7 +102,7 @@ public class BroccoliCharacterSplash : Character
 	protected override void	_handleAnimationComplete(Spine.AnimationState state, int trackIndex, int loop)
 	{
 		string animationName = state.GetCurrent(trackIndex).animation.Name;
-		ConstantsEvent.animationComplete(CHARACTER.CARROT, animationName);
+		ConstantsEvent.animationComplete(CHARACTER.BROCCOLI, animationName);
 
 		switch (animationName)
 		{

@@ -91,7 +91,7 @@ public class CornCharacterSplash : Character
 	protected override void _handleAnimationComplete(Spine.AnimationState state, int trackIndex, int loop)
 	{
 		string name = state.GetCurrent(trackIndex).animation.Name;
-		ConstantsEvent.animationComplete(CHARACTER.CARROT, name);
+		ConstantsEvent.animationComplete(CHARACTER.CORN, name);
 		switch (name)
 		{
 		case "hop_left":
