@@ -100,7 +100,7 @@ public class ScreenRewardTrophies : ScreenBase
         // add trophies
         _trophies = new List<Trophy>();
 
-        if (SaveData.savedGame.stickerData != null)
+        if (SaveData.savedGame.trophyData != null)
         {
             int guid = 0;
             int count = SaveData.savedGame.trophyData.Count;
