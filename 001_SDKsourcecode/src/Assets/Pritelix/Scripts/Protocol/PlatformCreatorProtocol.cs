@@ -126,7 +126,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
     }
     
     public static void Serialize(global::System.IO.Stream stream, ColorRecognizedMessage instance) {
-      System.IO.MemoryStream stream2 = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
+      System.IO.MemoryStream msField = global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Pop();
       if (instance.Alias == null)
         throw new global::System.ArgumentNullException("Alias", "Required by proto specification.");
       stream.WriteByte(10);
@@ -139,7 +139,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
         throw new global::System.ArgumentNullException("Color", "Required by proto specification.");
       stream.WriteByte(26);
       global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.Color));
-      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(stream2);
+      global::SilentOrbit.ProtocolBuffers.ProtocolParser.Stack.Push(msField);
     }
     
     public static byte[] SerializeToBytes(ColorRecognizedMessage instance) {

@@ -53,9 +53,9 @@ namespace Pritelix.Platform.Toy
 
         internal virtual void _PritelixBLEToyOnNativeControllerUpdated(string message)
         {
-            string[] controllers = message.Split(',');
-            string alias = controllers[0];
-            BleToy.ControllerDataUpdated(alias, controllers);
+            string[] values = message.Split(',');
+            string alias = values[0];
+            BleToy.ControllerDataUpdated(alias, values);
         }
         #endregion
     }

@@ -25,8 +25,8 @@ namespace Pritelix.Platform.ToyScanner
         #region Event Methods
         internal virtual void _PritelixBLEToyScannerToyConnected(string message)
         {
-            string[] controllers = message.Split(',');
-            string alias = controllers[0];
+            string[] fields = message.Split(',');
+            string alias = fields[0];
             this.ToyScanner.OnNativeToyConnected(alias);
         }
         #endregion

@@ -59,8 +59,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
             continue;
           default:
             Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-            uint field = key.Field;
-            if (field == 0U)
+            if (key.Field == 0)
               throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
             ProtocolParser.SkipKey(stream, key);
             continue;
@@ -71,7 +70,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
 
     public static PairedResponseToSim DeserializeLengthDelimited(Stream stream, PairedResponseToSim instance)
     {
-      long limit = (long) ProtocolParser.ReadUInt32(stream);
+      long limit = ProtocolParser.ReadUInt32(stream);
       limit += stream.Position;
       while (true)
       {
@@ -93,8 +92,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;
@@ -110,7 +108,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
 
     public static PairedResponseToSim DeserializeLength(Stream stream, int length, PairedResponseToSim instance)
     {
-      long limit = stream.Position + (long)length;
+      long limit = stream.Position + length;
       while (true)
       {
         if (stream.Position < limit)
@@ -131,8 +129,7 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
               continue;
             default:
               Key key = ProtocolParser.ReadKey((byte) keyByte, stream);
-              uint field = key.Field;
-              if (field == 0U)
+              if (key.Field == 0)
                 throw new ProtocolBufferException("Invalid field id: 0, something went wrong in the stream");
               ProtocolParser.SkipKey(stream, key);
               continue;

@@ -8,15 +8,15 @@ namespace Com.Pritelix.Platform.Creator.Protocol {
     public static void Serialize(Stream stream, PairedResponseToSim instance)
     {
       var msField = ProtocolParser.Stack.Pop();
-      stream.WriteByte((byte) 8);
+      stream.WriteByte(8);
       ProtocolParser.WriteBool(stream, instance.IsPaired);
       if (instance.SimulationSessionID == null)
         throw new ArgumentNullException("SimulationSessionID", "Required by proto specification.");
-      stream.WriteByte((byte) 18);
+      stream.WriteByte(18);
       ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.SimulationSessionID));
       if (instance.ErrorMessage != null)
       {
-        stream.WriteByte((byte) 26);
+        stream.WriteByte(26);
         ProtocolParser.WriteBytes(stream, Encoding.UTF8.GetBytes(instance.ErrorMessage));
       }
       ProtocolParser.Stack.Push(msField);

@@ -54,7 +54,7 @@ namespace Pritelix.Platform.Toy
          *
          * @param data
          */
-        protected void InvokeRawInputUpdted(byte[] data)
+        protected void InvokeRawIOUpdated(byte[] data)
         {
             if (_rawIOUpdateDelegateInvoker != null)
             {

@@ -43,9 +43,9 @@ namespace Pritelix.Platform.Toy.Simulated
 			this.InvokeContinousTiltUpdate(horizontalAngle, verticalAngle);
 		}
 
-		private void handleChangeDiscreteTiltMessage(Object discreteTileMessage)
+		private void handleChangeDiscreteTiltMessage(Object discreteTiltMessage)
 		{
-			ChangeDiscreteTiltMessage tiltMessage = (ChangeDiscreteTiltMessage)discreteTileMessage;
+			ChangeDiscreteTiltMessage tiltMessage = (ChangeDiscreteTiltMessage)discreteTiltMessage;
 			DiscreteTilt horizontalDirection = (DiscreteTilt)tiltMessage.Horizontal;
 			DiscreteTilt verticalDirection = (DiscreteTilt)tiltMessage.Vertical;
 			this.InvokeDiscreteTiltUpdate(horizontalDirection, verticalDirection);

@@ -28,7 +28,7 @@ namespace Pritelix.Platform.ToyScanner
 		private String _creatorAddress;
 		private SimulatedToyUnityHelper _simulatedToyUnityHelper;
 		private HttpWebRequest getSimulatorAddressRequest;
-		private GameObject _nativeBridge;
+		private GameObject _unityHelperObject;
 		private static PritelixSimulatedToyScanner _pritelixSimulatedToyScanner;
 		
 		private PritelixSimulatedToyScanner()
@@ -102,15 +102,15 @@ namespace Pritelix.Platform.ToyScanner
 			_server = new Socket(AddressFamily.InterNetwork,
 									   SocketType.Stream,
 									   ProtocolType.Tcp);
-			_nativeBridge = new GameObject(_projectId);
-			_nativeBridge.AddComponent(typeof(SimulatedToyUnityHelper));
-			GameObject.DontDestroyOnLoad(_nativeBridge);
-			_simulatedToyUnityHelper = (SimulatedToyUnityHelper)_nativeBridge.GetComponent(typeof(SimulatedToyUnityHelper));
+			_unityHelperObject = new GameObject(_projectId);
+			_unityHelperObject.AddComponent(typeof(SimulatedToyUnityHelper));
+			GameObject.DontDestroyOnLoad(_unityHelperObject);
+			_simulatedToyUnityHelper = (SimulatedToyUnityHelper)_unityHelperObject.GetComponent(typeof(SimulatedToyUnityHelper));
 			string creatorGetSimulatorAddressUrl = creatorAddress + "/api/simulator_endpoint";
 			getSimulatorAddressRequest = (HttpWebRequest) WebRequest.Create(creatorGetSimulatorAddressUrl);
 			getSimulatorAddressRequest.Method = "POST";
 			addGetSimulatorAddressRequestBody(getSimulatorAddressRequest);
-			getSimulatorAddressRequest.BeginGetResponse(new AsyncCallback(handleGetCreatorAddress), null);
+			getSimulatorAddressRequest.BeginGetResponse(new AsyncCallback(handleGetSimulatorAddress), null);
 		}
 
 		private void addGetSimulatorAddressRequestBody(HttpWebRequest request)
@@ -127,7 +127,7 @@ namespace Pritelix.Platform.ToyScanner
 			request.GetRequestStream().Write(requestArray, 0, requestArray.Length);  
 		}
 
-		private void handleGetCreatorAddress(IAsyncResult ar)
+		private void handleGetSimulatorAddress(IAsyncResult ar)
 		{
 			try
 			{

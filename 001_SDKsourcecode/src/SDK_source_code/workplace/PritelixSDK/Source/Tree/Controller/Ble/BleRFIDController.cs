@@ -14,10 +14,10 @@ namespace Pritelix.Platform.Toy
 		}
 
 		public void DataUpdated(String[] values) {
-			int tagAttached = int.Parse(values[1]);
+			int type = int.Parse(values[1]);
 			String tagId = values[2];
 			String reader = values[3];
-			if (tagAttached == 0) {
+			if (type == 0) {
 				InvokeTagAttached(reader, tagId);
 			} else {
 				InvokeTagDetached(reader, tagId);

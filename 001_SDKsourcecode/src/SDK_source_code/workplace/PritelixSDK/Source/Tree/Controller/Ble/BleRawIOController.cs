@@ -24,7 +24,7 @@ namespace Pritelix.Platform.Toy
 		public void DataUpdated(String[] values) {
 			String hexString = values [1];
 			byte[] data = toByteArray(hexString);
-			InvokeRawInputUpdted(data);
+			InvokeRawIOUpdated(data);
 		}
 		
 		private byte[] toByteArray(String hexString) {

@@ -37,9 +37,9 @@ namespace Pritelix.Platform.Toy.Simulated
         }
 
         public void handleMessage(Object message) {
-			var rawInputMessage = (UpdateRawIOMessage) message;
-			byte[] data = rawInputMessage.Data;
-			InvokeRawInputUpdted(data);
+			var rawIOMessage = (UpdateRawIOMessage) message;
+			byte[] data = rawIOMessage.Data;
+			InvokeRawIOUpdated(data);
         }
     }
 }

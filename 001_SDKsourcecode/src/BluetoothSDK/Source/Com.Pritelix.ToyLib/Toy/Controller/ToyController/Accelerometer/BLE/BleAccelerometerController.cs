@@ -34,9 +34,9 @@ namespace Pritelix.Platform.Toy {
 					InvokeContinousTiltUpdate(roll, pitch);
 					break;
 				case DISCRETE_TILT_UPDATE_EVENT:
-					DiscreteTilt roll1 = (DiscreteTilt)int.Parse(values[2]);
-					DiscreteTilt pitch1 = (DiscreteTilt)int.Parse(values[3]);
-					InvokeDiscreteTiltUpdate(roll1, pitch1);
+					DiscreteTilt horizontalDirection = (DiscreteTilt)int.Parse(values[2]);
+					DiscreteTilt verticalDirection = (DiscreteTilt)int.Parse(values[3]);
+					InvokeDiscreteTiltUpdate(horizontalDirection, verticalDirection);
 					break;
 				case SHAKE_EVENT:
 					InvokeShake();
