@@ -12,7 +12,7 @@ public class BroccoliPlant : GardenPlant
 	{
 	}
 
-	public void growApple()
+	public void growBroccoli()
 	{
 		_grow();
 	}

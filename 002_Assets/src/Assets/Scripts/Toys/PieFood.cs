@@ -206,15 +206,15 @@ public class PieFood : Food
 	{
 		this._isSteaming = true;
 		this._steamTimer = time;
-		float num = -50f;
+		float steamX = -50f;
 		int count = this._steam.Count;
 		while (count > 0)
 		{
-			this._steam[count - 1].x = num;
+			this._steam[count - 1].x = steamX;
 			this._steam[count - 1].visible = true;
 			this._steam[count - 1].animate(ANIM.Steam_steam);
 			count--;
-			num += 50f;
+			steamX += 50f;
 		}
 	}
 

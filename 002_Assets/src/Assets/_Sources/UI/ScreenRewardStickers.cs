@@ -170,7 +170,7 @@ public class ScreenRewardStickers : ScreenBase
 						_selectedSticker.y = _workPoint.y;
 					}
 					
-					_dragStickerType = _stickerTray.getSpriteOfIconThatContainsInput(pointer);
+					_dragStickerType = _stickerTray.getStickerTypeOfIconThatContainsInput(pointer);
 					
 					if(_dragStickerType != StickerType.None)
 					{
@@ -275,12 +275,12 @@ public class ScreenRewardStickers : ScreenBase
 	{
 
 		string location = "NONE";
-		Main.WORLD_TRANSITION_STATE _state = (Main.WORLD_TRANSITION_STATE) SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE);
-		switch(_state) {
+		Main.WORLD_TRANSITION_STATE transitionState = (Main.WORLD_TRANSITION_STATE) SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE);
+		switch(transitionState) {
 		case Main.WORLD_TRANSITION_STATE.NONE:
 		case Main.WORLD_TRANSITION_STATE.TO_GAMES:
-			ScreenMenuGames.GAME_TYPE _selectedGame = (ScreenMenuGames.GAME_TYPE) SoltaRa.instance.getInt(CLOUD.INT_SELECTED_GAME);
-			switch(_selectedGame) {
+			ScreenMenuGames.GAME_TYPE selectedGame = (ScreenMenuGames.GAME_TYPE) SoltaRa.instance.getInt(CLOUD.INT_SELECTED_GAME);
+			switch(selectedGame) {
 				case ScreenMenuGames.GAME_TYPE.GUESS:
 					location = "GAMES - GUESS";
 					break;

@@ -176,7 +176,7 @@ public class ScriptFreePlayFunFactIntroBroccoli2:ScriptFreePlayFunFactIntroFoodB
 
 
 		
-		_broccoliPlant.growApple();
+		_broccoliPlant.growBroccoli();
 		_growSequence.performGrow();
 	
 		_timer = 5;

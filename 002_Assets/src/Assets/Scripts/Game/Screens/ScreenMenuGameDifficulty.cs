@@ -102,8 +102,8 @@ public class ScreenMenuGameDifficulty : ScreenBase
 	// the title and buttons rise from below the screen, where _buildScreen put them
 	protected override void _openScreen()
 	{
-		_tween.timer(0.05f).onComplete(_startButtonToddlerAnimation);
-		_tween.timer(0.1f).onComplete(_startButtonPreschoolAnimation);
+		_tween.timer(0.05f).onComplete(_startButtonPreschoolAnimation);
+		_tween.timer(0.1f).onComplete(_startButtonToddlerAnimation);
 		_tween.tween(_textPickLevel, 0.2f, new Dictionary<string, float>() {{"y", _START_TITLE_Y}}, true, EASE.EASE_LINEAR, 0.1f, "intro_title");
 		_tween.tween(_buttonToddler, 0.2f, new Dictionary<string, float>() {{"y", _START_TODDLER_Y}}, true, EASE.EASE_LINEAR, 0.15f, "intro_1");
 		_tween.tween(_buttonPreschooler, 0.2f, new Dictionary<string, float>() {{"y", _START_PRESCHOOLER_Y}}, true, EASE.EASE_LINEAR, 0.2f, "intro_2");
@@ -121,12 +121,12 @@ public class ScreenMenuGameDifficulty : ScreenBase
 	// EVENT HANDLERS
 	//--------------------------------------
 
-	private void _startButtonPreschoolAnimation(params object[] parameters)
+	private void _startButtonToddlerAnimation(params object[] parameters)
 	{
 		_buttonToddler.doIntroAnimation();
 	}
 
-	private void _startButtonToddlerAnimation(params object[] parameters)
+	private void _startButtonPreschoolAnimation(params object[] parameters)
 	{
 		_buttonPreschooler.doIntroAnimation();
 	}

@@ -170,35 +170,35 @@ public class CheckerPattern : SpriteElement
     {
         if (!_checker.spriteRenderer.isVisible) return;
 
-        bool killMe;
+        bool shouldBounce;
         for (int i = 0; i < _ICON_H; i++)
         {
             for (int j = 0; j < _ICON_W; j++)
             {
-                killMe = false;
+                shouldBounce = false;
                 if (i % 2 == 0)
                 {
                     if (j % 2 == 0 && pNum == 0)
                     {
-                        killMe = true;
+                        shouldBounce = true;
                     }
                     else if (j % 2 != 0 && pNum == 1)
                     {
-                        killMe = true;
+                        shouldBounce = true;
                     }
                 }
                 else
                 {
                     if (j % 2 == 0 && pNum == 1)
                     {
-                        killMe = true;
+                        shouldBounce = true;
                     }
                     else if (j % 2 != 0 && pNum == 0)
                     {
-                        killMe = true;
+                        shouldBounce = true;
                     }
                 }
-                if (killMe)
+                if (shouldBounce)
                 {
                     _startBounce(_icons[i * _ICON_W + j]);
                 }

@@ -69,7 +69,7 @@ public class StickerTray : UIImageElement
         }
     }
 
-    public StickerType getSpriteOfIconThatContainsInput(WMPointer pointer)
+    public StickerType getStickerTypeOfIconThatContainsInput(WMPointer pointer)
     {
         StickerType stickerType = StickerType.None;
         _workPoint1.toPoint(pointer.viewportAtXYZ(pointer.currentPos.x, pointer.currentPos.y, pointer.currentPos.z));

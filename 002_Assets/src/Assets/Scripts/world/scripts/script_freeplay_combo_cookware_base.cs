@@ -209,8 +209,8 @@ public class ScriptFreePlayComboCookwareBase : Script
 			break;
 		case _SCRIPT_STATE.IDLE:
 		{
-			bool flag = pItem != TOY_ITEM.KNIFE && pItem != TOY_ITEM.SPATULA && _voFoodLine != 0;
-			if (flag && (!_voFoodPlayed || _repeatVoFoodLine))
+			bool hasFoodLine = pItem != TOY_ITEM.KNIFE && pItem != TOY_ITEM.SPATULA && _voFoodLine != 0;
+			if (hasFoodLine && (!_voFoodPlayed || _repeatVoFoodLine))
 			{
 				_voFoodPlayed = true;
 				if (_voFoodLineCarrotEnters)

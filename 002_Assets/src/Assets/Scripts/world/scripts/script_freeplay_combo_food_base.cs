@@ -89,7 +89,7 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 
 	protected override void _handleScriptStepItem(TOY_SENDER toySender, TOY_ITEM toyItem, TOY_EVENT toyEvent, float value)
 	{
-		ISubStateElement iSubStateElement;
+		ISubStateElement hardware;
 		if (_state != _SCRIPT_STATE.IDLE)
 		{
 			return;
@@ -108,17 +108,17 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 			}
 			else if (toyItem == _toyItem && toySender == _senderHardware)
 			{
-				iSubStateElement = null;
+				hardware = null;
 				switch (toySender)
 				{
 				case TOY_SENDER.CUTTING_BOARD:
-					iSubStateElement = _world.cuttingBoard;
+					hardware = _world.cuttingBoard;
 					break;
 				case TOY_SENDER.STOVE_TOP:
-					iSubStateElement = _world.stove;
+					hardware = _world.stove;
 					break;
 				}
-				if (iSubStateElement != null && iSubStateElement.currentState.stateUtensil == STATE_UTENSIL.KNIFE && toySender == _senderHardware && _knifeInteractScript != 0)
+				if (hardware != null && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && toySender == _senderHardware && _knifeInteractScript != 0)
 				{
 					_world.queueScript(_knifeInteractScript);
 					_setScriptComplete();
@@ -207,17 +207,17 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 
 	protected override void _checkInitialStates()
 	{
-		ISubStateElement iSubStateElement = null;
+		ISubStateElement hardware = null;
 		switch (_senderHardware)
 		{
 		case TOY_SENDER.CUTTING_BOARD:
-			iSubStateElement = _world.cuttingBoard;
+			hardware = _world.cuttingBoard;
 			break;
 		case TOY_SENDER.STOVE_TOP:
-			iSubStateElement = _world.stove;
+			hardware = _world.stove;
 			break;
 		}
-		if (iSubStateElement != null && iSubStateElement.currentState.stateFood == ConstantsKitchen.getStateFoodFromToyItem(_toyItem) && iSubStateElement.currentState.stateUtensil == STATE_UTENSIL.KNIFE && _knifeInteractScript != 0)
+		if (hardware != null && hardware.currentState.stateFood == ConstantsKitchen.getStateFoodFromToyItem(_toyItem) && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && _knifeInteractScript != 0)
 		{
 			_fireBranchScript(_knifeInteractScript);
 		}

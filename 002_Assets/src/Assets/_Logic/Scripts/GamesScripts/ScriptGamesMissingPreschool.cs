@@ -329,7 +329,7 @@ public class ScriptGamesMissingPreschool : Script
 					{
 					case TOY_EVENT.ATTACHED:
 						_incorrect = false;
-						bool flag = false;
+						bool found = false;
 
 						int len = _missingSpots.Count;
 
@@ -347,12 +347,12 @@ public class ScriptGamesMissingPreschool : Script
 								if (_isItemMissingState(pItem, _missingSpots[len - 1].cachedState))
 								{
 									_lastCorrectItem = _missingSpots[len - 1];
-									flag = true;
+									found = true;
 									break;
 								}
 							}
 
-							if (!flag)
+							if (!found)
 							{
 								_incorrect = true;
 								_setScriptState(_SCRIPT_STATE.INCORRECT);

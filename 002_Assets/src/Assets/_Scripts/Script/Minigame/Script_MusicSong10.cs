@@ -246,29 +246,29 @@ public class ScriptMusicSong10 : Script
 	private void _setRandomVerses()
 	{
 		// Establish Verses
-		List<SOUND> _verses = new List<SOUND>();
+		List<SOUND> verses = new List<SOUND>();
 		
-		_verses.Add(SOUND.MUSIC_10_apples);
-		_verses.Add(SOUND.MUSIC_10_broccoli);
-		_verses.Add(SOUND.MUSIC_10_carrots);
-		_verses.Add(SOUND.MUSIC_10_cheese);
-		_verses.Add(SOUND.MUSIC_10_eggs);
-		_verses.Add(SOUND.MUSIC_10_hamburgers);
-		_verses.Add(SOUND.MUSIC_10_pie);
-		_verses.Add(SOUND.MUSIC_10_pizza);
-		_verses.Add(SOUND.MUSIC_10_tomatoes);
+		verses.Add(SOUND.MUSIC_10_apples);
+		verses.Add(SOUND.MUSIC_10_broccoli);
+		verses.Add(SOUND.MUSIC_10_carrots);
+		verses.Add(SOUND.MUSIC_10_cheese);
+		verses.Add(SOUND.MUSIC_10_eggs);
+		verses.Add(SOUND.MUSIC_10_hamburgers);
+		verses.Add(SOUND.MUSIC_10_pie);
+		verses.Add(SOUND.MUSIC_10_pizza);
+		verses.Add(SOUND.MUSIC_10_tomatoes);
 		
-		int index = SoltaRa.instance.random.getRandomInt(0, _verses.Count - 1);
-		_verse1 = _verses[index];
-		_verses.RemoveAt(index);
-		index = SoltaRa.instance.random.getRandomInt(0, _verses.Count - 1);
-		_verse2 = _verses[index];
-		_verses.RemoveAt(index);
-		index = SoltaRa.instance.random.getRandomInt(0, _verses.Count - 1);
-		_verse3 = _verses[index];
+		int index = SoltaRa.instance.random.getRandomInt(0, verses.Count - 1);
+		_verse1 = verses[index];
+		verses.RemoveAt(index);
+		index = SoltaRa.instance.random.getRandomInt(0, verses.Count - 1);
+		_verse2 = verses[index];
+		verses.RemoveAt(index);
+		index = SoltaRa.instance.random.getRandomInt(0, verses.Count - 1);
+		_verse3 = verses[index];
 		
-		_verses.Clear();
-		_verses = null;
+		verses.Clear();
+		verses = null;
 	}
 	
 	private void _doCharacterAction(SOUND verse)
