@@ -177,19 +177,19 @@ public class ScriptMusicSong01 : Script
 		switch (_scriptState)
 		{
 		case ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_1:
-			if (_musicClip.time >= 0.24f)
+			if (_musicClip.time >= _VERSE_2_START)
 			{
 				_setScriptState(ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_2);
 			}
 			break;
 		case ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_2:
-			if (_musicClip.time >= 0.496f)
+			if (_musicClip.time >= _VERSE_3_START)
 			{
 				_setScriptState(ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_3);
 			}
 			break;
 		case ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_3:
-			if (_musicClip.time >= 0.738f)
+			if (_musicClip.time >= _VERSE_4_START)
 			{
 				_setScriptState(ScriptMusicSong01.SONG_SCRIPT_STATE.VERSE_4);
 			}

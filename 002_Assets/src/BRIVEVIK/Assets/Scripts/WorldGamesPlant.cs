@@ -350,7 +350,7 @@ public class WorldGamesPlant : WorldGames
             { "Game Name", "Plant to Plate"}
         });
 
-        if (_roundTracker == 1)
+        if (_roundTracker == _ROUNDS_FOR_STICKER)
         {
             _roundTracker = 0;
             ConstantsEvent.rewardSticker();

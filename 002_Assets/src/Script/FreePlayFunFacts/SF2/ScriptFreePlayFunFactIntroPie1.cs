@@ -89,7 +89,7 @@ public class ScriptFreePlayFunFactIntroPie1 : ScriptFreePlayFunFactIntroFoodBase
 	{
 		this._stopVO();
 		VOManager.instance.queueClip(SOUND.VO_107, VO_QUEUE_ID.DEFAULT, 1f, null);
-		this._pieLetter.enterAppear(-245f, 125f);
+		this._pieLetter.enterAppear(_PIE_FOOD_LETTER_X, _PIE_FOOD_LETTER_Y);
 		this._pieLetter.performPAnimation();
 		this._hardware.requestPie().performSteam(3f);
 		ConstantsLocalization.playSound(SOUND.A_sparkle, 0.65f, 1f, true, false);

@@ -31,7 +31,7 @@ public class ScriptFreePlayFunFactIntroPizza1 : ScriptFreePlayFunFactIntroFoodBa
 			return;
 		}
 		this._state = ScriptFreePlayFunFactIntroPizza1.SCRIPT_STATE.NONE;
-		this._pizzaLetter = this._world.addElement<PizzaFood>(new PizzaFood(this._world.getTweener(), "Pizza", -200f, 100f, -4.1f, 0f, 0f, 0f, 1f, 1f, 1f, 1f));
+		this._pizzaLetter = this._world.addElement<PizzaFood>(new PizzaFood(this._world.getTweener(), "Pizza", _PIZZA_FOOD_LETTER_X, _PIZZA_FOOD_LETTER_Y, -4.1f, 0f, 0f, 0f, 1f, 1f, 1f, 1f));
 		this._pizzaLetter.visible = false;
 		this._timer = 0f;
 		this.removeAllFoodsFling(this._hardware);
@@ -146,7 +146,7 @@ public class ScriptFreePlayFunFactIntroPizza1 : ScriptFreePlayFunFactIntroFoodBa
 	{
 		this._stopVO();
 		VOManager.instance.queueClip(SOUND.VO_106, VO_QUEUE_ID.DEFAULT, 1f, null);
-		this._pizzaLetter.enterAppear(-200f, 100f);
+		this._pizzaLetter.enterAppear(_PIZZA_FOOD_LETTER_X, _PIZZA_FOOD_LETTER_Y);
 		this._pizzaLetter.performPAnimation();
 		this._timer = 4.5f;
 	}

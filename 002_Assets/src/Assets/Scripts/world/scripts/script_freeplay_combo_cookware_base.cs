@@ -111,7 +111,7 @@ public class ScriptFreePlayComboCookwareBase : Script
 			break;
 		case _SCRIPT_STATE.VO_ENTER:
 			_setScriptQueueEvents();
-			if (_voEnterLine != 0)
+			if (_voEnterLine != SOUND.NONE)
 			{
 				ConstantsLocalization.playSound(_voEnterLine).onComplete(_onVOLineComplete);
 			}
@@ -198,7 +198,7 @@ public class ScriptFreePlayComboCookwareBase : Script
 				_setScriptState(_SCRIPT_STATE.IDLE);
 				_handleScriptStepItem((_world as WorldFreePlay).cachedEventToySender, (_world as WorldFreePlay).cachedEventToyItem, (_world as WorldFreePlay).cachedEventToyEvent, 0f);
 			}
-			else if (_voEnterLine != 0)
+			else if (_voEnterLine != SOUND.NONE)
 			{
 				_setScriptState(_SCRIPT_STATE.VO_ENTER);
 			}

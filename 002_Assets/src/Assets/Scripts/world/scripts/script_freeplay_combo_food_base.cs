@@ -99,7 +99,7 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 		case TOY_EVENT.ATTACHED:
 			if (toyItem == TOY_ITEM.KNIFE)
 			{
-				if (toySender == _senderHardware && _knifeInteractScript != 0)
+				if (toySender == _senderHardware && _knifeInteractScript != SCRIPT.NONE)
 				{
 					_world.queueScript(_knifeInteractScript);
 					_setScriptComplete();
@@ -118,7 +118,7 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 					hardware = _world.stove;
 					break;
 				}
-				if (hardware != null && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && toySender == _senderHardware && _knifeInteractScript != 0)
+				if (hardware != null && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && toySender == _senderHardware && _knifeInteractScript != SCRIPT.NONE)
 				{
 					_world.queueScript(_knifeInteractScript);
 					_setScriptComplete();
@@ -217,7 +217,7 @@ public class ScriptFreePlayComboFoodBase : ScriptFreePlayBranchingStart
 			hardware = _world.stove;
 			break;
 		}
-		if (hardware != null && hardware.currentState.stateFood == ConstantsKitchen.getStateFoodFromToyItem(_toyItem) && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && _knifeInteractScript != 0)
+		if (hardware != null && hardware.currentState.stateFood == ConstantsKitchen.getStateFoodFromToyItem(_toyItem) && hardware.currentState.stateUtensil == STATE_UTENSIL.KNIFE && _knifeInteractScript != SCRIPT.NONE)
 		{
 			_fireBranchScript(_knifeInteractScript);
 		}

@@ -118,7 +118,7 @@ public class ScriptFreePlayBasicKnifeChop : Script
 			}
 			break;
 		case _SCRIPT_STATE.CHOP_WAIT:
-			if (_voLine != 0)
+			if (_voLine != SOUND.NONE)
 			{
 				_timer = 1f;
 			}
@@ -128,7 +128,7 @@ public class ScriptFreePlayBasicKnifeChop : Script
 			}
 			break;
 		case _SCRIPT_STATE.ZOOM:
-			if (_voLine != 0)
+			if (_voLine != SOUND.NONE)
 			{
 				if (_carrotEnter)
 				{

@@ -92,7 +92,7 @@ public class AppleClueAlphabet:Clue
 			letterSkin = _LETTER_SKIN;
 		}
 
-		_letter.enter (letterSkin, 0f, 35f, _LETTER_SCALE);
+		_letter.enter (letterSkin, 0f, _LETTER_Y, _LETTER_SCALE);
 	}
 
 	public override void giveClueVO()

@@ -143,7 +143,7 @@ public class CornAnswerPopcorn:Answer
 	{
 		_world.stove.switchToLow ();
 		_world.stove.requestPan ().heatUp ();
-		_popcorn.enterAsCornFalling (0f, _POPCORN_TO_Y, _POPCORN_SCALE);
+		_popcorn.enterAsCornFalling (_POPCORN_FROM_Y, _POPCORN_TO_Y, _POPCORN_SCALE);
 		_setTimerResponse (TimerResponse.COMPLETE, 6f);
 	}
 

@@ -88,7 +88,7 @@ public class ScreenTransition : ScreenBase
 				for(int i = 0; i < _vegetables.Length; ++i)
 				{
 					SPRITE randomSprite = ingredientSprites[SoltaRa.instance.random.getRandomInt(0, ingredientSprites.Length - 1, _SEED_SESSION)];
-					float yf = 250f - Mathf.FloorToInt(i / 8) * _PAD_H - 840f;
+					float yf = 250f - Mathf.FloorToInt(i / _NUM_W) * _PAD_H - 840f;
 					Element item = _elementManager.addElement<SpriteElement>(
 												new SpriteElement(ASSET.NONE,
 												                  randomSprite,
@@ -142,10 +142,9 @@ public class ScreenTransition : ScreenBase
 				float highestTime = 0f;
 				for (int i = 0; i < _vegetables.Length; ++i)
 				{
-					float tweenTime = 0.5f;
+					float tweenTime = _TWEEN_FALL_TIME;
 					float delayTime = _TWEEN_DELAY_TIME * i;
 
-					tweenTime = 0.5f;
 					_tween.tween(_vegetables[i],
 								 tweenTime, new Dictionary<string, float>() { { "y", _onScreenPos[i] } },
 								 true, EASE.EASE_IN, delayTime);

@@ -49,7 +49,7 @@ public class PizzaClueAlphabet : Clue
     public override void giveClue()
     {
         giveClueVO();
-        _letter.enter(_LETTER_SKIN, 0f, 35f, _LETTER_SCALE);
+        _letter.enter(_LETTER_SKIN, 0f, _LETTER_Y, _LETTER_SCALE);
     }
     public override void giveClueVO()
     {

@@ -37,7 +37,7 @@ public class TomatoClueAlphabet : Clue
     public override void giveClue()
     {
         giveClueVO();
-        _letter.enter(_LETTER_SKIN, 0f, 35, _LETTER_SCALE);
+        _letter.enter(_LETTER_SKIN, 0f, _LETTER_Y, _LETTER_SCALE);
     }
     public override void giveClueVO()
     {

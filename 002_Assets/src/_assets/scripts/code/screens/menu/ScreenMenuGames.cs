@@ -220,7 +220,7 @@ public class ScreenMenuGames : ScreenBase {
 			return;
 		}
 		
-		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int) 1);
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)GAME_TYPE.MISSING);
 
 		// Track
 		var conv = ConstantsApp.requestAnalytics();
@@ -238,7 +238,7 @@ public class ScreenMenuGames : ScreenBase {
 			return;
 		}
 		
-		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int) 2);
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)GAME_TYPE.GUESS);
 
 		// Track
 		var conv = ConstantsApp.requestAnalytics();
@@ -255,7 +255,7 @@ public class ScreenMenuGames : ScreenBase {
 			return;
 		}
 		
-		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int) 3);
+		SoltaRa.instance.setInt(CLOUD.INT_SELECTED_GAME, (int)GAME_TYPE.PLANT);
 
 		// Track
 		var conv = ConstantsApp.requestAnalytics();

@@ -37,7 +37,7 @@ public class BurgerClueShape : Clue
 	{
 		this.giveClueVO();
 		
-		_burgerFoodClue.enterScaleUp(0f, _BURGER_CLUE_Y, 0f, 1f);
+		_burgerFoodClue.enterScaleUp(_BURGER_CLUE_X, _BURGER_CLUE_Y, 0f, 1f);
 		_burgerFoodClue.performCircleNoBurger();
 	}
 	

@@ -46,7 +46,7 @@ public class CheeseClueMilk : Clue
 		this.giveClueVO();
 		
 		_cow.pos.y = _COW_Y;
-		_cow.enter(0.25f);
+		_cow.enter(_COW_SCALE);
 		_cow.performIdle();
 	}
 	

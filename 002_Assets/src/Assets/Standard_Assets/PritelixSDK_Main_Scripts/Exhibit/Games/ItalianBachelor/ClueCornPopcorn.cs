@@ -39,7 +39,7 @@ public class CornCluePopcorn : Clue
 	{
 		this.giveClueVO();
 		
-		_popcornBowl.enterAsBowl(0f, _POPCORN_BOWL_Y, 0.5f);
+		_popcornBowl.enterAsBowl(_POPCORN_BOWL_X, _POPCORN_BOWL_Y, _POPCORN_BOWL_SCALE);
 	}
 	
 	public override void giveClueVO() 

@@ -53,11 +53,11 @@ public class ButtonMusicHudMode : ButtonBase {
 		switch(_state){
 			case ButtonMusicHudMode._STATE.REPEAT:
 				_setState(ButtonMusicHudMode._STATE.SHUFFLE);
-				SoltaRa.instance.setInt(CLOUD.INT_PLAY_BACK_STATE, 0);
+				SoltaRa.instance.setInt(CLOUD.INT_PLAY_BACK_STATE, (int)WorldMusic.PLAY_BACK_STATE.SHUFFLE);
 				break;
 			case ButtonMusicHudMode._STATE.SHUFFLE:
 				_setState(ButtonMusicHudMode._STATE.REPEAT);
-				SoltaRa.instance.setInt(CLOUD.INT_PLAY_BACK_STATE, 1);
+				SoltaRa.instance.setInt(CLOUD.INT_PLAY_BACK_STATE, (int)WorldMusic.PLAY_BACK_STATE.REPEAT);
 				break;
 		}
 	}

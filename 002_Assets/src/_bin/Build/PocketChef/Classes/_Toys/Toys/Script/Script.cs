@@ -170,7 +170,7 @@ public class Script
 					{
 						case TOY_SENDER.FAUCET:	
 						
-							if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+							if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 							{
 								// Analytics tracking event
 								Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
@@ -193,7 +193,7 @@ public class Script
 					_world.stove.requestPot().idle(PotCookware.POT_SKIN.WATER);
 					_world.stove.requestPan().idle();
 
-					if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+					if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 					{
 						// Analytics tracking event
 						Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
@@ -224,7 +224,7 @@ public class Script
 							{
 								case TOY_EVENT.ON:
 
-									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 									{
 										// Analytics tracking event
 										Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
@@ -243,7 +243,7 @@ public class Script
 						case TOY_SENDER.OVEN_DOOR:	
 
 							_world.setStateHardware(STATE_HARDWARE.KITCHEN);
-							if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+							if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 							{
 								switch( pEvent) 
 								{
@@ -284,7 +284,7 @@ public class Script
 											break;
 									}
 
-									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 									{
 										// Analytics tracking event
 										Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
@@ -310,7 +310,7 @@ public class Script
 											break;
 									}
 									
-									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == 11) 
+									if (SoltaRa.instance.getInt(CLOUD.INT_WORLD_TRANSITION_STATE) == (int)Main.WORLD_TRANSITION_STATE.TO_FREE_PLAY) 
 									{
 										// Analytics tracking event
 										Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
