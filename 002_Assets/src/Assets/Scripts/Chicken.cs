@@ -72,10 +72,8 @@ public class Chicken : SpineAnimatedElement
 	// ANIMATION
 	public void enterScaleIn(float scale)
 	{
-		float s = 0;
-
-		scaleY = s;
-		scaleX = s;
+		scaleY = 0;
+		scaleX = 0;
 
 		visible = true;
 

@@ -72,10 +72,8 @@ public class Cow : SpineAnimatedElement
 	// ANIMATION
 	public void enter(float scale)
 	{
-		float s = 0;
-
-		scaleY = s;
-		scaleX = s;
+		scaleY = 0;
+		scaleX = 0;
 
 		visible = true;
 

@@ -216,8 +216,7 @@ public class ScriptMusicSong01 : Script
 
 	private void _handleTimerComplete()
 	{
-		ScriptMusicSong01.SONG_SCRIPT_STATE scriptState = _scriptState;
-		if (scriptState == ScriptMusicSong01.SONG_SCRIPT_STATE.PRIME_COMPLETE)
+		if (_scriptState == ScriptMusicSong01.SONG_SCRIPT_STATE.PRIME_COMPLETE)
 		{
 			_setScriptState(ScriptMusicSong01.SONG_SCRIPT_STATE.COMPLETE);
 		}

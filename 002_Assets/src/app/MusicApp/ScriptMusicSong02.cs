@@ -214,8 +214,7 @@ public class ScriptMusicSong02 : Script
 
 	private void _handleTimerComplete()
 	{
-		ScriptMusicSong02.SONG_SCRIPT_STATE scriptState = _scriptState;
-		if (scriptState == ScriptMusicSong02.SONG_SCRIPT_STATE.PRIME_COMPLETE)
+		if (_scriptState == ScriptMusicSong02.SONG_SCRIPT_STATE.PRIME_COMPLETE)
 		{
 			_setScriptState(ScriptMusicSong02.SONG_SCRIPT_STATE.COMPLETE);
 		}

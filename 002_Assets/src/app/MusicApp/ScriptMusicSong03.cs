@@ -102,8 +102,7 @@ public class ScriptMusicSong03 : Script
 
 	private void _handleTimerComplete()
 	{
-		ScriptMusicSong03.SONG_SCRIPT_STATE scriptState = _scriptState;
-		if (scriptState == ScriptMusicSong03.SONG_SCRIPT_STATE.PRIME_COMPLETE)
+		if (_scriptState == ScriptMusicSong03.SONG_SCRIPT_STATE.PRIME_COMPLETE)
 		{
 			_setScriptState(ScriptMusicSong03.SONG_SCRIPT_STATE.COMPLETE);
 		}

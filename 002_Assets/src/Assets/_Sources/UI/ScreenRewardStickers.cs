@@ -297,8 +297,7 @@ public class ScreenRewardStickers : ScreenBase
 			break;
 		}
 		// Analytics
-		Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
-		analytics.LogEvent("Sticker Reward", new Dictionary<string, string>{
+		ConstantsApp.requestAnalytics().LogEvent("Sticker Reward", new Dictionary<string, string>{
 			{"Location", location}
 		});
 

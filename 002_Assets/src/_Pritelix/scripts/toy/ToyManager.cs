@@ -1104,8 +1104,7 @@ public class ToyManager
         if (BitConverter.IsLittleEndian)
             Array.Reverse(intBytes);
 
-        byte[] result = intBytes;
-        return result;
+        return intBytes;
     }
 
     private byte _convertToyItemToByte(TOY_ITEM toyItem)

@@ -62,8 +62,7 @@ public class ScriptFreePlayBasicKnifeChop : Script
 		{
 		case _SCRIPT_STATE.IN:
 		{
-			STATE_HARDWARE currentHardwareState = WorldMode.currentHardwareState;
-			if (currentHardwareState != STATE_HARDWARE.CUTTINGBOARD)
+			if (WorldMode.currentHardwareState != STATE_HARDWARE.CUTTINGBOARD)
 			{
 				Debug.LogError("[ScriptFreePlayBasicKnifeChop](_setScriptSTate) Stove should not be active during a knife script.");
 				_setScriptComplete();

@@ -66,8 +66,7 @@ public class WorldGamesMissing : WorldGames
 		base._initWorld();
 		this._carrotCharacter = _elementManager.addElement<CarrotCharacterGameplay>(new CarrotCharacterGameplay(_tween, "CarrotCharacterGameplay", ConstantsApp.STAGE_CENTER_X + 200f, 260f, -5f, 0f, 0f, 0f, 0.75f, 0f, 0f, 0f));
 		this._carrotCharacter.setAnimation(0, SPINE_ANIM.CarrotGameplayCharacter_idle, 1f, true, true);
-		Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
-		analytics.LogEvent("Game Difficulty", new Dictionary<string, string>
+		ConstantsApp.requestAnalytics().LogEvent("Game Difficulty", new Dictionary<string, string>
 		{
 			{
 				"Game",
@@ -139,8 +138,7 @@ public class WorldGamesMissing : WorldGames
 	protected virtual void _completeRound()
 	{
 		this._roundTracker++;
-		Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
-		analytics.LogEvent("RoundComplete", new Dictionary<string, string>
+		ConstantsApp.requestAnalytics().LogEvent("RoundComplete", new Dictionary<string, string>
 		{
 			{
 				"Game Name",
@@ -170,8 +168,7 @@ public class WorldGamesMissing : WorldGames
 
 	protected void _playReadySetGo()
 	{
-		VOManager voManager = VOManager.instance;
-		voManager.queueClip(SOUND.VO_178, VO_QUEUE_ID.DEFAULT, 1f, new WMSoundClip.SoundOverDelegate(this._playBellRing));
+		VOManager.instance.queueClip(SOUND.VO_178, VO_QUEUE_ID.DEFAULT, 1f, this._playBellRing);
 	}
 
 	protected virtual void _playBellRing(params object[] parameters)

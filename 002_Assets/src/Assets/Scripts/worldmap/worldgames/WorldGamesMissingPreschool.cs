@@ -41,8 +41,7 @@ public class WorldGamesMissingPreschool : WorldGamesMissing
 			this._introTimer -= dt;
 			if (this._introTimer <= 0f)
 			{
-				WorldGamesMissing.INTRO_STATE introState = this._introState;
-				switch (introState)
+				switch (this._introState)
 				{
 				case WorldGamesMissing.INTRO_STATE.INIT:
 					this._setIntroState(WorldGamesMissing.INTRO_STATE.HARDWARE_VO);
@@ -50,7 +49,7 @@ public class WorldGamesMissingPreschool : WorldGamesMissing
 				case WorldGamesMissing.INTRO_STATE.HARDWARE_VO:
 					break;
 				default:
-					switch (introState)
+					switch (this._introState)
 					{
 					case WorldGamesMissing.INTRO_STATE.ENTER_MISSING:
 						this._setIntroState(WorldGamesMissing.INTRO_STATE.SHOW_CIRCLES);
@@ -320,8 +319,7 @@ public class WorldGamesMissingPreschool : WorldGamesMissing
 		this._script.setScriptComplete();
 		VOManager.instance.clearQueueAndPlay(SOUND.A_time_up_buzzer, VO_QUEUE_ID.DEFAULT, 1f, null);
 		VOManager.instance.queueClip(SOUND.VO_176, VO_QUEUE_ID.DEFAULT, 1f, null);
-		VOManager voManager = VOManager.instance;
-		voManager.queueClip(SOUND.VO_149, VO_QUEUE_ID.DEFAULT, 1f, new WMSoundClip.SoundOverDelegate(this._resetToNewRound));
+		VOManager.instance.queueClip(SOUND.VO_149, VO_QUEUE_ID.DEFAULT, 1f, this._resetToNewRound);
 	}
 
 	protected override void _onHandleSkipButton(WMEvent pEvent)

@@ -38,8 +38,7 @@ public class WorldGamesMissingToddler : WorldGamesMissing
 			this._introTimer -= dt;
 			if (this._introTimer <= 0f)
 			{
-				WorldGamesMissing.INTRO_STATE introState = this._introState;
-				switch (introState)
+				switch (this._introState)
 				{
 				case WorldGamesMissing.INTRO_STATE.INIT:
 					this._setIntroState(WorldGamesMissing.INTRO_STATE.HARDWARE_VO);
@@ -47,7 +46,7 @@ public class WorldGamesMissingToddler : WorldGamesMissing
 				case WorldGamesMissing.INTRO_STATE.HARDWARE_VO:
 					break;
 				default:
-					switch (introState)
+					switch (this._introState)
 					{
 					case WorldGamesMissing.INTRO_STATE.ENTER_MISSING:
 						this._setIntroState(WorldGamesMissing.INTRO_STATE.SHOW_CIRCLES);

@@ -181,8 +181,7 @@ public class ScriptRecipeBase : Script
             recipeVariationString = recipeVariationInteger.ToString();
 
 			// Analytics event
-			Analytics.IAnalytics analytics = ConstantsApp.requestAnalytics();
-			analytics.LogEvent(
+			ConstantsApp.requestAnalytics().LogEvent(
 				"RecipeComplete", new Dictionary<string,string>{
 					{"Recipe Number", recipeVariationString}
 				});

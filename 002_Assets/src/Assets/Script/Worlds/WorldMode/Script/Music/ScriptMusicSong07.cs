@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Analytics;
 
 public class ScriptMusicSong07 : Script
 {
@@ -157,8 +156,7 @@ public class ScriptMusicSong07 : Script
 
     protected override void _setScriptComplete()
     {
-        IAnalytics analytics = ConstantsApp.requestAnalytics();
-        analytics.LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "6" } });
+        ConstantsApp.requestAnalytics().LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "6" } });
 
         base._setScriptComplete();
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Analytics;
 
 public class ScriptMusicSong08 : Script
 {
@@ -240,8 +239,7 @@ public class ScriptMusicSong08 : Script
 
     protected override void _setScriptComplete()
     {
-        IAnalytics analytics = ConstantsApp.requestAnalytics();
-        analytics.LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "9" } });
+        ConstantsApp.requestAnalytics().LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "9" } });
 
         base._setScriptComplete();
     }

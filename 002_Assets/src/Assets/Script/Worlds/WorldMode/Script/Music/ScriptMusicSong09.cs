@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Analytics;
 
 public class ScriptMusicSong09 : Script
 {
@@ -227,8 +226,7 @@ public class ScriptMusicSong09 : Script
 
     protected override void _setScriptComplete()
     {
-        IAnalytics analytics = ConstantsApp.requestAnalytics();
-        analytics.LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "8" } });
+        ConstantsApp.requestAnalytics().LogEvent("MusicComplete", new Dictionary<string, string>() { { "Song Number", "8" } });
 
         base._setScriptComplete();
     }

@@ -111,9 +111,7 @@ public class AppleClueSeeds : Clue
 	
 	private void _tellKnifeToSlice()
 	{
-		float knifeZ = _knife.z;
-		
-		_knife.slice(-80f, 0f, knifeZ);
+		_knife.slice(-80f, 0f, _knife.z);
 		_apple.slice(0f);
 		_setTimerResponse(TimerResponse.SEEDS, 1f);
 	}

@@ -15,8 +15,7 @@ public class ScriptFreePlayCuttingBoardSpatula : Script
 	private void _setScriptState(ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE pState)
 	{
 		this._state = pState;
-		ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE state = this._state;
-		if (state == ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE.IDLE)
+		if (this._state == ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE.IDLE)
 		{
 		}
 	}
@@ -28,8 +27,7 @@ public class ScriptFreePlayCuttingBoardSpatula : Script
 	protected override void _update(float dt)
 	{
 		base._update(dt);
-		ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE state = this._state;
-		if (state != ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE.IDLE)
+		if (this._state != ScriptFreePlayCuttingBoardSpatula._SCRIPT_STATE.IDLE)
 		{
 		}
 	}

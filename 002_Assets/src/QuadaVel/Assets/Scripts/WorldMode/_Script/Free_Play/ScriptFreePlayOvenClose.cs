@@ -176,19 +176,16 @@ public class ScriptFreePlayOvenClose : Script
 
 	protected override void _handleSenderLeaveComplete(TOY_SENDER pSender)
 	{
-		TOY_SENDER toy_SENDER = pSender;
-        if (toy_SENDER != TOY_SENDER.OVEN_DOOR)
+        if (pSender != TOY_SENDER.OVEN_DOOR)
 		{
 		}
 	}
 
 	protected override void _handleAnimationComplete(CHARACTER pCharacter, string pAnimation)
 	{
-		ScriptFreePlayOvenClose._SCRIPT_STATE state = this._state;
-		if (state == ScriptFreePlayOvenClose._SCRIPT_STATE.KTICHEN_CARROT_SWOON)
+		if (this._state == ScriptFreePlayOvenClose._SCRIPT_STATE.KTICHEN_CARROT_SWOON)
 		{
-			CHARACTER character = pCharacter;
-			if (character == CHARACTER.CARROT)
+			if (pCharacter == CHARACTER.CARROT)
 			{
 				this._setScriptState(ScriptFreePlayOvenClose._SCRIPT_STATE.WAIT_END);
 			}

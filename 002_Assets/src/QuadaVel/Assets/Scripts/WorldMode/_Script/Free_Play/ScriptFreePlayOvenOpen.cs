@@ -43,8 +43,7 @@ public class ScriptFreePlayOvenOpen : Script
 					SOUND.VO_018
 				});
 				SOUND sound;
-				SOUND sound2 = randomObject;
-				if (sound2 != SOUND.VO_016)
+				if (randomObject != SOUND.VO_016)
 				{
 					sound = SOUND.A_gliss_up;
 				}

@@ -29,10 +29,9 @@ public class MilkBucket : SpineAnimatedElement
 	private void _setStateMilkBucket(MilkBucket.STATE_MILK_BUCKET state)
 	{
 		this._stateMilkBucket = state;
-		MilkBucket.STATE_MILK_BUCKET stateMilkBucket = this._stateMilkBucket;
-		if (stateMilkBucket != MilkBucket.STATE_MILK_BUCKET.IDLE)
+		if (this._stateMilkBucket != MilkBucket.STATE_MILK_BUCKET.IDLE)
 		{
-			if (stateMilkBucket == MilkBucket.STATE_MILK_BUCKET.ALL_IN_ONE)
+			if (this._stateMilkBucket == MilkBucket.STATE_MILK_BUCKET.ALL_IN_ONE)
 			{
 				base.setAnimation(0, SPINE_ANIM.MilkBucket_All_in_one, 2f, false, false);
 			}

@@ -28,8 +28,7 @@ public class MusicNote : SpineAnimatedElement
 	private void _setStateMusicNote(MusicNote.STATE_MUSIC_NOTE state)
 	{
 		this._stateMusicNote = state;
-		MusicNote.STATE_MUSIC_NOTE stateMusicNote = this._stateMusicNote;
-		if (stateMusicNote != MusicNote.STATE_MUSIC_NOTE.NONE && stateMusicNote == MusicNote.STATE_MUSIC_NOTE.FLOAT)
+		if (this._stateMusicNote != MusicNote.STATE_MUSIC_NOTE.NONE && this._stateMusicNote == MusicNote.STATE_MUSIC_NOTE.FLOAT)
 		{
 			base.setAnimation(0, SPINE_ANIM.MusicNote_float, 1.5f, true, true);
 		}

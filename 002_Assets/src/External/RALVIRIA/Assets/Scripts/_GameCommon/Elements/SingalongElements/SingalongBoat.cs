@@ -27,8 +27,7 @@ public class SingalongBoat : SpineAnimatedElement
 	private void _setStateSingalongBoat(SingalongBoat.STATE state)
 	{
 		this._stateSingalongBoat = state;
-		SingalongBoat.STATE stateSingalongBoat = this._stateSingalongBoat;
-		if (stateSingalongBoat == SingalongBoat.STATE.IDLE)
+		if (this._stateSingalongBoat == SingalongBoat.STATE.IDLE)
 		{
 			base.setAnimation(0, SPINE_ANIM.SingAlongBoat_floating, 1f, true, true);
 		}

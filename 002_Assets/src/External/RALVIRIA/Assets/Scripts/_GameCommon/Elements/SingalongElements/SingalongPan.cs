@@ -29,10 +29,9 @@ public class SingalongPan : SpineAnimatedElement
 	private void _setStateSingalongBoat(SingalongPan.STATE state)
 	{
 		this._state = state;
-		SingalongPan.STATE state2 = this._state;
-		if (state2 != SingalongPan.STATE.TOGGLE)
+		if (this._state != SingalongPan.STATE.TOGGLE)
 		{
-			if (state2 == SingalongPan.STATE.COOK_VEGGIES)
+			if (this._state == SingalongPan.STATE.COOK_VEGGIES)
 			{
 				base.setAnimation(0, SPINE_ANIM.SingALongPan_Heat_Vegetables, 1f, false, true);
 			}
