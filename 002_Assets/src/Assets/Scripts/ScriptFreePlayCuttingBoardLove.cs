@@ -37,7 +37,7 @@ public class ScriptFreePlayCuttingBoardLove : Script
 		_hearts.Add(_world.addElement(new Heart(_world.getTweener(), "Heart", -125.0f, -92.0f, -4.01f, 0.0f, 0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 0.0f)));
 		_hearts.Add(_world.addElement(new Heart(_world.getTweener(), "Heart", -196.0f, 142.0f, -4.01f, 0.0f, 0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 0.0f)));
 		_hearts.Add(_world.addElement(new Heart(_world.getTweener(), "Heart", 161.0f, 0.0f, -4.01f, 0.0f, 0.0f, 0.0f, 1.0f, 0.0f, 0.0f, 0.0f)));
-		_heartIndex = (int)_hearts.Count;
+		_heartIndex = _hearts.Count;
 
 		_background.render();
 		

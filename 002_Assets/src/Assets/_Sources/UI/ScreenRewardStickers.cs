@@ -62,7 +62,7 @@ public class ScreenRewardStickers : ScreenBase
 		_timer = 0;
 		_workPoint = new WMPoint (0f, 0f, 0);
 		
-		_tray = ( Element )_elementManager.addElement(
+		_tray = _elementManager.addElement(
 			new Element(
 				ASSET.NONE,
 				"Element",
@@ -85,20 +85,20 @@ public class ScreenRewardStickers : ScreenBase
 
 		_background.setColor(0, 0, 0, 0);
 
-		_stickerTray = _tray.addElement(new StickerTray(_tween, -295, 20)) as StickerTray;
+		_stickerTray = _tray.addElement(new StickerTray(_tween, -295, 20));
 
-		_stickerBoard = (StickerBoard) _tray.addElement(new StickerBoard(0, 20));
+		_stickerBoard = _tray.addElement(new StickerBoard(0, 20));
 		_stickers = new List<Sticker>();
 
 		if(SaveData.savedGame.stickerData != null)
 		{
 			foreach(StickerData stickerData in SaveData.savedGame.stickerData)
 			{
-				_stickers.Add((Sticker)_tray.addElement(new Sticker(_tween, stickerData)));
+				_stickers.Add(_tray.addElement(new Sticker(_tween, stickerData)));
 			}
 		}
 
-        _trophyRewardBackground = _elementManager.addElement(new TrophyRewardBackground(_tween, 0f, 0f, -2f)) as TrophyRewardBackground;
+        _trophyRewardBackground = _elementManager.addElement(new TrophyRewardBackground(_tween, 0f, 0f, -2f));
 
 		_elementManager.update(0);
 	}
@@ -183,7 +183,7 @@ public class ScreenRewardStickers : ScreenBase
 						}
 						else
 						{
-							_selectedSticker = (Sticker) _tray.addElement(new Sticker(_tween, _workPoint.x, _workPoint.y, _getStickerZ()));
+							_selectedSticker = _tray.addElement(new Sticker(_tween, _workPoint.x, _workPoint.y, _getStickerZ()));
 							_selectedSticker.updateType(_dragStickerType);
 						}
 					}

@@ -75,7 +75,7 @@ public class ScriptGamesMissingToddler : Script
                 }
                 break;
             case _SCRIPT_STATE.INCORRECT_CUTTING_BOARD:
-                ((WorldGamesMissingToddler)_world).setStateHardware( STATE_HARDWARE.CUTTINGBOARD );
+                _world.setStateHardware( STATE_HARDWARE.CUTTINGBOARD );
                 TOY_ITEM item = _missingCB.getToyItem( _missingCB.stateFoods[2] );
                 _enterItemOnCuttingBoard( item );
                 VOManager.instance.queueClip( _getMissingItemVO(), VO_QUEUE_ID.WHATS_MISSING );

@@ -153,7 +153,7 @@ public class ScriptGamesMissingPreschool : Script
 			}
 			break;
 		case _SCRIPT_STATE.INCORRECT_CUTTING_BOARD:
-			((WorldGamesMissingPreschool)_world).setStateHardware(STATE_HARDWARE.CUTTINGBOARD);
+			_world.setStateHardware(STATE_HARDWARE.CUTTINGBOARD);
 			for (int i = 0; i < 3; ++i)
 			{
 				if (_missingSpots[i].cachedState != HidingSpotBase.STATE_HIDING_SPOT.NONE)

@@ -177,7 +177,7 @@ public class ScriptRecipeBase : Script
             
             ConstantsEvent.rewardSticker();
             string recipeVariationString;
-            int recipeVariationInteger = (int) SoltaRa.instance.getInt(CLOUD.INT_SELECTED_RECIPE);
+            int recipeVariationInteger = SoltaRa.instance.getInt(CLOUD.INT_SELECTED_RECIPE);
             recipeVariationString = recipeVariationInteger.ToString();
 
 			// Analytics event

@@ -82,7 +82,7 @@ public class WMDictionary<TKey, TValue> : Dictionary<TKey, TValue>
 	{
 		if (!ContainsKey (pKey))
 		{
-			return (R)default(R);
+			return default(R);
 		}
 
 		return (R)(object)this [pKey];

@@ -46,7 +46,7 @@ public class BroccoliCharacter : Character
 	
 	
 	protected override float		_shadowOffsetX { get { return 0; } }
-	protected override float		_shadowOffsetY { get { return (float)(-20.0); } }
+	protected override float		_shadowOffsetY { get { return -20f; } }
 	
 	protected override VO_QUEUE_ID	_queueId { get { return VO_QUEUE_ID.CHARACTER_BROCCOLI; } }
 	
@@ -384,29 +384,29 @@ public class BroccoliCharacter : Character
 		float y = pos.y;
 		float z = pos.z;
 		
-		x -= (float)(50.0);
-		y += (float)(35.0);
-		z -= (float)(0.1);
+		x -= 50f;
+		y += 35f;
+		z -= 0.1f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP, x, y, z);
 		
-		x -= (float)(50.0);
-		y += (float)(35.0);
-		z -= (float)(0.1);
+		x -= 50f;
+		y += 35f;
+		z -= 0.1f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP, x, y, z);
 		
-		x += (float)(50.0);
-		y += (float)(35.0);
-		z -= (float)(0.1);
+		x += 50f;
+		y += 35f;
+		z -= 0.1f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP, x, y, z);
 		
-		x -= (float)(50.0);
-		y += (float)(35.0);
-		z -= (float)(0.1);
+		x -= 50f;
+		y += 35f;
+		z -= 0.1f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP, x, y, z);
 		
-		x += (float)(15.0);
-		y += (float)(35.0);
-		z -= (float)(0.1);
+		x += 15f;
+		y += 35f;
+		z -= 0.1f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP, x, y, z);
 		
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.IDLE);
@@ -448,25 +448,25 @@ public class BroccoliCharacter : Character
 		float y = pos.y;
 		float z = pos.z;
 
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 		
-		x -= (float)(100.0);
+		x -= 100f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.JUMP_LEFT, x, y, z);
 	}
 
@@ -484,7 +484,7 @@ public class BroccoliCharacter : Character
 		float y = pos.y;
 		float z = pos.z;
 		
-		x -= (float)(650);
+		x -= 650f;
 		_activityQueue.queueActivity(BROCCOLI_ACTIVITY.ENTER_B, x, y, z);
 	}
 }

@@ -86,23 +86,23 @@ public class ScreenMenuGames : ScreenBase {
 		switch (_selectedDifficulty) {
 			case ScreenMenuGameDifficulty.GAME_DIFFICULTY.TODDLER: {
 				_buttonPlant	= null;
-				_buttonGuess	= _tray.addElement<ButtonGamesGuess>	(new ButtonGamesGuess	(_tween, -175f,		_START_GUESS_Y_TOD,	0)) as ButtonGamesGuess;
+				_buttonGuess	= _tray.addElement<ButtonGamesGuess>	(new ButtonGamesGuess	(_tween, -175f,		_START_GUESS_Y_TOD,	0));
 				_buttonGuess.dispatcher.addEventListener(EVENT.CLICK, _handleClickButtonGuess);
 				
-				_buttonMissing	= _tray.addElement<ButtonGamesMissing>	(new ButtonGamesMissing	(_tween, 175f,	_START_MISSING_Y_TOD,	0)) as ButtonGamesMissing;
+				_buttonMissing	= _tray.addElement<ButtonGamesMissing>	(new ButtonGamesMissing	(_tween, 175f,	_START_MISSING_Y_TOD,	0));
 				_buttonMissing.dispatcher.addEventListener(EVENT.CLICK, _handleClickButtonMissing);
 				
 				_glow			= _tray.addElement<SpriteElement>		(new SpriteElement(ASSET.NONE, SPRITE.ui_menu_glow, "Element", 0f, 0f, 0.1f, 0, 0, 0, 1f, 1.050f, 0.85f ));
 			} break;
 			
 			case ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER: {
-				_buttonPlant	= _tray.addElement<ButtonGamesPlant>	(new ButtonGamesPlant	(_tween, -175f,		_START_PLANT_Y,			0)) as ButtonGamesPlant;
+				_buttonPlant	= _tray.addElement<ButtonGamesPlant>	(new ButtonGamesPlant	(_tween, -175f,		_START_PLANT_Y,			0));
 				_buttonPlant.dispatcher.addEventListener(EVENT.CLICK, _handleClickButtonPlant);
 				
-				_buttonGuess	= _tray.addElement<ButtonGamesGuess>	(new ButtonGamesGuess	(_tween, 175f,		_START_GUESS_Y_PRE,		0)) as ButtonGamesGuess;
+				_buttonGuess	= _tray.addElement<ButtonGamesGuess>	(new ButtonGamesGuess	(_tween, 175f,		_START_GUESS_Y_PRE,		0));
 				_buttonGuess.dispatcher.addEventListener(EVENT.CLICK, _handleClickButtonGuess);
 				
-				_buttonMissing	= _tray.addElement<ButtonGamesMissing>	(new ButtonGamesMissing	(_tween, 0f,	_START_MISSING_Y_PRE,	0)) as ButtonGamesMissing;
+				_buttonMissing	= _tray.addElement<ButtonGamesMissing>	(new ButtonGamesMissing	(_tween, 0f,	_START_MISSING_Y_PRE,	0));
 				_buttonMissing.dispatcher.addEventListener(EVENT.CLICK, _handleClickButtonMissing);
 				
 				_glow			= _tray.addElement<SpriteElement>		(new SpriteElement(ASSET.NONE, SPRITE.ui_menu_glow, "Element", 0f, 0f, 0.1f, 0, 0, 0, 1f, 0.950f, 0.75f ));

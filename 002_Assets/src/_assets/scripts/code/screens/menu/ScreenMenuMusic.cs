@@ -95,7 +95,7 @@ public class ScreenMenuMusic : ScreenBase {
 				_songButtons[i]		= new ButtonMusicSong(_tween, type, startXAlt,	_BOTTOM_ROW_Y + WMG.HEIGHT, -1);
 				startXAlt			+= _ROW_WIDTH_SPACE;
 			}
-			_tray.addElement(_songButtons[i] as ButtonMusicSong);
+			_tray.addElement(_songButtons[i]);
 			_songButtons[i].dispatcher.addEventListener(EVENT.CLICK, _onEventClickSongButton);
 			
 			_songButtons[i].disable();

@@ -86,7 +86,7 @@ public class ScreenMenuRecipes:ScreenBase {
                 _recipeButtons[i] = new ButtonRecipeMenu(_tween, type, startXAlt, _BOTTOM_ROW_Y + WMG.HEIGHT, -1);
                 startXAlt += _ROW_WIDTH_SPACE;
             }
-            _tray.addElement(_recipeButtons[i] as ButtonRecipeMenu);
+            _tray.addElement(_recipeButtons[i]);
             _recipeButtons[i].dispatcher.addEventListener(EVENT.CLICK, _onEventClickRecipeButton );
             
             _recipeButtons[i].disable();

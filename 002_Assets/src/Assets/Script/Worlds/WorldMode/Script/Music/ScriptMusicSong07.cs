@@ -9,7 +9,7 @@ public class ScriptMusicSong07 : Script
         _scriptState = SONG_SCRIPT_STATE.NONE;
         _musicClip = SOUND.MUSIC_07_plate;
 
-        _sink = (SingalongWashWash) _world.addElement<SingalongWashWash>(new SingalongWashWash("SingalongWashWash", 0, 50, 0, 0, 0, 0, 1f, 0, 0, 0));
+        _sink = _world.addElement<SingalongWashWash>(new SingalongWashWash("SingalongWashWash", 0, 50, 0, 0, 0, 0, 1f, 0, 0, 0));
         _sink.visible = false;
         _sink.render();
             

@@ -8,12 +8,12 @@ public class ScriptMusicSong08 : Script
         _timer = 0;
         _scriptState = SONG_SCRIPT_STATE.NONE;
 
-        _garden = (GrowSequence)_world.addElement(new GrowSequence(_world.getTweener(), 0, 0, 0.1f));
+        _garden = _world.addElement(new GrowSequence(_world.getTweener(), 0, 0, 0.1f));
         
-        _tomatoChar = (TomatoCharacter)_world.addElement(new TomatoCharacter(_world.getTweener(), "TomatoCharacter", 0, 0, -0.1f, 0, 0, 0, 0.5f, 0, 0, 0));
-        _cornChar = (CornCharacter)_world.addElement(new CornCharacter(_world.getTweener(), "CornCharacter", 0, 0, -0.1f, 0, 0, 0, 0.5f, 0, 0, 0));
-        _broccoliChar = (BroccoliCharacter)_world.addElement(new BroccoliCharacter(_world.getTweener(), "BroccoliCharacter", 0, 0, 0, 0, 0, 0, 0.5f, 0, 0, 0));
-        _appleChar = (AppleCharacter)_world.addElement(new AppleCharacter(_world.getTweener(), "AppleCharacter", 0, 0, 0, 0, 0, 0, 0.5f, 0, 0, 0));
+        _tomatoChar = _world.addElement(new TomatoCharacter(_world.getTweener(), "TomatoCharacter", 0, 0, -0.1f, 0, 0, 0, 0.5f, 0, 0, 0));
+        _cornChar = _world.addElement(new CornCharacter(_world.getTweener(), "CornCharacter", 0, 0, -0.1f, 0, 0, 0, 0.5f, 0, 0, 0));
+        _broccoliChar = _world.addElement(new BroccoliCharacter(_world.getTweener(), "BroccoliCharacter", 0, 0, 0, 0, 0, 0, 0.5f, 0, 0, 0));
+        _appleChar = _world.addElement(new AppleCharacter(_world.getTweener(), "AppleCharacter", 0, 0, 0, 0, 0, 0, 0.5f, 0, 0, 0));
 
         _appleTree = (AppleTree)_garden.addElement(new AppleTree(_world.getTweener(), "AppleTree", -10f, 165, 0, 0, 0, 0, 0.38f, 0, 0, 0));
 

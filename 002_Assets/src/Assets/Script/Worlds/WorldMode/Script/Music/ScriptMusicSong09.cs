@@ -9,13 +9,13 @@ public class ScriptMusicSong09 : Script
         _scriptState = SONG_SCRIPT_STATE.NONE;
         _shakerState = SHAKER_STATE.NONE;
 
-        _stove = (Stove)_world.addElement<Stove>(new Stove(_world.getTweener(), "Stove", 0, 75f, 1f, 0, 0, 0, 0.45f, 1, 1, 1));
-        _pot = (PotCookware)_world.addElement<PotCookware>(new PotCookware(null, _world.getTweener(), "Pot", 0, 40, -0.1f, 0, 0, 0, 0.55f, 1, 1, 1));
-        _apple = (AppleFood)_world.addElement<AppleFood>(new AppleFood(_world.getTweener(), "Apple", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
-        _tomato = (TomatoFood)_world.addElement<TomatoFood>(new TomatoFood(_world.getTweener(), "Tomato", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
-        _corn = (CornFood)_world.addElement<CornFood>(new CornFood(_world.getTweener(), "Corn", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
-        _broccoli = (BroccoliFood)_world.addElement<BroccoliFood>(new BroccoliFood(_world.getTweener(), "Broccoli", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
-        _shaker = (Shakers)_world.addElement<Shakers>(new Shakers(_world.getTweener(), "Shaker", 20, -65, -1, 0, 0, 0, 0.15f, 0, 0, 0));
+        _stove = _world.addElement<Stove>(new Stove(_world.getTweener(), "Stove", 0, 75f, 1f, 0, 0, 0, 0.45f, 1, 1, 1));
+        _pot = _world.addElement<PotCookware>(new PotCookware(null, _world.getTweener(), "Pot", 0, 40, -0.1f, 0, 0, 0, 0.55f, 1, 1, 1));
+        _apple = _world.addElement<AppleFood>(new AppleFood(_world.getTweener(), "Apple", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
+        _tomato = _world.addElement<TomatoFood>(new TomatoFood(_world.getTweener(), "Tomato", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
+        _corn = _world.addElement<CornFood>(new CornFood(_world.getTweener(), "Corn", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
+        _broccoli = _world.addElement<BroccoliFood>(new BroccoliFood(_world.getTweener(), "Broccoli", 0, 0, -0.1f, 0, 0, 0, 0.3f, 1, 1, 1));
+        _shaker = _world.addElement<Shakers>(new Shakers(_world.getTweener(), "Shaker", 20, -65, -1, 0, 0, 0, 0.15f, 0, 0, 0));
 
         _stove.visible = false;
         _pot.visible = false;
