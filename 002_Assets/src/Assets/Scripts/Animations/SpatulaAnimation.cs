@@ -9,8 +9,6 @@ public class SpatulaAnimation : SpineAnimatedElement
 	// MEMBERS
 	//--------------------------------------
 	
-	static Dictionary<string, int> di;
-
 	//--------------------------------------
 	// CONSTRUCTOR
 	//--------------------------------------

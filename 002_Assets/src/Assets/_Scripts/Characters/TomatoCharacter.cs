@@ -193,8 +193,8 @@ public class TomatoCharacter : Character {
 		if (wmEvent.data.getBool("enter"))
 			enter(DEFAULT_ON_POSITION);
 		
-		SPINE_ANIM ae = wmEvent.data.getValue<SPINE_ANIM>("animation");
-		switch (ae) {
+		SPINE_ANIM animation = wmEvent.data.getValue<SPINE_ANIM>("animation");
+		switch (animation) {
 			case SPINE_ANIM.TomatoCharacter_appear:
 				_activityQueue.queueActivity(TOMATO_ACTIVITY.APPEAR);
 				_queueIntroJumps();

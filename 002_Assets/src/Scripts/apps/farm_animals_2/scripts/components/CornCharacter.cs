@@ -243,8 +243,8 @@ public class CornCharacter : Character
 	private void _performJump(float x, float y, float z)
 	{
 		this._setStateCorn(CornCharacter.STATE_CORN.JUMP);
-		float num = 0.3f / this.timeScale;
-		this._tweener.tween(this.pos, 0.667f / this.timeScale - num, new Dictionary<string, float>
+		float jumpTime = 0.3f / this.timeScale;
+		this._tweener.tween(this.pos, 0.667f / this.timeScale - jumpTime, new Dictionary<string, float>
 		{
 			{
 				"x",
@@ -258,8 +258,8 @@ public class CornCharacter : Character
 				"z",
 				z
 			}
-		}, true, EASE.LINEAR, num, "pos");
-		this._tweener.timer(num, 0f).onComplete(new WMTweenDef.TweenCompleteDelegate(this._playJumpSound));
+		}, true, EASE.LINEAR, jumpTime, "pos");
+		this._tweener.timer(jumpTime, 0f).onComplete(new WMTweenDef.TweenCompleteDelegate(this._playJumpSound));
 	}
 
 	private void _performEnterC()
@@ -275,11 +275,11 @@ public class CornCharacter : Character
 
 	protected override void _onEventRequestQueue(WMEvent wmEvent)
 	{
-		CHARACTER value = wmEvent.data.getValue<CHARACTER>("character");
-		QUEUE_EVENT_ID value2 = wmEvent.data.getValue<QUEUE_EVENT_ID>("queueEventId");
-		if (value == CHARACTER.CORN)
+		CHARACTER character = wmEvent.data.getValue<CHARACTER>("character");
+		QUEUE_EVENT_ID eventId = wmEvent.data.getValue<QUEUE_EVENT_ID>("queueEventId");
+		if (character == CHARACTER.CORN)
 		{
-			switch (value2)
+			switch (eventId)
 			{
 			case QUEUE_EVENT_ID.INTRO_EXCITED:
 				this._primeExcitedJumps();
@@ -299,29 +299,29 @@ public class CornCharacter : Character
 
 	private void _queueIntroJumps()
 	{
-		float num = this.pos.x;
-		float num2 = this.pos.y;
+		float x = this.pos.x;
+		float y = this.pos.y;
 		float z = this.pos.z;
-		num -= 50f;
-		num2 += 35f;
+		x -= 50f;
+		y += 35f;
 		z -= 0.1f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 50f;
-		num2 += 35f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 50f;
+		y += 35f;
 		z -= 0.1f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 50f;
-		num2 += 35f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 50f;
+		y += 35f;
 		z -= 0.1f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 50f;
-		num2 += 35f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 50f;
+		y += 35f;
 		z -= 0.1f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 40f;
-		num2 += 35f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 40f;
+		y += 35f;
 		z -= 0.1f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
 		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.IDLE);
 	}
 
@@ -332,41 +332,41 @@ public class CornCharacter : Character
 
 	private void _queueExcitedJumps()
 	{
-		float num = this.pos.x;
-		float num2 = this.pos.y;
+		float x = this.pos.x;
+		float y = this.pos.y;
 		float z = this.pos.z;
-		num -= 15f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num += 30f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 30f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num += 30f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
-		num -= 15f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, num, num2, z);
+		x -= 15f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x += 30f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 30f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x += 30f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
+		x -= 15f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP, x, y, z);
 		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.IDLE);
 	}
 
 	private void _queueIntroLeaveJumps()
 	{
-		float num = this.pos.x;
-		float num2 = this.pos.y;
+		float x = this.pos.x;
+		float y = this.pos.y;
 		float z = this.pos.z;
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
-		num -= 100f;
-		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, num, num2, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
+		x -= 100f;
+		this._activityQueue.queueActivity(CornCharacter.CORN_ACTIVITY.JUMP_LEFT, x, y, z);
 	}
 
 	public void startGameGuessCSequence()

@@ -162,8 +162,8 @@ public class CornCharacterSplash : Character
 
 	private void _doJumpTween(float x, float y, float z)
 	{
-		float num = 0.3f / this.timeScale;
-		this._tweener.tween(this.pos, 0.667f / this.timeScale - num, new Dictionary<string, float>
+		float jumpTime = 0.3f / this.timeScale;
+		this._tweener.tween(this.pos, 0.667f / this.timeScale - jumpTime, new Dictionary<string, float>
 		{
 			{
 				"x",
@@ -177,20 +177,20 @@ public class CornCharacterSplash : Character
 				"z",
 				z
 			}
-		}, true, EASE.LINEAR, num, "pos");
+		}, true, EASE.LINEAR, jumpTime, "pos");
 	}
 
 	public void queueIntro()
 	{
-		float num = this.pos.x;
+		float x = this.pos.x;
 		float y = this.pos.y;
 		float z = this.pos.z;
-		num -= 80f;
-		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, num, y, z);
-		num -= 80f;
-		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, num, y, z);
-		num -= 75f;
-		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, num, y, z);
+		x -= 80f;
+		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, x, y, z);
+		x -= 80f;
+		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, x, y, z);
+		x -= 75f;
+		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.HOP, x, y, z);
 		this._activityQueue.queueActivity(CornCharacterSplash.CORN_SPLASH_ACTIVITY.IDLE);
 	}
 

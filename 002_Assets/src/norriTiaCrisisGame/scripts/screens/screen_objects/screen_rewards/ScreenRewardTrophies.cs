@@ -102,16 +102,16 @@ public class ScreenRewardTrophies : ScreenBase
 
         if (SaveData.savedGame.trophyData != null)
         {
-            int guid = 0;
+            int trophyNumber = 0;
             int count = SaveData.savedGame.trophyData.Count;
 
             foreach (TrophyData trophyData in SaveData.savedGame.trophyData)
             {
                 bool addSparkles = false;
                 
-                guid++;
+                trophyNumber++;
 
-                if (guid > count - _MAX_NEW_TROPHIES) {
+                if (trophyNumber > count - _MAX_NEW_TROPHIES) {
                     addSparkles = trophyData.isNew;
                 }
 
@@ -208,8 +208,8 @@ public class ScreenRewardTrophies : ScreenBase
 
     private void _addTrophy(TrophyData trophyData, bool addSparkles)
     {
-        int guid = _trophies.Count;
-        float tX = _TROPHY_ORIGIN_X + _TROPHY_SPACING_X * guid;
+        int index = _trophies.Count;
+        float tX = _TROPHY_ORIGIN_X + _TROPHY_SPACING_X * index;
         float tY = 150;
         float tZ = -0.1f;
         float tScale = 0.75f;
@@ -328,7 +328,7 @@ public class ScreenRewardTrophies : ScreenBase
     private void _initializeTrophyTray(params object[] pParameters)
     {
         if (_trophies.Count > 0) {
-            // as per request, start from the last trophy gotten (most recent)
+            // start from the last trophy gotten (most recent)
             _currentCenteredTrophyIndex = _trophies.Count - 1;
             _tween.tween(_trophyTray, 0.75f, new Dictionary<string, float>{{"x", -_trophies[_trophies.Count - 1].x}}, true, EASE.EASE_QUAD_OUT);
         }

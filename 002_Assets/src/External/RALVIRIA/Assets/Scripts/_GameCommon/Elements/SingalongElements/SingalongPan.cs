@@ -26,7 +26,7 @@ public class SingalongPan : SpineAnimatedElement
 		this._tweener = null;
 	}
 
-	private void _setStateSingalongBoat(SingalongPan.STATE state)
+	private void _setStateSingalongPan(SingalongPan.STATE state)
 	{
 		this._state = state;
 		if (this._state != SingalongPan.STATE.TOGGLE)
@@ -82,11 +82,11 @@ public class SingalongPan : SpineAnimatedElement
 
 	public void performToggle()
 	{
-		this._setStateSingalongBoat(SingalongPan.STATE.TOGGLE);
+		this._setStateSingalongPan(SingalongPan.STATE.TOGGLE);
 	}
 
 	public void performCookVeggies()
 	{
-		this._setStateSingalongBoat(SingalongPan.STATE.COOK_VEGGIES);
+		this._setStateSingalongPan(SingalongPan.STATE.COOK_VEGGIES);
 	}
 }
