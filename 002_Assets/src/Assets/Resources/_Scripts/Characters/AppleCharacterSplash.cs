@@ -135,7 +135,7 @@ public class AppleCharacterSplash : Character
 	protected override void _handleAnimationComplete(Spine.AnimationState state, int trackIndex, int loop)
 	{
 		string animationName = state.GetCurrent (trackIndex).animation.Name;
-		ConstantsEvent.animationComplete (CHARACTER.CARROT, animationName);
+		ConstantsEvent.animationComplete (CHARACTER.APPLE, animationName);
 
 		switch (animationName) 
 		{
