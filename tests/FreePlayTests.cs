@@ -15,7 +15,7 @@ public class FreePlayTests
 
 	private static WorldFreePlay _world
 	{
-		get { return (WorldFreePlay)Host.Field<World>(Main.instance, "_world"); }
+		get { return Host.Field<WorldFreePlay>(Main.instance, "_world"); }
 	}
 
 	[Fact]

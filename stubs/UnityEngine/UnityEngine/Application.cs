@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application and SystemInfo: an Android device whose language follows the
-// machine's culture (LANG); persistent data in the folder that UNITY_PERSISTENT_DATA_PATH names,
+// machine's culture (LC_ALL, else LANG); persistent data in the folder that UNITY_PERSISTENT_DATA_PATH names,
 // else "persistent" under the working folder.
 using System;
 using System.Globalization;

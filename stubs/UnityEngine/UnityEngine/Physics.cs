@@ -22,8 +22,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector3 scale = transform.lossyScale;
-				Vector3 s = Vector3.Scale(size, scale);
+				Vector3 s = Vector3.Scale(size, transform.lossyScale);
 				return new Bounds(transform.TransformPoint(center), new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)));
 			}
 		}
