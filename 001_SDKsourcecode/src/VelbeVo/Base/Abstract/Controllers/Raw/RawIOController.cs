@@ -1,3 +1,0 @@
-namespace Pritelix.Platform.Toy
-{
-}
