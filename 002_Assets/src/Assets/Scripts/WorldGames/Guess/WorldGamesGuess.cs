@@ -262,58 +262,7 @@ public class WorldGamesGuess : WorldGames
 			randomFood = SoltaRa.instance.random.getRandomInt(0, foods.Count - 1);
 			_foods.Add(foods[randomFood]);
 			foods.RemoveAt(randomFood);
-			
-			switch (Application.systemLanguage)
-			{
-				case SystemLanguage.French:
-				switch (_foods[i])
-				{
-					case TOY_ITEM.APPLE:
-					foods.Remove(TOY_ITEM.TOMATO);
-					if (_selectedGameDifficulty == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER)
-					{
-						foods.Remove(TOY_ITEM.PIZZA);
-					}
-					break;
-					case TOY_ITEM.TOMATO:
-					foods.Remove(TOY_ITEM.APPLE);
-					if (_selectedGameDifficulty == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER)
-					{
-						foods.Remove(TOY_ITEM.PIE);
-					}
-					break;
-					case TOY_ITEM.PIE:
-					if (_selectedGameDifficulty == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER)
-					{
-						foods.Remove(TOY_ITEM.TOMATO);
-					}
-					break;
-					case TOY_ITEM.PIZZA:
-					if (_selectedGameDifficulty == ScreenMenuGameDifficulty.GAME_DIFFICULTY.PRESCHOOLER)
-					{
-						foods.Remove(TOY_ITEM.APPLE);
-					}
-					break;
-				}
-				break;
-				default:
-				switch (_foods[i])
-				{
-					case TOY_ITEM.APPLE:
-					foods.Remove(TOY_ITEM.TOMATO);
-					break;
-					case TOY_ITEM.TOMATO:
-					foods.Remove(TOY_ITEM.APPLE);
-					break;
-					case TOY_ITEM.PIE:
-					foods.Remove(TOY_ITEM.PIZZA);
-					break;
-					case TOY_ITEM.PIZZA:
-					foods.Remove(TOY_ITEM.PIE);
-					break;
-				}
-				break;
-			}
+			_removePairedFoods(foods, _foods[i]);
 		}
 		
 		foods.Clear();
