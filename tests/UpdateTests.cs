@@ -4,13 +4,15 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The toy's firmware update, from the splash's settings past the age gate, with the vendor's host stood
-/// in for by the firmware server, started here and reached through http_proxy as the player reaches it.
+/// in for by the firmware server, started here and reached through https_proxy, trusted through SSL_CERT_FILE,
+/// as the player reaches it.
 /// </summary>
 public class UpdateTests : IDisposable
 {
@@ -25,9 +27,14 @@ public class UpdateTests : IDisposable
 		Directory.CreateDirectory(_folder);
 		_server = new FirmwareServer.Server(_folder, _PORT);
 		_server.Start();
-		// as http_proxy points the player at it; HttpClient reads that variable once a process, so it is set here directly
+		// as https_proxy points the player at it; HttpClient reads that variable once a process, so it is set here directly
 		System.Net.Http.HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + _PORT, true);
+		// .NET reads SSL_CERT_FILE from the process's own environment, which Environment.SetEnvironmentVariable leaves alone
+		setenv("SSL_CERT_FILE", _server.certificateFile, 1);
 	}
+
+	[DllImport("libc")]
+	private static extern int setenv(string name, string value, int overwrite);
 
 	public void Dispose()
 	{

@@ -570,11 +570,17 @@ public class ScreenUpdate : ScreenBase
 
 	private void _checkInformation()
 	{
-		_downloadManager.startDownload("http://www.toy-vendor.example/content/ebiz/shop/resources/firmware_update_info.xml");
+		_downloadManager.startDownload("https://www.toy-vendor.example/content/ebiz/shop/resources/firmware_update_info.xml");
 	}
 
 	private void _downloadFirmware()
 	{
+		if (!_hostedUrl.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+		{
+			ConstantsEvent.dispatchFlowEvent(FLOW.OPEN_UPDATE_ERROR);
+			return;
+		}
+
 		_downloadManager.startDownload(_hostedUrl);
 	}
 
