@@ -116,4 +116,24 @@ public class FrameworkTests
 		queue.finishAnyActivity();
 		Assert.Equal(new[] { FLOW.OPEN_SPLASH, FLOW.OPEN_AGE_GATE, FLOW.OPEN_UPDATE }, started);
 	}
+
+	[Fact]
+	public void ActivityQueueStartsTheNextEntryWhenAStartFinishesItsActivityAtOnce()
+	{
+		ActivityQueue<FLOW> queue = new ActivityQueue<FLOW>();
+		List<FLOW> started = new List<FLOW>();
+		queue.eventActivityStart += activity =>
+		{
+			started.Add(activity.id);
+			if (activity.id == FLOW.OPEN_AGE_GATE && started.Count == 2)
+				queue.finishActivity(FLOW.OPEN_AGE_GATE);
+		};
+		queue.queueActivity(FLOW.OPEN_SPLASH);
+		queue.queueActivity(FLOW.OPEN_AGE_GATE);
+		queue.queueActivity(FLOW.OPEN_UPDATE);
+		queue.finishActivity(FLOW.OPEN_SPLASH);
+
+		Assert.Equal(new[] { FLOW.OPEN_SPLASH, FLOW.OPEN_AGE_GATE, FLOW.OPEN_UPDATE }, started);
+		Assert.Equal(FLOW.OPEN_UPDATE, queue.currentActivity.id);
+	}
 }

@@ -120,8 +120,8 @@ public class ActivityQueue<T> where T : struct, IConvertible {
     private void _primeActivity(Activity activity) {
         if (_currentActivity == null) {
             _currentActivity = activity;
-            _dispatchActivityStartEvent();
             _activityQueue.RemoveAt(0);
+            _dispatchActivityStartEvent();
 
             if (_currentActivity is ActivityDelegate) {
                 finishAnyActivity();
