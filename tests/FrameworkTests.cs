@@ -66,6 +66,17 @@ public class FrameworkTests
 	}
 
 	[Fact]
+	public void PopcornDisposedWhileItFallsStopsItsTweens()
+	{
+		WMTweener tweener = new WMTweener();
+		Popcorn popcorn = new Popcorn(tweener);
+		popcorn.enterAsCornFalling(100f, 0f, 1f);
+		popcorn.dispose();
+
+		Host.Frames(20, () => tweener.update(Time.deltaTime));
+	}
+
+	[Fact]
 	public void LocalisedIdsResolveForEachRegionAndAnUnknownRegionFallsBackToEnglish()
 	{
 		WMLocalization localization = SoltaRa.instance.localization;

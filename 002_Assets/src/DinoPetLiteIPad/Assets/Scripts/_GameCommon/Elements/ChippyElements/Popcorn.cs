@@ -32,6 +32,7 @@ public class Popcorn : SpineAnimatedElement
 
 	public override void dispose()
 	{
+		this._tweener.stop(this);
 		base.dispose();
 		this._tweener = null;
 	}
