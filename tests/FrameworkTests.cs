@@ -77,6 +77,23 @@ public class FrameworkTests
 	}
 
 	[Fact]
+	public void OneShotAnimationsOfTheMasonJarAndTheEggEndOnTheirIdle()
+	{
+		MasonJar jar = new MasonJar(new WMTweener(), MasonJar.TYPE_MASON_JAR.TOMATO);
+		EggFood egg = new EggFood(new WMTweener());
+		jar.pick();
+		egg.visible = true;
+		egg.performEggPlateLand();
+		SpineAnimatedElement eggAnimation = Host.Field<SpineAnimatedElement>(egg, "_frontAnimation");
+		Assert.Equal(ConstantsLocalization.getSpineAnimationString(SPINE_ANIM.MasonJar_tomato_pluck), jar.animationName);
+		Assert.Equal(ConstantsLocalization.getSpineAnimationString(SPINE_ANIM.Egg_plate_land), eggAnimation.animationName);
+
+		Host.Seconds(2);
+		Assert.Equal(ConstantsLocalization.getSpineAnimationString(SPINE_ANIM.MasonJar_tomato_endidle), jar.animationName);
+		Assert.Equal(ConstantsLocalization.getSpineAnimationString(SPINE_ANIM.Egg_plate_idle), eggAnimation.animationName);
+	}
+
+	[Fact]
 	public void LocalisedIdsResolveForEachRegionAndAnUnknownRegionFallsBackToEnglish()
 	{
 		WMLocalization localization = SoltaRa.instance.localization;

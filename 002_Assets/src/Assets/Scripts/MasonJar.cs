@@ -46,6 +46,8 @@ public class MasonJar : SpineAnimatedElement
 		_type = type;
 
 		_tweener = tweener;
+
+		_skeletonAnimation.state.Complete += _handleFrontAnimationComplete;
 		
 		switch (type) 
 		{
@@ -58,6 +60,8 @@ public class MasonJar : SpineAnimatedElement
 	public override void dispose()
 	{
 		_tweener.stop (this);
+
+		_skeletonAnimation.state.Complete -= _handleFrontAnimationComplete;
 
 		base.dispose();
 		

@@ -22,6 +22,7 @@ public class EggFood : Food
 		this._backAnimation = new EggAnimation(this, "EggAnimation", 0f, 0f, 0.01f, 0f, 0f, 0f, 0.5f, 0f, 0f, 0f);
 		this._food.addElement<SpineAnimatedElement>(this._frontAnimation);
 		this._food.addElement<SpineAnimatedElement>(this._backAnimation);
+		this._frontAnimation.skeletonAnimation.state.Complete += new Spine.AnimationState.CompleteDelegate(this._handleFrontAnimationComplete);
 		this._stateEgg = EggFood.STATE_EGG.NONE;
 		this._setStateEgg(EggFood.STATE_EGG.IDLE);
 	}
