@@ -46,8 +46,6 @@ public class MasonJar : SpineAnimatedElement
 		_type = type;
 
 		_tweener = tweener;
-
-		_skeletonAnimation.state.Complete += _handleFrontAnimationComplete;
 		
 		switch (type) 
 		{
@@ -60,8 +58,6 @@ public class MasonJar : SpineAnimatedElement
 	public override void dispose()
 	{
 		_tweener.stop (this);
-
-		_skeletonAnimation.state.Complete -= _handleFrontAnimationComplete;
 
 		base.dispose();
 		
@@ -84,7 +80,7 @@ public class MasonJar : SpineAnimatedElement
 		}
 	}
 
-	private void _handleFrontAnimationComplete (AnimationState state, int trackIndex, int loop)
+	protected override void _handleAnimationComplete (AnimationState state, int trackIndex, int loop)
 	{
 		switch (_stateMasonJar)
 		{
